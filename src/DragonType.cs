@@ -1,0 +1,15 @@
+/*
+ * Dragon kinds, valued 0 to 2. Poison is 0, the default of an unset field.
+ */
+using UnityEngine;
+
+
+/// <summary>
+/// Dragon_ 龙种类
+/// </summary>
+public enum DragonType
+{
+    poison,
+    fire,
+    boos
+}

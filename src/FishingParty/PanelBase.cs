@@ -1,0 +1,18 @@
+using UnityEngine;
+
+
+namespace FishingParty
+{
+    public class PanelBase : MonoBehaviour
+    {
+        public virtual void Show()
+        {
+            gameObject.SetActive(true);
+        }
+
+        public void Hide()
+        {
+            gameObject.SetActive(false);
+        }
+    }
+}

@@ -1,0 +1,224 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.SceneManagement;
+
+public class GameUI : MonoBehaviour {
+
+    GameObject windPanel;
+    GameObject windR;
+    GameObject windL;
+    Text tmText;
+    Text awtText;
+    Text fishText;
+    Text windText;
+
+    Text numText;
+
+    bool isTime;
+    bool isArrow;
+    bool isWind;
+
+    int lastTimet;
+    int timer;
+    int maxTime;
+    int arrowNum;
+    int maxFinish;
+    int newFinish;
+    int windPower;
+    float countTime;
+    float windTime;
+
+    public GameObject eye_vr;
+    public GameObject eye_defult;
+    
+    
+
+    void Awake () {
+        tmText = transform.Find("Time").Find("TimeText").GetComponent<Text>();
+
+        awtText = transform.Find("ArrowNum").Find("ArrowText").GetComponent<Text>();
+
+        fishText = transform.Find("FinishImage").Find("FinishText").GetComponent<Text>();
+
+        windPanel = transform.Find("WindPanel").gameObject;
+
+        windText = windPanel.transform.Find("WindText").GetComponent<Text>();
+
+        windL = windPanel.transform.Find("BgL").gameObject;
+
+        windR = windPanel.transform.Find("BgR").gameObject;
+
+        windPanel.SetActive(false);
+        windL.SetActive(false);
+        windR.SetActive(false);
+
+        numText = transform.Find("StopPanel").Find("NumText").GetComponent<Text>();
+
+        numText.text = PlayerPrefs.GetInt("Mission").ToString();
+
+        isArrow = false;
+        isTime = false;
+    }
+	
+	// Update is called once per frame
+	void Update () {
+        if(Animals_GameState._instance.gameSceneState == Animals_GameSceneState.isgaming)
+        {
+            if(isTime)
+            {
+                countTime += Time.deltaTime;
+                timer = maxTime - (int)countTime;
+                if (timer != lastTimet) {
+                    Timing(timer);
+                }
+            }
+            if(isWind)
+            {
+                windTime += Time.deltaTime;
+                if(windTime >= 6f)
+                {
+                    windTime = 0;
+                    windPower = Random.Range(-6,7);
+                    windText.text = Mathf.Abs(windPower).ToString();
+                    if(windPower > 0)
+                    {
+                        windL.SetActive(false);
+                        windR.SetActive(true);
+                    }else if(windPower < 0)
+                    {
+                        windL.SetActive(true);
+                        windR.SetActive(false);
+                    }else
+                    {
+                        windL.SetActive(false);
+                        windR.SetActive(false);
+                    }
+                }
+            }
+        }
+	}
+
+    void Timing (int t) {
+        if (t > 0) {
+            int timetmp = t % 60;
+            int timetmp2 = t / 60;
+
+            string time641 = "0";
+            string time640 = "0";
+            string time61 = "0";
+            string time60 = "0";
+
+            if (timetmp < 10) {
+                time60 = timetmp.ToString ();
+            } else {
+                time61 = (timetmp / 10).ToString ();
+                time60 = (timetmp % 10).ToString ();
+            }
+            if (timetmp2 < 10) {
+                time640 = timetmp2.ToString ();
+            } else {
+                time641 = (timetmp2 / 10).ToString ();
+                time640 = (timetmp2 % 10).ToString ();
+            }
+            tmText.text = time641 + "   " + time640 + "     " + time61 + "   " + time60;
+            lastTimet = t;
+        } else {
+            tmText.text = 0 + "   " + 0 + "     " + 0 + "   " + 0;
+            GameObject.Find("MSG").GetComponent<JudgeGame> ().TimeGameOver ();
+            isTime = false;
+        }
+    }
+
+    public void InitInfo(string s ,int t, int a, int f)
+    {
+        if(t > 0)
+        {
+            countTime = 0;
+            maxTime = t;
+            isTime = true;
+            Timing(maxTime);
+        }
+        if(a > 0)
+        {
+            arrowNum = a;
+            isArrow = true;
+            awtText.text = arrowNum.ToString();
+        }
+
+        maxFinish = f;
+        newFinish = 0;
+        string ss = newFinish.ToString() + " / " + maxFinish.ToString();
+        fishText.text = ss;
+    }
+
+    public void ReduceArrow()
+    {
+        if(isArrow)
+        {
+            awtText.transform.localScale = new Vector3(1.4f, 1.4f, 1.4f);
+            Invoke("ArrowNumTextSmall",0.8f);
+            arrowNum--;
+            awtText.text = arrowNum.ToString();
+            if(arrowNum == 0)
+            {
+                GameObject.Find("MSG").GetComponent<JudgeGame>().ArrowGameOver();
+                isHaveArrow = false;
+            }
+        }
+
+    }
+
+
+    void ArrowNumTextSmall()
+    {
+        awtText.transform.localScale = new Vector3(1, 1, 1);
+    }
+
+
+    public bool isHaveArrow = true;
+    public void SetFinish(int i)
+    {
+        newFinish += i;
+        string s= newFinish.ToString() + " / " + maxFinish.ToString();
+        fishText.text = s;
+        if(newFinish >= maxFinish) {
+            GameObject.Find("MSG").GetComponent<JudgeGame>().FinishWin();
+        }
+    }
+
+    public void OpenWindPower()
+    {
+        isWind = true;
+        windPanel.SetActive(true);
+        windTime = 0;
+        windPower = Random.Range(-6, 7);
+        windText.text = Mathf.Abs(windPower).ToString();
+        if (windPower > 0) {
+            windL.SetActive(false);
+            windR.SetActive(true);
+        } else if (windPower < 0) {
+            windL.SetActive(true);
+            windR.SetActive(false);
+        }
+    }
+
+    public int GetWindPower()
+    {
+        return windPower;
+    }
+
+    int i = 0;
+    public void change_eye(){
+        i++;
+        if(i%2==1){
+        eye_vr.SetActive(true);
+        eye_defult.SetActive(false);
+        }
+        else{
+        eye_vr.SetActive(false);
+        eye_defult.SetActive(true);
+        }
+    }
+
+
+}

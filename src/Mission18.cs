@@ -1,0 +1,55 @@
+using UnityEngine.EventSystems;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class Mission18 : MonoBehaviour
+{
+    private AnimalGenerate animGen;
+    private JudgeGame judge;
+
+    // 任务条件参数
+    private string taskStr;  // 显示任务
+    private int maxArrow;    // 最大箭矢数
+    private int maxtime;     // 最大时间
+    private int maxFinish;   // 最大成功数
+
+    private int hp;
+    private int def;
+    private int spe;
+    private int coin;
+
+    // Animal
+    GameObject animal;
+
+ 
+    void Start()
+    {
+        //绑定脚本
+        animGen = GetComponent<AnimalGenerate>();
+        judge = transform.GetComponent<JudgeGame>();
+        GameObject.Find("MSG").GetComponent<PlaneSelect>().SetSea();
+        //UI
+        this.maxArrow = 5;
+        this.maxtime = 0;
+        this.maxFinish = 1;
+        GameObject.Find("UICanvas").GetComponent<GameUI>().InitInfo(this.taskStr, this.maxtime, this.maxArrow, this.maxFinish);
+
+        //JudgeGame
+         judge.InitFinish(1, 1, 0);
+         judge.SetTarget("20001"); 
+         judge.Setprotect("10016");
+
+
+        //AnimalGenerate
+
+        animal = animGen.CreateAnimal("10016", 2);
+        animal.GetComponent<HippopotamusAI>().SetSwim();
+        animGen.AddApple(animal.transform, "10016");
+        animal = animGen.CreateAnimal("10016", 5);
+        animal.GetComponent<HippopotamusAI>().SetSwim();
+        animGen.AddApple(animal.transform, "10016");
+        animal = animGen.CreateAnimal("10016", 4);
+        animal.GetComponent<HippopotamusAI>().SetSwim();
+        animGen.AddApple(animal.transform, "10016");
+    }
+}

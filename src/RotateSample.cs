@@ -1,0 +1,13 @@
+/*
+ * Rocks the object a quarter turn about x and back forever, because iTween reads RotateBy amounts
+ * as whole revolutions.
+ */
+using UnityEngine;
+
+public class RotateSample : MonoBehaviour
+{
+	void Start ()
+	{
+		iTween.RotateBy(gameObject, iTween.Hash("x",.25,"easeType","easeInOutBack","loopType","pingPong","delay",.4));
+	}
+}

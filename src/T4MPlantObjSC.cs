@@ -1,0 +1,7 @@
+/*
+ * Declares an empty MonoBehaviour that adds no data or behaviour to its GameObject.
+ */
+using UnityEngine;
+
+public class T4MPlantObjSC : MonoBehaviour {
+}

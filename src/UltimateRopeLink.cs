@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class UltimateRopeLink : MonoBehaviour
+{
+    public bool ExtensibleKinematic;
+}

@@ -1,0 +1,14 @@
+/*
+ * Seven hero states. Idle is the default 0 and petrifyState is the last, 6.
+ */
+using UnityEngine;
+
+public enum heroState{
+	idle,
+	randIdle,
+	read,
+	rshort,
+	death,
+    shootSkill,
+    petrifyState
+}
