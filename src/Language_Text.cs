@@ -1,23 +1,11 @@
 /*
  * Replaces the strings of the listed Text components with translations when a scene loads. Awake
- * builds a resource name from gameName and the saved language, so Lobby with Korean gives
- * Lobby_Korean. It has ReadLanguage load that file, then matches each Text's current string
+ * builds a resource name from gameName and the saved language, so MainMenu with Korean gives
+ * MainMenu_Korean. It has ReadLanguage load that file, then matches each Text's current string
  * against the loaded keys. For Chinese it returns early and leaves the authored texts.
  */
 using UnityEngine;
 using UnityEngine.UI;
-public enum LanguageGameName
-{
-    Background,
-    Music,
-    Lobby,
-    Instruction,
-    Match,
-    Rules,
-    UI_Game,
-    card_select,
-    Customer_Service
-}
 public class Language_Text : MonoBehaviour
 {
     /// <summary>

@@ -52,7 +52,7 @@ public class ReadLanguage
         if (infoTxt == null)
         {
             // A missing file falls back to the English one, named from the text before the first
-            // underscore: Lobby_Korean becomes Lobby_English.
+            // underscore: MainMenu_Korean becomes MainMenu_English.
             string[] sourceName = name.Split('_');
             name = sourceName[0] + "_" + "English";
 

@@ -3,8 +3,10 @@ using UnityEngine;
 using UnityEngine.UI;
 
 //BLE控制角色锁定
-public class BLEController_bow : MonoBehaviour
+public class BLEController : MonoBehaviour
 {
+	public static bool ble_connet = false;
+	public static BLEController _instace;
 	private string iv = "  ";
 	private string datatmp = string.Empty;
 	BluetoothDeviceScript bluetoothDeviceScript;
@@ -24,6 +26,7 @@ public class BLEController_bow : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
+		 _instace = this;
 		 DontDestroyOnLoad(this.gameObject);
 		Init();
 		
@@ -67,7 +70,7 @@ public class BLEController_bow : MonoBehaviour
 	void Connect(){
 		BluetoothLEHardwareInterface.ConnectToPeripheral (deviceName,
                                          (connectAction) => {
-
+			ble_connet = true;
 
 		},
 		                                          (address,name) => {

@@ -1,0 +1,63 @@
+// Base of every test: a fresh engine and empty PlayerPrefs; tests run one at a time (the engine is static).
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public abstract class EngineTest : IDisposable
+{
+    protected readonly List<string> log = new List<string>();
+    protected readonly List<string> scenesLoaded = new List<string>();
+    readonly Application.LogCallback onLog;
+    readonly Action<Scene, LoadSceneMode> onScene;
+
+    protected EngineTest()
+    {
+        EngineLoop.Reset();
+        PlayerPrefs.DeleteAll();
+        Resources.ClearRegistered();
+        BluetoothLEHardwareInterface.Reset();
+        BLEController.ble_connet = false;
+        Application.openedURL = null;
+        onLog = (text, stack, type) => log.Add(text);
+        onScene = (scene, mode) => scenesLoaded.Add(scene.name);
+        Application.logMessageReceived += onLog;
+        SceneManager.sceneLoaded += onScene;
+    }
+
+    public virtual void Dispose()
+    {
+        Application.logMessageReceived -= onLog;
+        SceneManager.sceneLoaded -= onScene;
+        foreach (var a in disposeActions) a();
+    }
+
+    /// <summary>Builds a menu scene whenever "Menu" loads, as the menu scene would appear.</summary>
+    protected void MenuOnLoad()
+    {
+        Action<Scene, LoadSceneMode> build = (scene, mode) => { if (scene.name == "Menu") LauncherScenes.BuildMenu(); };
+        SceneManager.sceneLoaded += build;
+        disposeActions.Add(() => SceneManager.sceneLoaded -= build);
+    }
+    protected readonly List<Action> disposeActions = new List<Action>();
+
+    /// <summary>Connects the bow stand-in through the game's BLEController.</summary>
+    protected BLEController ConnectBow()
+    {
+        var controller = LauncherScenes.BuildController();
+        EngineLoop.Run(2f);
+        Assert.True(BLEController.ble_connet);
+        return controller;
+    }
+}
+
+/// <summary>A receiver on a scene object that records the messages it is sent.</summary>
+public class MessageRecorder : MonoBehaviour
+{
+    public readonly List<string> received = new List<string>();
+    void PullDown() { received.Add("PullDown"); }
+    void PullUp() { received.Add("PullUp"); }
+}
