@@ -26,10 +26,10 @@ public static class LauncherScenes
         var adv = UI("adv", canvas.transform, typeof(Image)).GetComponent<Image>();
         var t = UI("time", canvas.transform, typeof(Text)).GetComponent<Text>();
         var btn = UI("buy", canvas.transform, typeof(Image), typeof(Button)).GetComponent<Button>();
-        var host = new GameObject("begain", typeof(begain_crl));
+        var host = new GameObject("begain");
         // Inspector fields are set before Awake in Unity: add the script to an inactive object.
         host.SetActive(false);
-        var advert = host.GetComponent<begain_crl>();
+        var advert = host.AddComponent<begain_crl>();
         advert.adv = adv; advert.t = t; advert.btn = btn;
         advert.image_cn = new[] { Resources.Load<Sprite>("adv_cn_1"), Resources.Load<Sprite>("adv_cn_2") };
         advert.image_en = new[] { Resources.Load<Sprite>("adv_en_1"), Resources.Load<Sprite>("adv_en_2") };
@@ -44,9 +44,11 @@ public static class LauncherScenes
         return new GameObject("BLEController").AddComponent<BLEController>();
     }
 
-    /// <summary>The "Menu" scene: menus, buttons, butterflies, the link text and the "shoot" object.</summary>
+    /// <summary>The "Menu" scene: menus, buttons, butterflies, the link text, the "shoot" object and,
+    /// the first time, the Bluetooth controller.</summary>
     public static ARcher_Menu_crl BuildMenu()
     {
+        if (BLEController._instace == null) BuildController();
         var canvas = UI("Canvas", null, typeof(RectTransform), typeof(Canvas));
         UI("BLEText", canvas.transform, typeof(Text));
         new GameObject("FX_Butterflies");
@@ -74,6 +76,25 @@ public static class LauncherScenes
         }
         menus.SetActive(true);
         return menu;
+    }
+
+    /// <summary>The "MainLoadingScene": the loading label that MainLoading animates while it loads the target.</summary>
+    public static MainLoading BuildMainLoading()
+    {
+        var canvas = UI("Canvas", null, typeof(RectTransform), typeof(Canvas));
+        var host = UI("MainLoading", canvas.transform);
+        host.SetActive(false);
+        var loading = host.AddComponent<MainLoading>();
+        loading.loading_text = UI("loading_text", canvas.transform, typeof(Text)).GetComponent<Text>();
+        host.SetActive(true);
+        return loading;
+    }
+
+    /// <summary>Builds each launcher scene when it loads, as Unity opens a scene's saved objects.</summary>
+    public static void BuildOnLoad(Scene scene, LoadSceneMode mode)
+    {
+        if (scene.name == "Menu") BuildMenu();
+        else if (scene.name == "MainLoadingScene") BuildMainLoading();
     }
 
     /// <summary>The tutorial video prefab the menu instantiates: an AVPro player under a parent that SampleApp removes.</summary>

@@ -14,9 +14,8 @@ public static class Program
         SceneManager.sceneLoaded += (scene, mode) =>
         {
             Console.WriteLine("== scene loaded: " + scene.name);
-            if (scene.name == "Menu") LauncherScenes.BuildMenu();
+            LauncherScenes.BuildOnLoad(scene, mode);
         };
-        LauncherScenes.BuildController();
         var advert = LauncherScenes.BuildAdvert();
         string shown = null;
         bool pressed = false;

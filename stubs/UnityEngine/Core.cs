@@ -83,7 +83,7 @@ namespace UnityEngine
     {
         internal static readonly List<GameObject> all = new List<GameObject>();
         internal readonly List<Component> components = new List<Component>();
-        internal bool dontDestroy;
+        internal bool dontDestroy, isPrefab;
         bool activeSelfValue = true;
         Transform transformValue;
         public string tag = "Untagged";
@@ -464,6 +464,7 @@ namespace UnityEngine
                 else if (parent != null && worldSpace) { t.position = srcGo.transform.position; t.rotation = srcGo.transform.rotation; }
                 foreach (var pair in map.ToArray()) if (pair.Value is Component c) Remap(pair.Key, c, map);
                 copy.dontDestroy = false;
+                if (srcGo.isPrefab) copy.SetActiveQuiet(true);
                 WakeTree(copy);
                 return original is GameObject ? copy : (Object)map[original];
             }

@@ -135,8 +135,13 @@ namespace UnityEngine
         static readonly Dictionary<string, Object> registered = new Dictionary<string, Object>();
         static readonly HashSet<string> artTypes = new HashSet<string> { "AudioClip", "Sprite", "Texture", "Texture2D", "RenderTexture", "Material", "VideoClip", "RuntimeAnimatorController", "AnimationClip", "Font", "Mesh", "Shader", "PhysicMaterial" };
 
-        /// <summary>Makes an asset (a prefab, say) loadable at path (stand-in only: a host or test registers it).</summary>
-        public static void Register(string path, Object asset) { registered[path] = asset; }
+        /// <summary>Makes an asset loadable at path (stand-in only: a host or test registers it). A prefab is an
+        /// inactive object kept across scene loads whose copies come out active, as a prefab asset's do.</summary>
+        public static void Register(string path, Object asset)
+        {
+            registered[path] = asset;
+            if (asset is GameObject go) { go.SetActive(false); go.isPrefab = go.dontDestroy = true; }
+        }
         /// <summary>Forgets the registered assets (stand-in only).</summary>
         public static void ClearRegistered() { registered.Clear(); }
         static string Folder { get { return Path.Combine(AppContext.BaseDirectory, "Resources"); } }

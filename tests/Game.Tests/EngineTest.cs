@@ -35,22 +35,21 @@ public abstract class EngineTest : IDisposable
         foreach (var a in disposeActions) a();
     }
 
-    /// <summary>Builds a menu scene whenever "Menu" loads, as the menu scene would appear.</summary>
+    /// <summary>Builds the launcher's scenes as they load.</summary>
     protected void MenuOnLoad()
     {
-        Action<Scene, LoadSceneMode> build = (scene, mode) => { if (scene.name == "Menu") LauncherScenes.BuildMenu(); };
-        SceneManager.sceneLoaded += build;
-        disposeActions.Add(() => SceneManager.sceneLoaded -= build);
+        SceneManager.sceneLoaded += LauncherScenes.BuildOnLoad;
+        disposeActions.Add(() => SceneManager.sceneLoaded -= LauncherScenes.BuildOnLoad);
     }
     protected readonly List<Action> disposeActions = new List<Action>();
 
-    /// <summary>Connects the bow stand-in through the game's BLEController.</summary>
-    protected BLEController ConnectBow()
+    /// <summary>Connects the bow stand-in through the game's BLEController (built with the menu).</summary>
+    protected void ConnectBow()
     {
-        var controller = LauncherScenes.BuildController();
-        EngineLoop.Run(2f);
+        BluetoothLEHardwareInterface.Bow.Present = true;
+        if (BLEController._instace == null) LauncherScenes.BuildController();
+        EngineLoop.Run(3f);
         Assert.True(BLEController.ble_connet);
-        return controller;
     }
 }
 

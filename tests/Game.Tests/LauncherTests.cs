@@ -35,6 +35,7 @@ public class LauncherTests : EngineTest
         UnityEngine.SceneManagement.SceneManager.LoadScene("Menu");
         EngineLoop.Step();
         var shoot = GameObject.Find("shoot").AddComponent<MessageRecorder>();
+        Assert.False(BLEController.ble_connet);
         ConnectBow();
         Assert.Equal("链接成功", GameObject.Find("Canvas/BLEText").GetComponent<Text>().text);
         BluetoothLEHardwareInterface.Bow.Press();
@@ -45,32 +46,41 @@ public class LauncherTests : EngineTest
     [Fact]
     public void L3_MenuButtonsLoadGamesWithTheBow_VideoWithout()
     {
+        BluetoothLEHardwareInterface.Bow.Present = false;
         MenuOnLoad();
-        UnityEngine.SceneManagement.SceneManager.LoadScene("Menu");
-        EngineLoop.Step();
-        EngineLoop.Run(1f);
+        OpenMenu();
+        var butterflies = GameObject.Find("FX_Butterflies");
         LauncherScenes.gameButtons[4].onClick.Invoke();
         Assert.Equal(4, PlayerPrefs.GetInt("video_v"));
         Assert.NotNull(GameObject.Find("Video(Clone)"));
-        Assert.False(GameObject.Find("FX_Butterflies").activeSelf);
+        Assert.False(butterflies.activeSelf);
+        LauncherScenes.gameButtons[8].onClick.Invoke();
+        EngineLoop.Step();
+        Assert.DoesNotContain("ShootingRace", scenesLoaded);
 
         ConnectBow();
-        EngineLoop.Run(1f);
+        OpenMenu();
         Assert.False(GameObject.Find("menus").transform.Find("LoadingImage").gameObject.activeSelf);
         LauncherScenes.gameButtons[9].onClick.Invoke();
         EngineLoop.Step();
         Assert.Equal("StartScene", scenesLoaded.Last());
+        OpenMenu();
         LauncherScenes.gameButtons[3].onClick.Invoke();
         EngineLoop.Run(3f);
         Assert.Equal(new[] { "MainLoadingScene", "SelectScene" }, scenesLoaded.Skip(scenesLoaded.Count - 2));
 
-        MenuOnLoad();
-        UnityEngine.SceneManagement.SceneManager.LoadScene("Menu");
-        EngineLoop.Step();
+        OpenMenu();
         var menu = Object.FindObjectOfType<ARcher_Menu_crl>();
         menu.Game_error();
+        Assert.True(menu.erro_box.activeSelf);
         Assert.Equal("Upgrading. Stay Tuned!", menu.erro_box.transform.GetChild(0).GetComponent<Text>().text);
         menu.goappstore();
         Assert.Contains("itunes.apple.com", Application.openedURL);
+    }
+
+    static void OpenMenu()
+    {
+        UnityEngine.SceneManagement.SceneManager.LoadScene("Menu");
+        EngineLoop.Run(1f);
     }
 }
