@@ -104,6 +104,7 @@ public static class LauncherScenes
         prefab.SetActive(false);
         var player = UI("player", prefab.transform);
         var media = player.AddComponent<MediaPlayer>();
+        media.m_AutoStart = false;
         var app = player.AddComponent<SampleApp>();
         app._MediaPlayer = media;
         app.video = UI("screen", player.transform, typeof(RawImage));
