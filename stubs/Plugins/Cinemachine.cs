@@ -38,3 +38,30 @@ namespace Cinemachine
         public Camera OutputCamera { get { return GetComponent<Camera>(); } }
     }
 }
+
+namespace Cinemachine.Timeline
+{
+    using UnityEngine.Playables;
+
+    /// <summary>A Timeline clip naming the virtual camera of one shot.</summary>
+    public sealed class CinemachineShot : PlayableAsset
+    {
+        public ExposedReference<CinemachineVirtualCameraBase> VirtualCamera;
+        public override Playable CreatePlayable(PlayableGraph graph, GameObject owner) { return Playable.Create(graph); }
+    }
+
+    /// <summary>The track mixer that blends the shots' cameras.</summary>
+    public sealed class CinemachineMixer : PlayableBehaviour { }
+}
+
+namespace Cinemachine.Utility
+{
+    /// <summary>Cinemachine's vector helpers that src/'s Cinemachine copies call.</summary>
+    public static class UnityVectorExtensions
+    {
+        public const float Epsilon = 0.0001f;
+        public static bool AlmostZero(this Vector3 v) { return v.sqrMagnitude < Epsilon * Epsilon; }
+        public static Vector3 ProjectOntoPlane(this Vector3 vector, Vector3 planeNormal) { return vector - Vector3.Dot(vector, planeNormal) * planeNormal; }
+        public static float SignedAngle(this Vector3 from, Vector3 to, Vector3 refNormal) { return Vector3.SignedAngle(from, to, refNormal); }
+    }
+}

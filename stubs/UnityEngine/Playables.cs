@@ -1,0 +1,109 @@
+// Stand-in for Unity's Playables and Timeline (UnityEngine.Playables, UnityEngine.Timeline): a graph
+// keeps its playables and their input counts, a track keeps its clips; nothing is played back here.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public interface IExposedPropertyTable { Object GetReferenceValue(PropertyName id, out bool idValid); }
+
+    public struct PropertyName
+    {
+        readonly string id;
+        public PropertyName(string name) { id = name; }
+        public override string ToString() { return id; }
+    }
+
+    [Serializable]
+    public struct ExposedReference<T> where T : Object
+    {
+        public PropertyName exposedName;
+        public Object defaultValue;
+        public T Resolve(IExposedPropertyTable resolver)
+        {
+            if (resolver != null) { var v = resolver.GetReferenceValue(exposedName, out bool valid); if (valid) return v as T; }
+            return defaultValue as T;
+        }
+    }
+}
+
+namespace UnityEngine.Playables
+{
+    public interface IPlayable { }
+    public interface IPlayableBehaviour { }
+    public interface IPlayableAsset { }
+
+    public class PlayableGraph
+    {
+        internal readonly List<Playable> playables = new List<Playable>();
+        IExposedPropertyTable resolver;
+        public static PlayableGraph Create() { return new PlayableGraph(); }
+        public IExposedPropertyTable GetResolver() { return resolver; }
+        public void SetResolver(IExposedPropertyTable value) { resolver = value; }
+        public int GetPlayableCount() { return playables.Count; }
+    }
+
+    public class Playable : IPlayable
+    {
+        internal PlayableGraph graph;
+        int inputCount;
+        public static Playable Null { get { return new Playable(); } }
+        public static Playable Create(PlayableGraph graph, int inputCount = 0) { var p = new Playable { graph = graph, inputCount = inputCount }; graph.playables.Add(p); return p; }
+        public void SetInputCount(int value) { inputCount = value; }
+        public int GetInputCount() { return inputCount; }
+        public PlayableGraph GetGraph() { return graph; }
+    }
+
+    public class ScriptPlayable<T> : Playable where T : class, IPlayableBehaviour, new()
+    {
+        T behaviour;
+        public static ScriptPlayable<T> Create(PlayableGraph graph, int inputCount = 0)
+        {
+            var p = new ScriptPlayable<T> { graph = graph, behaviour = new T() };
+            p.SetInputCount(inputCount);
+            graph.playables.Add(p);
+            return p;
+        }
+        public T GetBehaviour() { return behaviour; }
+    }
+
+    public abstract class PlayableBehaviour : IPlayableBehaviour { }
+
+    public abstract class PlayableAsset : ScriptableObject, IPlayableAsset
+    {
+        public abstract Playable CreatePlayable(PlayableGraph graph, GameObject owner);
+        public virtual double duration { get { return 5d; } }
+    }
+}
+
+namespace UnityEngine.Timeline
+{
+    using UnityEngine.Playables;
+
+    public class TimelineAsset : PlayableAsset
+    {
+        public enum MediaType { Animation, Audio, Texture, Video, Script, Hybrid, Group }
+        public override Playable CreatePlayable(PlayableGraph graph, GameObject owner) { return Playable.Create(graph); }
+    }
+
+    public class TimelineClip
+    {
+        public Object asset;
+        public string displayName;
+        public double start, duration;
+    }
+
+    public abstract class TrackAsset : PlayableAsset
+    {
+        readonly List<TimelineClip> clips = new List<TimelineClip>();
+        public IEnumerable<TimelineClip> GetClips() { return clips; }
+        public TimelineClip CreateDefaultClip() { var c = new TimelineClip(); clips.Add(c); return c; }
+        public virtual Playable CreateTrackMixer(PlayableGraph graph, GameObject go, int inputCount) { return Playable.Create(graph, inputCount); }
+        public override Playable CreatePlayable(PlayableGraph graph, GameObject owner) { return CreateTrackMixer(graph, owner, clips.Count); }
+    }
+
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)] public class TrackClipTypeAttribute : Attribute { public TrackClipTypeAttribute(Type clipClass) { } }
+    [AttributeUsage(AttributeTargets.Class)] public class TrackBindingTypeAttribute : Attribute { public TrackBindingTypeAttribute(Type type) { } }
+    [AttributeUsage(AttributeTargets.Class)] public class TrackMediaTypeAttribute : Attribute { public TrackMediaTypeAttribute(TimelineAsset.MediaType mt) { } }
+    [AttributeUsage(AttributeTargets.Class)] public class TrackColorAttribute : Attribute { public TrackColorAttribute(float r, float g, float b) { } }
+}
