@@ -216,6 +216,7 @@ public class DeadAwakeTests : EngineTest
         Assert.Equal("death", z1.GetComponent<Animator>().currentStateName);
         Assert.True(z1.GetComponent<DeadAwake_Zombie2_AI>() == null);
         Assert.Equal("Untagged", z1.tag);
+        Assert.Equal("walk", z2.GetComponent<Animator>().currentStateName);
 
         Shoot(barrel.transform);
         Assert.True(barrel.transform.Find("Boom").gameObject.activeSelf);
