@@ -98,7 +98,7 @@ public class CutRope_Selectscene : MonoBehaviour {
 			}
 			else
 			{
-				Destroy(GameObject.Find("Canvas").transform.Find("Victory").Find("NextLevel").gameObject);
+				GameObject.Find("Canvas").transform.Find("Victory").Find("NextLevel").gameObject.SetActive(false);
 			}
 		}
 

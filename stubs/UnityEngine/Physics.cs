@@ -1,4 +1,4 @@
-// Stand-in for Unity's 3D physics (UnityEngine): colliders as world bounds, Rigidbody integration, CharacterController moves, ray queries, joints that keep their values, and the trigger/collision messages raised each fixed step.
+// Stand-in for Unity's 3D physics (UnityEngine): colliders as world bounds, Rigidbody integration, CharacterController moves, ray queries, locked joints that hold their connected body, and the trigger/collision messages raised each fixed step.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -282,8 +282,16 @@ namespace UnityEngine
         }
     }
 
-    public class Joint : Component
+    /// <summary>A locked joint: each fixed step it holds its connected body at the offset it had at the first step (no springs, limits or breaking).</summary>
+    public class Joint : Component, IFixedTick
     {
+        Vector3? held;
+        void IFixedTick.FixedTick(float dt)
+        {
+            if (connectedBody == null) return;
+            if (held == null) held = transform.InverseTransformPoint(connectedBody.position);
+            connectedBody.position = transform.TransformPoint(held.Value); connectedBody.velocity = Vector3.zero;
+        }
         public Rigidbody connectedBody;
         public Vector3 anchor, connectedAnchor, axis = Vector3.right;
         public bool autoConfigureConnectedAnchor = true, enableCollision, enablePreprocessing = true;
