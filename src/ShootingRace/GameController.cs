@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using ShootingRaceJsonHelper;
+using static ShootingRace.ShootingRaceJsonHelper;
 using Newtonsoft.Json;
 namespace ShootingRace
 {

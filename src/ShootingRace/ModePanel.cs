@@ -42,7 +42,7 @@ namespace ShootingRace
 
         private void OnExitBtnClick()
         {
-            SceneManager.LoadScene("Menu");
+            UnityEngine.SceneManagement.SceneManager.LoadScene("Menu");
             AudioController.Instance.PlayUIBtnSound();
         }
     }
