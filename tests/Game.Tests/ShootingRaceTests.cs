@@ -204,11 +204,10 @@ public class ShootingRaceTests : EngineTest
             Bow();
             EngineLoop.Run(5f);
             Assert.Equal("10", Get<Text>(panel, "mScoreText").text);
-            var hitRoot = Get<Transform>(panel, "hitTextRoot");
-            GSStandIn.ChatAs(rival, cid, "7*" + JsonUtility.ToJson(new ShootingRaceJsonHelper.ArrowData(0, new Vector3(0, 0, 15), Vector3.zero, Vector3.zero, new Vector3(0, 0, 15), 8)));
+            GSStandIn.ChatAs(rival, cid, "7*" + JsonUtility.ToJson(new ShootingRaceJsonHelper.ArrowData(0, new Vector3(3, 0, 15), Vector3.zero, Vector3.zero, new Vector3(0, 0, 15), 8)));
             GSStandIn.LogEventAs(rival, "ShootingRace_UpdateScore", "score", 8, "turn", turn, "challengeId", cid);
             EngineLoop.Run(0.5f);
-            Assert.Equal("8", hitRoot.GetChild(hitRoot.childCount - 1).GetComponent<HitText>().GetComponentInChildren<Text>().text);
+            Assert.Equal(turn + 1, UnityEngine.Object.FindObjectsOfType<ShootingRaceArrow>().Count(x => x.hitCircleId == 8 && x.transform.position == new Vector3(3, 0, 15)));
             Assert.Equal("8", Get<Text>(panel, "eScoreText").text);
             GSStandIn.LogChallengeEventAs(rival, cid, "ShootingRace_ConsumeTurn");
             EngineLoop.Run(4f);
