@@ -241,4 +241,52 @@ public class ShootingRaceTests : EngineTest
         Assert.Equal(new[] { "10", "10" }, Get<Text[]>(window, "mScores").Take(2).Select(t => t.text));
         Assert.All(Get<Text[]>(window, "eScores").Take(2), t => Assert.InRange(int.Parse(t.text), 5, 10));
     }
+
+    [Fact]
+    public void LoginOfAnAlreadyRegisteredDeviceSignsIntoItsAccount()
+    {
+        string id = GSStandIn.RegisterPlayer(SystemInfo.deviceUniqueIdentifier);
+        Build();
+        Assert.True(ui.loginPanel.loginSuccess);
+        Assert.Equal(id, ShootingRaceModel.Instance.myPlayer.id);
+    }
+
+    [Fact]
+    public void MissedLevelKeepsTheBestStars_NextStaysLocked_Lost()
+    {
+        PlayerPrefs.SetInt("ShootingRace_1", 1);
+        Build();
+        ui.modePanel.singleBtn.onClick.Invoke();
+        EngineLoop.Run(1f);
+        Get<Button>(Level(1), "button").onClick.Invoke();
+        EngineLoop.Run(2f);
+        Input.gyro.attitude = Quaternion.Euler(0, 30, 0);
+        for (int i = 0; i < 3; i++)
+        {
+            Bow();
+            EngineLoop.Run(5f);
+        }
+        Assert.Equal(3, ui.singleGamePanel.result.ringHit[0]);
+        var window = ui.singleGamePanel.scoreWindow;
+        Assert.True(window.gameObject.activeSelf);
+        Assert.Same(Get<Sprite[]>(window, "titleSprites")[1], Get<Image>(window, "titlePic").sprite);
+        Assert.Equal(1, PlayerPrefs.GetInt("ShootingRace_1"));
+        Assert.False(PlayerPrefs.HasKey("ShootingRace_2"));
+    }
+
+    [Fact]
+    public void RivalLeavingTheMatchMakesThePlayerWin()
+    {
+        Build();
+        ChooseMatch();
+        string cid = ChallengeManager.currentChallengeId, rival = GSStandIn.RegisterPlayer("Rival");
+        GSStandIn.JoinAs(rival, cid);
+        EngineLoop.Run(3f);
+        GSStandIn.LogEventAs(rival, "DisconnectChallenge", "isInitiative", 1);
+        EngineLoop.Run(1f);
+        var window = ui.multipleGamePanel.scoreWindow;
+        Assert.True(window.gameObject.activeSelf);
+        Assert.Same(Get<Sprite[]>(window, "titleSprites")[0], Get<Image>(window, "titlePic").sprite);
+        Assert.False(Get<Button>(Get<GamePanel>(ui.multipleGamePanel, "panel"), "shoot").interactable);
+    }
 }
