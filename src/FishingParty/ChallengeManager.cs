@@ -302,7 +302,7 @@ namespace FishingParty
         {
             new ChatOnChallengeRequest()
                 .SetChallengeInstanceId(currentChallengeId)
-                .SetMessage(((int)SyncType.UpdateFishingNet) + "*" + info)
+                .SetMessage(((int)ChatMessageType.UpdateFishingNet) + "*" + info)
                 .Send((response)=> { Debug.Log("sent UpdateFishingNet"); });
         }
 
@@ -315,11 +315,11 @@ namespace FishingParty
             int sync;
             if (ready)
             {
-                sync = (int)SyncType.Ready;
+                sync = (int)ChatMessageType.Ready;
             }
             else
             {
-                sync = (int)SyncType.Take;
+                sync = (int)ChatMessageType.CancelReady;
             }
 
             new ChatOnChallengeRequest()

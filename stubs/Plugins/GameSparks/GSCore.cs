@@ -18,7 +18,11 @@ namespace GameSparks.Platforms
     }
 }
 
-namespace GameSparks.RT { }
+namespace GameSparks.RT
+{
+    /// <summary>The real-time SDK's entry; named so that the scripts' `using GameSparks.RT;` finds the namespace (an empty namespace is not exported).</summary>
+    public static class GameSparksRT { }
+}
 
 namespace GameSparks.Core
 {
