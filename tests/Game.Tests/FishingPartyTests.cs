@@ -246,4 +246,38 @@ public class FishingPartyTests : EngineTest
         Assert.True(scoreWin.activeSelf);
         Assert.Equal("2", rankText.text);
     }
+
+    [Fact]
+    public void Net_LevelRisesAfterEnoughFish_ItsDamageGrows()
+    {
+        ToMatch();
+        var shoot = GameObject.Find("shoot");
+        var level = gameObj.transform.Find("Level").GetComponent<Text>();
+        for (int i = 0; i < 10 && level.text == "1"; i++) { shoot.SendMessage("PullDown"); shoot.SendMessage("PullUp"); EngineLoop.Run(2f); }
+        Assert.Equal("2", level.text);
+        Assert.True(FishingPartyGameModel.Instance.totalFishNum > 3);
+        Assert.Equal("net2", gameObj.transform.Find("Shoot").GetComponent<Image>().sprite.name);
+        var before = Fish().ToDictionary(f => f, f => f.life);
+        shoot.SendMessage("PullDown"); shoot.SendMessage("PullUp");
+        EngineLoop.Run(2f);
+        Assert.All(before.Keys.Where(f => before[f] > 2), f => Assert.Equal(before[f] - 2, f.life));
+        Assert.All(before.Keys.Where(f => before[f] <= 2), f => Assert.Equal(0, f.life));
+    }
+
+    [Fact]
+    public void OtherPlayer_NetDoesNotHitMyFish_LeavingMakesMeWin()
+    {
+        ToMatch();
+        var before = Fish().ToDictionary(f => f, f => f.life);
+        GSStandIn.ChatAs(p2, ChallengeManager.currentChallengeId, "7*" + JsonUtility.ToJson(new Vector3(0, 0, 10)));
+        EngineLoop.Run(0.3f);
+        Assert.NotNull(GameObject.Find("Net(Clone)"));
+        EngineLoop.Run(1f);
+        Assert.All(before.Keys, f => Assert.Equal(before[f], f.life));
+        GSStandIn.LogEventAs(p2, "DisconnectChallenge", "isInitiative", 1);
+        EngineLoop.Run(0.2f);
+        Assert.Contains("deleteP2", playerText.text);
+        Assert.True(scoreWin.activeSelf);
+        Assert.Equal("1", rankText.text);
+    }
 }
