@@ -1,5 +1,5 @@
 /*
- * Six arrow kinds, numbered 0 to 5 in declaration order. Inserting or reordering members changes
+ * Seven arrow kinds, numbered 0 to 6 in declaration order. Inserting or reordering members changes
  * any number already stored for an arrow, so new kinds belong at the end.
  */
 using UnityEngine;
@@ -30,5 +30,9 @@ public enum BowType
     /// 专破冰甲箭
     /// </summary>
     bow_Ice,
+    /// <summary>
+    /// 技能箭
+    /// </summary>
+    bow_item,
     
 }

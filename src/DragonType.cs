@@ -1,5 +1,5 @@
 /*
- * Dragon kinds, valued 0 to 2. Poison is 0, the default of an unset field.
+ * Dragon kinds, valued 0 to 3. Poison is 0, the default of an unset field.
  */
 using UnityEngine;
 
@@ -11,5 +11,6 @@ public enum DragonType
 {
     poison,
     fire,
-    boos
+    boos,
+    normal
 }

@@ -8,7 +8,6 @@
 using UnityEngine;
 using DG.Tweening;
 using UnityEngine.UI;
-using MyUtils;
 
 public class ShopUI : MonoBehaviour {
 

@@ -1,21 +1,5 @@
 using UnityEngine;
 
-#region 预制体动作结构
-[System.Serializable]
-public class animationStr {
-    public string animationname;
-    public float playtime;
-} 
-#endregion
-/// <summary>
-/// 怪兽的数据绑定
-/// 敌人的状态机
-/// </summary>
-public enum MonsterState {
-    fly,
-    attack,
-    death
-}
 public class StatuesMonster : MonoBehaviour
 {
     public animationStr fly;

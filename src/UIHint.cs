@@ -5,7 +5,6 @@
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
-using MyUtils;
 
 public class UIHint : Singleton<UIHint>{
 

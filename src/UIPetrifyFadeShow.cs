@@ -5,7 +5,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using MyUtils;
 
 /// <summary>
 /// UI石化效果

@@ -6,7 +6,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using MyUtils;
 
 public class UiHintShow : Singleton<UiHintShow>{
     public Transform hintShowCamera;

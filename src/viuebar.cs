@@ -4,7 +4,6 @@
  */
 using UnityEngine;
 using UnityEngine.EventSystems;
-using MyUtils;
 
 /// <summary>
 /// 具体横滑栏
