@@ -11,11 +11,13 @@ public class DragonTests : EngineTest
     static T Add<T>(string name, Transform parent = null) where T : Component { var go = UI(name, parent); go.SetActive(false); return go.AddComponent<T>(); }
     static T Wake<T>(T c) where T : Component { c.gameObject.SetActive(true); return c; }
     /// <summary>A prefab: an active object kept under an inactive holder, so it neither runs nor is found.</summary>
+    static GameObject prefabs;
     static GameObject Prefab(string name, params System.Type[] components)
     {
-        var holder = GameObject.Find("prefabs") ?? UI("prefabs");
-        holder.SetActive(false);
-        return UI(name, holder.transform, components);
+        if (prefabs == null) { prefabs = UI("prefabs"); prefabs.SetActive(false); }
+        var go = UI(name, prefabs.transform);
+        foreach (var c in components) go.AddComponent(c);
+        return go;
     }
     static TextAsset Table(string name) { return Resources.Load<TextAsset>("DragonData/" + name); }
 
@@ -103,5 +105,176 @@ public class DragonTests : EngineTest
         var ui = BuildMapPanel();
         Assert.Equal(new[] { "龙谷小镇", "未开放", "未开放", "未开放", "未开放", "未开放" }, MapTexts(ui));
         Assert.Equal("100*1,101*0,102*0,103*0,104*0,105*0,", PlayerPrefs.GetString("levlev"));
+    }
+
+    static itemstrcu Item(int id, int num) { return new itemstrcu { id = id, num = num }; }
+    static T Body<T>(GameObject go, Vector3 size, bool trigger) where T : Collider
+    {
+        var c = go.GetComponent<T>() ?? go.AddComponent<T>();
+        if (c is BoxCollider box) box.size = size;
+        c.isTrigger = trigger;
+        var rb = go.GetComponent<Rigidbody>();
+        if (rb != null) { rb.useGravity = false; rb.isKinematic = true; }
+        return c;
+    }
+
+    /// <summary>The arrow prefab a bow fires.</summary>
+    static GameObject Arrow()
+    {
+        var arrow = Prefab("arrow", typeof(Rigidbody), typeof(BowMov));
+        arrow.tag = "Bullete";
+        Body<BoxCollider>(arrow, new Vector3(1, 1, 2), true);
+        return arrow;
+    }
+
+    /// <summary>A dragon prefab: flight, AI, a fire ball it spits at the castle and its kill reward.</summary>
+    static GameObject Dragon(float hp, int attack)
+    {
+        var fire = Prefab("fire", typeof(Rigidbody)).AddComponent<FireCol>();
+        fire.tag = "Enemy"; fire.speed = 0.5f; fire.boom = UI("boom", fire.transform);
+        fire.boom.SetActive(false);
+        Body<BoxCollider>(fire.gameObject, Vector3.one, true);
+        var go = Prefab("dragon", typeof(Animation), typeof(Rigidbody), typeof(MussicAudioPlay), typeof(NetFighter_FlightSystem), typeof(NetFighter_AIController));
+        go.tag = "Enemy";
+        go.GetComponent<NetFighter_FlightSystem>().Speed = 0;
+        Body<BoxCollider>(go, new Vector3(3, 3, 3), false);
+        var kl = go.AddComponent<KlFlyCol>();
+        kl.attacktarget = "Player"; kl.mname = "毒龙"; kl.mdragontype = DragonType.normal;
+        kl.FlyAnimationName = "fly"; kl.FireAnimationAttackName = "attack"; kl.BehitAnimtionName = "hit"; kl.DethAnimtionName = "death";
+        kl.FlyReadTime = 0.2f; kl.FireAnimationTime = 0.5f; kl.BeHitAnimationTime = 0.1f; kl.minAttackDistance = 30; kl.KoLPhCD = 10;
+        kl.attack = attack; kl.m_maxhp = kl.m_rehp = hp; kl.m_gaingrade = 20;
+        kl.firePafb = fire.gameObject; kl.fireRay = UI("fireRay", go.transform).transform; kl.frazionePafbe = Prefab("fragment");
+        return go;
+    }
+
+    /// <summary>A map's hatch prefab: the nest that hatches its dragons at a point 10 ahead of the castle.</summary>
+    static NeskKongLong Hatch(int maxNum, int total, params GameObject[] dragons)
+    {
+        var nest = Prefab("Hatch", typeof(LeveL1)).AddComponent<NeskKongLong>();
+        nest.mIncubatedMode = IncubatedMode.deltaTime; nest.KlPabfes = dragons;
+        nest.maxNum = maxNum; nest.nesDragonMax = total; nest.NesTimeCd = 0.5f; nest.maxDisposableSpitfire = 1; nest.PhCD = 0.5f;
+        var point = UI("point", nest.transform);
+        point.transform.localPosition = new Vector3(0, 0, 10);
+        nest.NesPoint = new[] { point.transform };
+        return nest;
+    }
+
+    /// <summary>The "MainScenes" battle: stores and tables, the castle (Player) with its bow, the HUD on "Canvas", "shoot", and the map's hatch.</summary>
+    static PlayerColax BuildBattle(int mapid, NeskKongLong hatch)
+    {
+        Random.InitState(7);
+        PlayerPrefs.SetInt("currentmapid", mapid);
+        if (!PlayerPrefs.HasKey("Dragon_CastleHp")) PlayerPrefs.SetInt("Dragon_CastleHp", 1000);
+        Resources.Register("HatchPafbe/Hatch_0" + mapid % 10, hatch.gameObject);
+        var cam = new GameObject("Camera", typeof(Camera)) { tag = "MainCamera" };
+        var map = Add<MapDataCol>("MapDataCol"); map.mText = Table("MapData"); Wake(map);
+        var store = Add<UIMywarehouse>("UIMywarehouse");
+        store.DefaultList = new[] { Item(0, 1000), Item(10, 2000), Item(11, 2000), Item(1001, 10), Item(1006, 0), Item(2001, 0), Item(2003, 0) };
+        Wake(store);
+        var bows = Add<BowDataCol>("BowDataCol"); bows.m_Asstext = Table("BowData"); Wake(bows);
+        var skills = Add<SkillData>("SkillData"); skills.mtextasset = Table("SkillData"); Wake(skills);
+        var music = Add<MussicCol>("MussicCol"); music.beHitAudio = new[] { Resources.Load<AudioClip>("hit") }; Wake(music);
+        new GameObject("DragonGetHitAudio", typeof(AudioSource));
+        new GameObject("BGM", typeof(AudioSource));
+        new GameObject("shoot", typeof(DragonBLE));
+        new GameObject("SkillCol", typeof(SkillCol));
+        new GameObject("TimeCol", typeof(TimeCol));
+        var canvas = UI("Canvas", null, typeof(RectTransform), typeof(Canvas)).transform;
+        var win = Add<levlevCol>("levlevCol", canvas);
+        Txt<Text>("Text", win.transform); UI("NButton", win.transform);
+        var over = Add<GameOverUI>("GameOverUI", canvas);
+        over.bg = Txt<Image>("bg", over.transform); over.bg.gameObject.SetActive(false);
+        Wake(over);
+        Txt<Image>("GetHitImage", canvas).gameObject.AddComponent<Dragon_MainGetHit>();
+        var skillUI = UI("SkillUI", canvas).transform;
+        string[] keys = { "Dragon_PropArrow", "Dragon_PropIce", "Dragon_PropHp" };
+        for (int i = 0; i < 3; i++)
+        {
+            var slot = Txt<Image>("Image" + (i + 1), skillUI);
+            slot.gameObject.SetActive(false);
+            var item = slot.gameObject.AddComponent<SkillItem>();
+            item.id = 2001 + i; item.keyName = keys[i];
+            item.synumshow = Txt<Text>("num", slot.transform); item.mimagecd = Txt<Image>("cd", slot.transform);
+            UI("Select", slot.transform, typeof(Animator)).SetActive(false);
+            Wake(item);
+        }
+        var hp = Add<HPbarShow>("HPbar", canvas);
+        hp.HpbarShow = Txt<Image>("fill", UI("bar", hp.transform).transform); hp.textShow = Txt<Text>("hp", hp.transform);
+        hp.nameshow = Txt<Text>("name", hp.transform); hp.stateshow = Txt<Text>("state", hp.transform); hp.zchruntshow = Txt<Text>("hurt", hp.transform);
+        hp.deathShow = UI("death", hp.transform); hp.headtimecd = hp.deathhandcd = 3;
+        Wake(hp);
+        var anger = Add<Anger>("Anger", canvas); anger.angerShow = UI("gauge", anger.transform); anger.angerFill = Txt<Image>("fill", anger.angerShow.transform); Wake(anger);
+        var star = Add<DoStar>("Star", canvas); star.mmaxStar = Txt<Image>("max", star.transform); star.minStar = Txt<Image>("min", star.transform); Wake(star);
+        var count = Add<CountdownUI>("Countdown", canvas); count.timeshow = Txt<Text>("time", count.transform); count.timeshow.gameObject.SetActive(false); Wake(count);
+        var hatcher = Add<DragonhatcherCol>("Hatcher", canvas); hatcher.mimageshow = Txt<Image>("cover", canvas); hatcher.mmmapnameshow = Txt<Text>("mapname", canvas); Wake(hatcher);
+
+        var playerGo = UI("Player", null, typeof(Animation), typeof(AudioSource), typeof(playerStates));
+        playerGo.SetActive(false);
+        playerGo.tag = "Player";
+        Body<BoxCollider>(playerGo, new Vector3(2, 2, 2), false);
+        playerGo.GetComponent<playerStates>().maxhp = 1000;
+        var player = playerGo.AddComponent<PlayerColax>();
+        player.RayPoint = UI("RayPoint", playerGo.transform).transform; player.gongjinaPafbs = Arrow();
+        player.camraInfo = cam.transform; player.DeathTransPoint = UI("deathPoint").transform; player.angerMax = 10;
+        Wake(player);
+        var hero = Add<HeroBar>("HeroBar", canvas); hero.m_hpbarshow = Txt<Image>("fill", hero.transform); hero.m_text = Txt<Text>("hp", hero.transform); Wake(hero);
+
+        var digit = Prefab("digit", typeof(RectTransform), typeof(Image));
+        var digits = Enumerable.Range(0, 10).Select(i => Resources.Load<Sprite>(i.ToString())).ToArray();
+        var grode = Add<GrodeCol>("Grade", canvas); grode.SpriteLists = digits; grode.GradPafbes = digit; grode.gradTrans = UI("digits", grode.transform).transform; Wake(grode);
+        var popup = Prefab("gradePopup").AddComponent<GrodShowTx>();
+        popup.SpriteLists = digits; popup.GradPafbes = digit; popup.gradTrans = popup.transform;
+        var game = Add<GameCol>("GameCol"); game.gradePafbes = popup.gameObject; game._canvas = new[] { canvas }; Wake(game);
+        var bag = Add<BagCol>("Bag", canvas);
+        bag.BowItemLists = new[] { new BowMes { m_id = 1001 }, new BowMes { m_id = 1006 } };
+        bag.textshow = Txt<Text>("bow", bag.transform); bag.itemimage = Txt<Image>("bowImage", bag.transform);
+        bag.bowUIrect = UI("bowInfo", bag.transform, typeof(RectTransform)); bag.bowUIrect.SetActive(false); bag.bowUItext = Txt<Text>("text", bag.bowUIrect.transform);
+        bag.bowPos = UI("bowList", bag.transform, typeof(RectTransform)).transform; bag.bowPos.gameObject.SetActive(false);
+        var slotPrefab = Prefab("bowItem", typeof(RectTransform), typeof(Image)).AddComponent<BowItem>();
+        slotPrefab._textnumshow = Txt<Text>("num", slotPrefab.transform); bag.bowitemPafbe = slotPrefab;
+        Wake(bag);
+        EngineLoop.Step();
+        return player;
+    }
+
+    /// <summary>A draw held for some seconds and released, as the bow sends it to "shoot".</summary>
+    static void Shoot(float hold)
+    {
+        GameObject.Find("shoot").SendMessage("PullDown");
+        EngineLoop.Run(hold);
+        GameObject.Find("shoot").SendMessage("PullUp");
+        EngineLoop.Run(0.5f);
+    }
+    static string Digits(GrodeCol g) { return string.Concat(g.gradTrans.GetComponentsInChildren<Image>().Select(i => i.sprite.name)); }
+    static Text HeroHp() { return HeroBar._instance.m_text; }
+
+    [Fact]
+    public void D4_NestHatches_ArrowsKillADragonThatPays_FireEndsTheGame()
+    {
+        BuildBattle(101, Hatch(1, 2, Dragon(60, 600)));
+        EngineLoop.Run(1f);
+        Assert.Equal("风车平原", DragonhatcherCol._instance.mmmapnameshow.text);
+        var dragon = Object.FindObjectOfType<KlFlyCol>();
+        Assert.NotNull(dragon);
+        Assert.Equal("1000", Digits(GrodeCol._instance));
+        for (int i = 0; i < 6 && dragon.m_klKlstate != KlState.death; i++) Shoot(2f);
+        Assert.Equal(KlState.death, dragon.m_klKlstate);
+        Assert.Equal("毒龙", HPbarShow._instance.nameshow.text);
+        Assert.True(HPbarShow._instance.deathShow.activeSelf);
+        Assert.Equal("1020", Digits(GrodeCol._instance));
+        Assert.Equal(1020, UIMywarehouse._instance.TryIdNum(0));
+        Assert.Equal(10, PlayerPrefs.GetInt("WalMarScore_dragon"));
+        Assert.Contains("剩余数量：" + UIMywarehouse._instance.TryIdNum(1001), BagCol._instance.textshow.text);
+        Assert.True(UIMywarehouse._instance.TryIdNum(1001) < 10);
+
+        for (int i = 0; i < 3000 && HeroHp().text == "1000/1000"; i++) EngineLoop.Step();
+        Assert.Equal("400/1000", HeroHp().text);
+        Assert.Equal(400, PlayerPrefs.GetInt("Dragon_CastleHp"));
+        var over = GameOverUI._instance.bg.gameObject;
+        for (int i = 0; i < 3000 && !over.activeSelf; i++) EngineLoop.Step();
+        Assert.True(over.activeSelf);
+        Assert.Equal(0, Time.timeScale);
+        Assert.Equal(200, PlayerPrefs.GetInt("Dragon_CastleHp"));
+        Assert.DoesNotContain(log, l => l.Contains("Exception"));
     }
 }
