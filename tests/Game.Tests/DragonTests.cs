@@ -8,7 +8,8 @@ public class DragonTests : EngineTest
     static GameObject UI(string name, Transform parent = null, params System.Type[] components) { return LauncherScenes.UI(name, parent, components); }
     static T Txt<T>(string name, Transform parent) where T : Component { return UI(name, parent, typeof(RectTransform), typeof(T)).GetComponent<T>(); }
     /// <summary>A script on an inactive object, so its fields are set before Awake; Wake activates it.</summary>
-    static T Add<T>(string name, Transform parent = null) where T : Component { var go = UI(name, parent); go.SetActive(false); return go.AddComponent<T>(); }
+    static T Add<T>(string name, Transform parent = null, params System.Type[] extra) where T : Component
+    { var go = UI(name, parent, extra); go.SetActive(false); return go.AddComponent<T>(); }
     static T Wake<T>(T c) where T : Component { c.gameObject.SetActive(true); return c; }
     /// <summary>A prefab: an active object kept under an inactive holder, so it neither runs nor is found.</summary>
     static GameObject prefabs;
@@ -128,7 +129,7 @@ public class DragonTests : EngineTest
     }
 
     /// <summary>A dragon prefab: flight, AI, a fire ball it spits at the castle and its kill reward.</summary>
-    static GameObject Dragon(float hp, int attack)
+    static GameObject Dragon(float hp, int attack, bool boss = false)
     {
         var fire = Prefab("fire", typeof(Rigidbody)).AddComponent<FireCol>();
         fire.tag = "Enemy"; fire.speed = 0.5f; fire.boom = UI("boom", fire.transform);
@@ -138,7 +139,7 @@ public class DragonTests : EngineTest
         go.tag = "Enemy";
         go.GetComponent<NetFighter_FlightSystem>().Speed = 0;
         Body<BoxCollider>(go, new Vector3(3, 3, 3), false);
-        var kl = go.AddComponent<KlFlyCol>();
+        var kl = (KlFlyCol)go.AddComponent(boss ? typeof(boos) : typeof(KlFlyCol));
         kl.attacktarget = "Player"; kl.mname = "毒龙"; kl.mdragontype = DragonType.normal;
         kl.FlyAnimationName = "fly"; kl.FireAnimationAttackName = "attack"; kl.BehitAnimtionName = "hit"; kl.DethAnimtionName = "death";
         kl.FlyReadTime = 0.2f; kl.FireAnimationTime = 0.5f; kl.BeHitAnimationTime = 0.1f; kl.minAttackDistance = 30; kl.KoLPhCD = 10;
@@ -276,5 +277,160 @@ public class DragonTests : EngineTest
         Assert.Equal(0, Time.timeScale);
         Assert.Equal(200, PlayerPrefs.GetInt("Dragon_CastleHp"));
         Assert.DoesNotContain(log, l => l.Contains("Exception"));
+    }
+
+    [Fact]
+    public void D3_HomeShopsBuySkillAndArrows_RepairHome_BagShopBuysBows()
+    {
+        new GameObject("Camera", typeof(Camera)) { tag = "MainCamera" };
+        Wake(Add<MussicCol>("MussicCol"));
+        var store = Add<UIMywarehouse>("UIMywarehouse"); store.DefaultList = new[] { Item(0, 1000), Item(11, 1990) }; Wake(store);
+        var bows = Add<BowDataCol>("BowDataCol"); bows.m_Asstext = Table("BowData"); Wake(bows);
+        var skills = Add<SkillData>("SkillData"); skills.mtextasset = Table("SkillData"); Wake(skills);
+        var bar = Add<MeunBar>("MeunBar"); bar.uppoint = UI("up").transform; bar.downpoint = UI("down").transform; Wake(bar);
+        var gold = Add<UIGradeCol>("Gold"); gold.gradeshow = Txt<Text>("num", gold.transform); Wake(gold);
+        var skillShop = Add<UISkillCol>("SkillShop");
+        skillShop.ArsenalUIshow = UI("panel", skillShop.transform); skillShop.buyWindows = UI("buy", skillShop.transform);
+        skillShop.minputfield = UI("input", skillShop.transform, typeof(InputField)).GetComponent<InputField>();
+        skillShop.mexmtext = Txt<Text>("exp", skillShop.transform); skillShop.mname = Txt<Text>("name", skillShop.transform); skillShop.mgrde = Txt<Text>("grade", skillShop.transform);
+        skillShop.maxgrod = Txt<Text>("cost", skillShop.transform); skillShop.Thecurrentholdshow = Txt<Text>("hold", skillShop.transform);
+        Wake(skillShop);
+        var skillItem = Add<UISkillItem>("skill"); skillItem.id = 2001; skillItem.micoshow = Txt<Image>("ico", null); skillItem.mnameshow = Txt<Text>("name", null); Wake(skillItem);
+        var arsenal = Add<ArsenalUI>("Arsenal");
+        arsenal.ArsenalUIshow = UI("panel", arsenal.transform); arsenal.buymes = UI("buy", arsenal.transform);
+        arsenal.minputfield = UI("input", arsenal.transform, typeof(InputField)).GetComponent<InputField>();
+        arsenal.bowexplainshow = Txt<Text>("exp", arsenal.transform); arsenal.bownameshow = Txt<Text>("name", arsenal.transform); arsenal.bowgra = Txt<Text>("grade", arsenal.transform);
+        arsenal.gradeshow = Txt<Text>("cost", arsenal.transform); arsenal.Thecurrentholdshow = Txt<Text>("hold", arsenal.transform);
+        Wake(arsenal);
+        var arrowItem = Add<ShopItem>("arrow"); arrowItem.id = 1006; arrowItem.mimage = Txt<Image>("ico", null); arrowItem.bowname = Txt<Text>("name", null); Wake(arrowItem);
+        var home = Add<UIHoomeItem>("school"); home.HomeID = 11; home.Maxdurability = 2000; home.pointrepairGrade = 1;
+        home.stripshow = Txt<Image>("bar", home.transform); home.numshow = Txt<Text>("num", home.transform); Wake(home);
+        var equip = Add<EquipmentUI>("Equipment"); equip.EquipmentUIshow = UI("panel", equip.transform); Wake(equip);
+        EngineLoop.Step();
+        Assert.Equal("1000", gold.gradeshow.text);
+        Assert.Equal("万箭齐发", skillItem.mnameshow.text);
+        Assert.Equal("1990/2000", home.numshow.text);
+
+        home.Btn10Click();
+        Assert.Equal("2000/2000", home.numshow.text);
+        bar.On_Btn_Arsenal();
+        equip.OnBtnProp();
+        skillItem.MouseDown();
+        skillShop.BuyBtnClickShow();
+        skillShop.minputfield.text = "3";
+        skillShop.OnValueChanged();
+        Assert.Equal("需要300金币", skillShop.maxgrod.text);
+        skillShop.BuyBtnClick();
+        Assert.Equal("当前持有X3", skillShop.Thecurrentholdshow.text);
+        equip.OnBtnArrow();
+        arrowItem.OnBtnClick();
+        Assert.Equal("冰冻箭", arsenal.bownameshow.text);
+        arsenal.On_Btn_Buy();
+        arsenal.minputfield.text = "50";
+        arsenal.On_ValueChanged();
+        Assert.Equal("花费660金币", arsenal.gradeshow.text);
+        arsenal.On_Buy_BtnClick();
+        EngineLoop.Run(0.5f);
+        Assert.Equal("仓库剩余11支", arsenal.Thecurrentholdshow.text);
+        Assert.Equal("30", gold.gradeshow.text);
+        Assert.True(arsenal.ArsenalUIshow.activeSelf);
+        Assert.Equal(new[] { 3, 11, 30 }, new[] { 2001, 1006, 0 }.Select(UIMywarehouse._instance.TryIdNum));
+
+        // The battle's bag: the bow shop buys arrows with the bag's coins, and the bag picks the new ones.
+        EngineLoop.Reset();
+        PlayerPrefs.DeleteAll();
+        BuildBattle(100, Hatch(0, 0));
+        var shop = Add<ShopUI>("Shop");
+        shop.shopUI = UI("panel", shop.transform, typeof(RectTransform)); shop.buymesUI = UI("buy", shop.transform, typeof(RectTransform));
+        shop.btn_ok = UI("ok", shop.transform, typeof(Image), typeof(Button)); shop.mtext = Txt<Text>("text", shop.transform);
+        shop.inpFidInfo = UI("input", shop.transform, typeof(InputField)).GetComponent<InputField>();
+        Wake(shop);
+        var shopItem = Add<shopbowitem>("bow", null, typeof(RectTransform)); shopItem.bowid = 1006; shopItem.m_imagespr = Txt<Image>("ico", null); shopItem.m_textstr = Txt<Text>("text", null); Wake(shopItem);
+        EngineLoop.Step();
+        shop.Btn_TransState();
+        shopItem.Btn_Item();
+        shop.inpFidInfo.text = "4";
+        shop.OnValueChanged();
+        EngineLoop.Run(1.2f);
+        Assert.Equal("请问是否要购买4支 120金币", shop.mtext.text);
+        shop.Btn_buyClick();
+        EngineLoop.Run(2f);
+        Assert.False(shop.shopUI.activeSelf);
+        Assert.Equal("880", Digits(GrodeCol._instance));
+        Assert.Equal(4, UIMywarehouse._instance.TryIdNum(1006));
+
+        var bag = BagCol._instance;
+        bag.Btn_TransState();
+        EngineLoop.Run(1f);
+        var slots = bag.bowPos.GetComponentsInChildren<BowItem>();
+        Assert.Equal(new[] { "10", "4" }, slots.Select(b => b._textnumshow.text));
+        slots[1].Btn_On();
+        EngineLoop.Run(1f);
+        bag.BtnEnter();
+        EngineLoop.Run(2f);
+        Assert.Equal(1006, PlayerColax._instance.m_bowid);
+        Assert.Contains("冰冻箭", bag.textshow.text);
+        Assert.False(bag.bowPos.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void D5_SkillsCastFromTheSlots_ArrowRainAndHealing()
+    {
+        PlayerPrefs.SetInt("Dragon_PropArrow", 2);
+        PlayerPrefs.SetInt("Dragon_PropHp", 1);
+        PlayerPrefs.SetInt("Dragon_CastleHp", 500);
+        var rain = Prefab("rain").AddComponent<SkillThousandarrowsshot>();
+        rain.bowlists = new[] { 1001 }; rain.bowPafbe = Arrow();
+        var from = UI("from", rain.transform); from.transform.localPosition = new Vector3(0, 5, 0);
+        rain.shoottrans = new[] { from.transform };
+        Resources.Register("SkillPabe/Skill_Thousandarrows", rain.gameObject);
+        Resources.Register("SkillPabe/Skill_Blessing", Prefab("blessing", typeof(Lovetheblessingofgod)));
+        BuildBattle(100, Hatch(0, 0));
+        var slot = GameObject.Find("Canvas/SkillUI/Image1").GetComponent<SkillItem>();
+        Assert.Equal("2", slot.synumshow.text);
+
+        Input.SetKey(KeyCode.Space, true); EngineLoop.Step();
+        Input.SetKey(KeyCode.Space, false); EngineLoop.Step();
+        Assert.True(slot.transform.Find("Select").gameObject.activeSelf);
+        GameObject.Find("shoot").SendMessage("PullDown");
+        EngineLoop.Run(1.2f);
+        Assert.Equal("1", slot.synumshow.text);
+        Assert.True(slot.mimagecd.gameObject.activeSelf);
+        Assert.True(Object.FindObjectsOfType<BowMov>().Count(b => b.isFly) >= 2);
+        EngineLoop.Run(3f);
+        Assert.Null(GameObject.Find("rain(Clone)"));
+
+        GameObject.Find("Canvas/SkillUI/Image3").GetComponent<SkillItem>().On_BtnClick();
+        EngineLoop.Run(3.5f);
+        Assert.Equal("650/1000", HeroHp().text);
+        Assert.Equal(0, PlayerPrefs.GetInt("Dragon_PropHp"));
+    }
+
+    [Fact]
+    public void D6_BossDeathShowsVictoryRewardAndNextLevel()
+    {
+        PlayerPrefs.SetString("levlev", "100*1,101*1,102*1,103*1,104*0,105*0,");
+        var nest = Hatch(1, 1, Dragon(20, 0));
+        nest.thelastoneDragon = Dragon(40, 0, true);
+        BuildBattle(103, nest);
+        EngineLoop.Run(1f);
+        KlFlyCol boss = null;
+        for (int i = 0; i < 10 && (boss == null || boss.m_klKlstate != KlState.death); i++)
+        {
+            Shoot(2f);
+            boss = Object.FindObjectOfType<boos>();
+        }
+        Assert.Equal(KlState.death, boss.m_klKlstate);
+        Assert.False(GameObject.Find("Canvas/levlevCol"));
+        EngineLoop.Run(3f);
+        var win = GameObject.Find("Canvas/levlevCol");
+        Assert.Equal("+1000", win.transform.Find("Text").GetComponent<Text>().text);
+        Assert.Equal(1000, PlayerPrefs.GetInt("Coin"));
+        Assert.Equal(0, Time.timeScale);
+        Assert.Contains("104*1", PlayerPrefs.GetString("levlev"));
+        win.GetComponent<levlevCol>().OnLoadNextLevel();
+        EngineLoop.Step();
+        Assert.Equal(104, PlayerPrefs.GetInt("currentmapid"));
+        Assert.Equal("MainScenes", scenesLoaded.Last());
     }
 }
