@@ -161,7 +161,7 @@ public class StatuesMonster : MonoBehaviour
                 mMonsterState = MonsterState.death;
                 mAnimationCol.CrossFade(death.animationname);
                 Destroy(gameObject, death.playtime);
-                myMather.Remover(gameObject);
+                if (myMather != null) myMather.Remover(gameObject);
             }
             float value = mmaxhp - mremhp;
             value = value / (mmaxhp / 100);

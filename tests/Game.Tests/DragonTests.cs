@@ -180,7 +180,7 @@ public class DragonTests : EngineTest
         new GameObject("shoot", typeof(DragonBLE));
         new GameObject("SkillCol", typeof(SkillCol));
         new GameObject("TimeCol", typeof(TimeCol));
-        var canvas = UI("Canvas", null, typeof(RectTransform), typeof(Canvas)).transform;
+        var canvas = (GameObject.Find("Canvas") ?? UI("Canvas", null, typeof(RectTransform), typeof(Canvas))).transform;
         var win = Add<levlevCol>("levlevCol", canvas);
         Txt<Text>("Text", win.transform); UI("NButton", win.transform);
         var over = Add<GameOverUI>("GameOverUI", canvas);
@@ -432,5 +432,83 @@ public class DragonTests : EngineTest
         EngineLoop.Step();
         Assert.Equal(104, PlayerPrefs.GetInt("currentmapid"));
         Assert.Equal("MainScenes", scenesLoaded.Last());
+    }
+
+    [Fact]
+    public void D6_Level3StatuesAndTheAngelEscort()
+    {
+        var a = Wake(Add<CircleItem>("c1")); var b = Wake(Add<CircleItem>("c2"));
+        a.transform.position = new Vector3(0, 0, 10); b.transform.position = new Vector3(5, 0, 10);
+        a.nextnode = b; b.nextnode = a;
+        var circle = Add<circleRoto>("circle"); circle.headTrans = a; Wake(circle);
+        new GameObject("CardboardHead");
+        var angel = Prefab("angel", typeof(Animator)).AddComponent<Levl3Anger>();
+        angel.mmaxhp = 300; angel.movspeed = 0.05f; angel.mname = "天使"; angel.squirtBlood = Prefab("blood");
+        UI("Hp", angel.transform);
+        var statue = Prefab("statue", typeof(Animation), typeof(Rigidbody)).AddComponent<StatuesMonster>();
+        Body<BoxCollider>(statue.gameObject, new Vector3(3, 3, 3), false);
+        statue.attackTag = "Player"; statue.mmaxhp = 30; statue.mname = "石像怪"; statue.squirtBlood = angel.squirtBlood;
+        statue.boolds = new[] { UI("b1", statue.transform), UI("b2", statue.transform), UI("b3", statue.transform) };
+        var nest = Hatch(0, 0);
+        var level = nest.gameObject.AddComponent<levl3>();
+        level.angerpafbe = angel.gameObject; level.mpfb = statue.gameObject; level.creatnum = 1;
+        var hp = UI("AngelHp", UI("Canvas", null, typeof(RectTransform), typeof(Canvas)).transform, typeof(RectTransform));
+        Txt<Image>("Angelfill", hp.transform);
+        hp.SetActive(false);
+        BuildBattle(102, nest);
+        EngineLoop.Run(1f);
+        Assert.True(hp.activeSelf);
+        Assert.True(CountdownUI._instance.timeshow.gameObject.activeSelf);
+        Assert.EndsWith("s", CountdownUI._instance.timeshow.text);
+        var escort = Object.FindObjectOfType<Levl3Anger>();
+        Assert.NotEqual(Vector3.zero, escort.transform.position);
+
+        for (int i = 0; i < 6 && PlayerPrefs.GetInt("WalMarScore_dragon") == 0; i++) Shoot(2f);
+        Assert.Equal(10, PlayerPrefs.GetInt("WalMarScore_dragon"));
+        Assert.Equal("石像怪", HPbarShow._instance.nameshow.text);
+        Assert.DoesNotContain(log, l => l.Contains("Exception"));
+    }
+
+    [Fact]
+    public void Home_RepairAndPropRefusedWithoutCoins_FirstRefillIsFull()
+    {
+        PlayerPrefs.SetInt("Coin", 90);
+        new GameObject("ButtonBGM", typeof(AudioSource));
+        var gold = UI("Gold");
+        Txt<Text>("Text", gold.transform);
+        gold.AddComponent<Dragon_GoldText>();
+        var castle = Add<Dragon_Castle>("Castle");
+        castle.castleRed_text = Txt<Text>("hp", null); castle.castleRed_image = Txt<Image>("bar", null);
+        Wake(castle);
+        var prop = UI("prop_arrow");
+        var buy = UI("btn", prop.transform, typeof(Image), typeof(Button)).GetComponent<Button>();
+        var num = Txt<Text>("Num", prop.transform);
+        prop.AddComponent<Dragon_MenuProp>();
+        EngineLoop.Step();
+        Assert.Equal("1000", castle.castleRed_text.text);
+        Assert.Equal(1, PlayerPrefs.GetInt("Dragon_CastleHpF"));
+        PlayerPrefs.SetInt("Coin", 500);
+        castle.RepairCastle();
+        buy.onClick.Invoke();
+        Assert.Equal(new[] { 1000, 500, 0 }, new[] { "Dragon_CastleHp", "Coin", "Dragon_PropArrow" }.Select(k => PlayerPrefs.GetInt(k)));
+        Assert.Equal("0", num.text);
+    }
+
+    [Fact]
+    public void Bow_ShortDrawFiresNothing_LongDrawSpendsOneArrow()
+    {
+        BuildBattle(100, Hatch(0, 0));
+        Shoot(0.3f);
+        Assert.Empty(Object.FindObjectsOfType<BowMov>());
+        Assert.Equal(10, UIMywarehouse._instance.TryIdNum(1001));
+        Assert.False(Anger._instance.angerShow.activeSelf);
+        GameObject.Find("shoot").SendMessage("PullDown");
+        EngineLoop.Run(2f);
+        Assert.True(Anger._instance.angerShow.activeSelf);
+        Assert.Equal(Color.red, Anger._instance.angerFill.color);
+        GameObject.Find("shoot").SendMessage("PullUp");
+        EngineLoop.Step(); EngineLoop.Step();
+        Assert.Single(Object.FindObjectsOfType<BowMov>());
+        Assert.Equal(9, UIMywarehouse._instance.TryIdNum(1001));
     }
 }
