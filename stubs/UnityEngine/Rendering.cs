@@ -186,6 +186,7 @@ namespace UnityEngine
         }
     }
     public class MeshRenderer : Renderer { public Mesh additionalVertexStreams; }
+    public class TextMesh : Component { public string text; }
     public class SkinnedMeshRenderer : Renderer
     {
         public Mesh sharedMesh;
