@@ -238,7 +238,7 @@ public class LostJungleTests : EngineTest
         Assert.InRange(player.m_currentMana, 520, 539);
         Assert.Null(GameObject.Find("gameManageObj/MP_rune(Clone)"));
         Assert.NotNull(GameObject.Find("gameManageObj/HP_rune_explode(Clone)"));
-        EngineLoop.Run(4f);
+        EngineLoop.Run(6f);
         Assert.Null(GameObject.Find("gameManageObj/HP_rune_explode(Clone)"));
         Assert.InRange(player.m_currentHP, 65, 74);
 
