@@ -242,8 +242,59 @@ public class LostJungleTests : EngineTest
         Assert.Null(GameObject.Find("gameManageObj/HP_rune_explode(Clone)"));
         Assert.InRange(player.m_currentHP, 65, 74);
 
-        Wave(new Vector3(0, 0, 60));
+        var wave = Wave(new Vector3(0, 0, 60));
         EngineLoop.Run(0.2f);
         Assert.Equal("Only one left", Thought());
+        wave.m_timeOfOneDay = 2f;
+        EngineLoop.Run(2.5f);
+        Assert.True(wave.m_timeOut);
+        Assert.Equal("Night is coming, kill all the beasts soon", Thought());
+    }
+
+    [Fact]
+    public void RopeArrow_SwappedOnAPlatform_CarriesTheHunterThere()
+    {
+        BuildGame();
+        At(Trigger(Obj("Platform", null, typeof(BoxCollider))), 0, 0.6f, 15).transform.localScale = new Vector3(2, 2, 1);
+        GameObject.Find("shoot").SendMessage("PullDown");
+        player.SendMessage("AnimOnDrawStart");
+        player.SendMessage("AnimOnHold");
+        player.GetComponent<Animator>().Play("Hold");
+        EngineLoop.Run(0.4f);
+        Assert.Null(GameObject.Find("player/bowDrawPoint/arrow_normal(Clone)"));
+        Assert.NotNull(GameObject.Find("player/bowDrawPoint/arrow_fly(Clone)"));
+
+        GameObject.Find("shoot").SendMessage("PullUp");
+        player.SendMessage("AnimOnShoot");
+        EngineLoop.Run(0.5f);
+        var blur = Camera.main.GetComponent<Ixtanex_RadialBlur>();
+        Assert.Contains("FlyToPlatform", log);
+        Assert.True(blur.enabled);
+        Assert.False(GameObject.Find("gyro").GetComponent<CardboardHead>().enabled);
+        EngineLoop.Run(2f);
+        Assert.False(blur.enabled);
+        Assert.True(GameObject.Find("gyro").GetComponent<CardboardHead>().enabled);
+        Assert.True(player.transform.position.z > 12f);
+        Assert.Null(GameObject.Find("gameManageObj/arrow_fly(Clone)"));
+    }
+
+    [Fact]
+    public void HunterHP_OverMaxRaisesMax_ZeroKillsAndBeastsTurnBack()
+    {
+        BuildGame();
+        Wave(new Vector3(0, 0, 9));
+        EngineLoop.Run(3f);
+        var beast = GameObject.Find("monsterManager").GetComponentInChildren<LostJungle_Monster>();
+        Assert.Equal(LostJungle_Monster.MONSTER_STATE.ATTACK, beast.GetState());
+        player.SendMessage("ChangeHP", 30);
+        Assert.Equal(106, player.m_maxHP);
+        Assert.Equal(106, player.m_currentHP);
+
+        player.SendMessage("ChangeHP", -200);
+        Assert.Equal(0, player.m_currentHP);
+        Assert.False(player.m_isAlive);
+        EngineLoop.Run(2f);
+        Assert.Equal(LostJungle_Monster.MONSTER_STATE.PATROL, beast.GetState());
+        Assert.True(Vector3.Distance(beast.transform.position, player.transform.position) > 5f);
     }
 }
