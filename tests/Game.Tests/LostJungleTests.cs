@@ -56,7 +56,6 @@ public class LostJungleTests : EngineTest
         Arrow("arrow_normal", typeof(LostJungle_ArrowNormal));
         Arrow("arrow_fly", typeof(LostJungle_ArrowFly));
         Prefab("boom");
-        Prefab("IconQuest_red");
         Trigger(Prefab("crystal", typeof(BoxCollider), typeof(LostJungle_Crystal)));
         Trigger(Prefab("HP_rune", typeof(BoxCollider), typeof(AudioSource), typeof(LostJungle_ElixirOfHP)));
         Trigger(Prefab("MP_rune", typeof(BoxCollider), typeof(LostJungle_ElixirOfMP)));
@@ -77,8 +76,6 @@ public class LostJungleTests : EngineTest
         p.layer = LayerMask.NameToLayer("Player");
         var draw = At(Obj("bowDrawPoint", p.transform), 0, 0.5f, 1);
         for (int i = 0; i < 3; i++) Obj("p" + i, draw.transform);
-        Obj("bow", p.transform);
-        Obj("crossbow@anim", p.transform, typeof(Animator)).SetActive(false);
         var text = Obj("floatingText", p.transform, typeof(TextMesh), typeof(MeshRenderer));
         text.SetActive(false);
         foreach (var c in new System.Type[] { typeof(CharacterController), typeof(Animator), typeof(AudioSource), typeof(LostJungle_Crosshair), typeof(LostJungle_PlayerObserve) }) p.AddComponent(c);
@@ -142,7 +139,8 @@ public class LostJungleTests : EngineTest
         PlayerPrefs.SetInt("totalKilledMonsterNum", 7);
         PlayerPrefs.SetInt("maxLiveDayCount", 3);
         PlayerPrefs.SetString("loading", "yes");
-        foreach (var n in new[] { "maxLiveDayCount", "totalKilledMonsterNum", "Text_3", "Text_4", "Text_5" }) Obj(n, null, typeof(Text));
+        foreach (var n in new[] { "maxLiveDayCount", "totalKilledMonsterNum", "Text_1", "Text_2", "Text_3", "Text_4", "Text_5", "Text_8", "Text_9", "Text_10" }) Obj(n, null, typeof(Text));
+        Obj("Text_6", null, typeof(Text), typeof(LostJungle_WaitGame));
         new GameObject("ResourceMSG").AddComponent<AssetBundle_Resource>().gamePrefabs = new System.Collections.Generic.List<AssetBundle_Resource.Resource_prefabs>();
         var menu = new GameObject("menu");
         menu.SetActive(false);
@@ -150,11 +148,14 @@ public class LostJungleTests : EngineTest
         loading.SetActive(false);
         menu.AddComponent<LostJungle_tart_menu_crl>().loading = loading;
         menu.AddComponent<LostJungle_StartLanguage>();
+        menu.AddComponent<LostJungle_LoadingLanguage>();
+        menu.AddComponent<LostJungle_DeathLanguage>();
         menu.SetActive(true);
         EngineLoop.Step();
         Assert.Equal("Longest survival: 3 days", GameObject.Find("maxLiveDayCount").GetComponent<Text>().text);
         Assert.Equal("Beasts killed: 7", GameObject.Find("totalKilledMonsterNum").GetComponent<Text>().text);
-        Assert.Equal("Start", GameObject.Find("Text_4").GetComponent<Text>().text);
+        foreach (var (n, text) in new[] { ("Text_4", "Start"), ("Text_1", "Loading resources, keep the network on..."), ("Text_9", "Restart"), ("Text_6", "Loading...") })
+            Assert.Equal(text, GameObject.Find(n).GetComponent<Text>().text);
         Assert.True(loading.activeSelf);
         Assert.Equal("no", PlayerPrefs.GetString("loading"));
 
