@@ -49,7 +49,7 @@ namespace NinjaDojo
             halfStringLength = (m_armUp.transform.position - m_armDown.transform.position).magnitude / 2;
             stringSpace = (m_nock.transform.position - m_bow.transform.position).magnitude;
             armUpLength = (m_armUp.transform.position - m_armUpBase.transform.position).magnitude;
-            armDownLength = (m_armUp.transform.position - m_armDownBase.transform.position).magnitude;
+            armDownLength = (m_armDown.transform.position - m_armDownBase.transform.position).magnitude;
         }
 
         void Update()
