@@ -163,6 +163,8 @@ namespace UnityEngine
     {
         Vector3 velocityValue, angularVelocityValue, accel, deltaV, angularAccel, deltaW;
         bool sleeping;
+        /// <summary>The collider this step's sweep stopped at; the pair counts as touching this step even if the other body moved on.</summary>
+        internal Collider swept;
         public float mass = 1f, drag, angularDrag = 0.05f, maxAngularVelocity = 7f, maxDepenetrationVelocity = 10f, sleepThreshold = 0.005f;
         public bool useGravity = true, isKinematic, detectCollisions = true;
         public RigidbodyConstraints constraints;
@@ -245,6 +247,7 @@ namespace UnityEngine
 
         void IFixedTick.FixedTick(float dt)
         {
+            swept = null;
             if (isKinematic || sleeping) { accel = deltaV = angularAccel = deltaW = Vector3.zero; return; }
             velocityValue += deltaV + (accel + (useGravity ? Physics.gravity : Vector3.zero)) * dt;
             angularVelocityValue += deltaW + angularAccel * dt;
@@ -276,7 +279,7 @@ namespace UnityEngine
                 if (own.Contains(c) || own.Any(o => Physics.Ignored(o, c))) continue;
                 var e = c.bounds;
                 e.extents += box.extents;
-                if (e.IntersectRay(ray, out float d) && d > 1e-4f && d < best) best = d;
+                if (e.IntersectRay(ray, out float d) && d > 1e-4f && d < best) { best = d; swept = c; }
             }
             return best < len ? delta * (Mathf.Min(len, best + 1e-3f) / len) : delta;
         }
@@ -474,7 +477,8 @@ namespace UnityEngine
                     if (a.gameObject == b.gameObject || (bodies[i] != null && bodies[i] == bodies[j])) continue;
                     bool trigger = a.isTrigger || b.isTrigger;
                     if (bodies[i] == null && bodies[j] == null && !(trigger && (a is CharacterController || b is CharacterController))) continue;
-                    if (Ignored(a, b) || !Touching(boxes[i], boxes[j], trigger)) continue;
+                    bool sweptInto = !trigger && ((bodies[i] != null && bodies[i].swept == b) || (bodies[j] != null && bodies[j].swept == a));
+                    if (Ignored(a, b) || !(sweptInto || Touching(boxes[i], boxes[j], trigger))) continue;
                     now[Key(a, b)] = new Contact { a = a, b = b, trigger = trigger };
                 }
 
