@@ -181,7 +181,12 @@ public class NinjaDojoTests : EngineTest
         var broken = Panel("Broken", prop.transform, false);
         broken.tag = "broken";
         broken.AddComponent<AudioSource>();
-        for (int i = 0; i < 2; i++) new GameObject("Piece", typeof(MeshRenderer), typeof(Rigidbody)).transform.SetParent(broken.transform);
+        for (int i = 0; i < 2; i++)
+        {
+            var piece = new GameObject("Piece", typeof(MeshRenderer), typeof(Rigidbody)).transform;
+            piece.SetParent(broken.transform);
+            piece.localPosition = new Vector3(i - 0.5f, 0, 0);
+        }
         var ghost = Panel("Ghost", prop.transform, false);
         for (int i = 0; i < 2; i++) new GameObject("Shadow").transform.SetParent(ghost.transform);
 
@@ -375,5 +380,70 @@ public class NinjaDojoTests : EngineTest
         EngineLoop.Run(1.1f);
         Assert.False(r.guide.m_guidePanel.activeSelf);
         Assert.Equal("readyE", r.ui.m_message.sprite.name);
+    }
+
+    [Fact]
+    public void DrawingTheBowBendsBothLimbsAlike()
+    {
+        var r = BuildRound(30, 5);
+        EngineLoop.Run(1.1f);
+        GameObject.Find("shoot").SendMessage("PullDown");
+        EngineLoop.Step();
+        System.Func<GameObject, float> limb = b => (Quaternion.Euler(-90, 0, 0) * b.transform.localRotation).eulerAngles.z;
+        Assert.Equal(0f, Mathf.DeltaAngle(limb(r.bow.m_armUpBase), -limb(r.bow.m_armDownBase)), 1);
+    }
+
+    [Fact]
+    public void TheLastAllowedHitBreaksThePropIntoPieces()
+    {
+        var r = StartRound(1);
+        var whole = r.props.transform.GetChild(0);
+        var pieces = whole.Find("Broken").GetComponentsInChildren<Rigidbody>(true);
+        Shoot(r);
+        Assert.Equal("100", Shown(r.ui.m_expPlusImages));
+        Assert.Null(whole.GetComponentInChildren<PropsCharacter>());
+        Assert.True(pieces[0].gameObject.activeInHierarchy);
+        Assert.True(Vector3.Distance(pieces[0].position, pieces[1].position) > 1.5f);
+    }
+
+    [Fact]
+    public void PauseHandsTheGyroToTheCursorAndStopsTheClock()
+    {
+        var r = StartRound(5);
+        var view = r.cam.transform.rotation;
+        Input.SetKey(KeyCode.Space, true);
+        EngineLoop.Step();
+        Input.SetKey(KeyCode.Space, false);
+        Assert.True(r.game.m_gamePausePanel.activeSelf);
+        var clock = Shown(r.ui.m_timeImgaes);
+        float x = r.cursor.transform.position.x;
+        Input.gyro.rotationRate = new Vector3(0, 1, 0);
+        EngineLoop.Run(0.5f);
+        Assert.Equal(clock, Shown(r.ui.m_timeImgaes));
+        Assert.True(Quaternion.Angle(view, r.cam.transform.rotation) < 0.01f);
+        Assert.Equal(x - 300, r.cursor.transform.position.x, 1);
+
+        Input.SetKey(KeyCode.Space, true);
+        EngineLoop.Step();
+        Input.SetKey(KeyCode.Space, false);
+        x = r.cursor.transform.position.x;
+        EngineLoop.Run(0.5f);
+        Assert.False(r.game.m_gamePausePanel.activeSelf);
+        Assert.Equal(1f, Time.timeScale);
+        Assert.True(Quaternion.Angle(view, r.cam.transform.rotation) > 20f);
+        Assert.Equal(x, r.cursor.transform.position.x);
+    }
+
+    [Fact]
+    public void APropThatLandsEndsTheStreakAndIsCleared()
+    {
+        var r = StartRound(5);
+        var whole = r.props.transform.GetChild(0).gameObject;
+        Shoot(r);
+        Shoot(r);
+        Assert.True(r.ui.m_comboImage.activeSelf);
+        for (int i = 0; i < 1000 && whole != null; i++) EngineLoop.Step();
+        Assert.True(whole == null);
+        Assert.False(r.ui.m_comboImage.activeSelf);
     }
 }
