@@ -315,15 +315,16 @@ public class NinjaDojoTests : EngineTest
         return Physics.Raycast(cam.transform.position, cam.transform.forward, out hit, 1000, ~(1 << LayerMask.NameToLayer("arrow"))) && hit.collider.tag == "props";
     }
 
-    /// <summary>Draws the bow, releases once a prop is in the sights, and lets the arrow fly.</summary>
+    /// <summary>Draws the bow, releases once a prop is in the sights, and lets the arrow fly until it sticks.</summary>
     static void Shoot(Round r)
     {
         var bow = GameObject.Find("shoot");
         bow.SendMessage("PullDown");
         EngineLoop.Step();
         for (int i = 0; i < 200 && !InSights(r.cam); i++) EngineLoop.Step();
+        var arrow = GameObject.Find("HandPoint").GetComponentInChildren<Rigidbody>();
         bow.SendMessage("PullUp");
-        EngineLoop.Run(0.2f);
+        for (int i = 0; i < 25 && arrow != null; i++) EngineLoop.Step();
     }
 
     [Fact]
