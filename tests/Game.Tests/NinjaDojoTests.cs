@@ -372,6 +372,7 @@ public class NinjaDojoTests : EngineTest
         Assert.True(r.ui.m_comboImage.activeSelf);
         Assert.True(r.play.M_isComboState);
         Assert.Equal(0.5f, Time.timeScale);
+        Assert.True(r.cam.GetComponent<Ixtanex_Twist>().enabled);
 
         for (int i = 0; i < 1000 && !r.game.m_gameOverPanel.activeSelf; i++) EngineLoop.Step();
         Assert.Equal(540, PlayerPrefs.GetInt("ND_exp"));
