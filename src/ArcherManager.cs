@@ -33,7 +33,7 @@ public class ArcherManager : MonoBehaviour
 
 	void Start () 
 	{
-		if (UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "archer_geekplay24")
+		if (UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "archer_garlevan24")
 		{
 			textManager = GameObject.Find("TextDamageManager_SCREENSPACE").GetComponent<Norritec.UltimateTextDamage.UltimateTextDamageManager>();
 
@@ -56,7 +56,7 @@ public class ArcherManager : MonoBehaviour
 
 		if(isWalking)
 		{
-			KnightPar.Translate(Vector3.forward * speed * Time.deltaTime, Space.World);
+			KnightPar.Translate(Vector3.back * speed * Time.deltaTime, Space.World);
 		}
 
 		if (transform.position.z < stopPos && speed != 0)

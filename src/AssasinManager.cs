@@ -32,7 +32,7 @@ public class AssasinManager : MonoBehaviour
     {
         if (isWalking)
         {
-            AssasinPar.Translate(Vector3.forward * speed * Time.deltaTime, Space.World);
+            AssasinPar.Translate(Vector3.back * speed * Time.deltaTime, Space.World);
         }
 
         if (transform.position.z < -17 && speed != 0)

@@ -44,9 +44,9 @@ public class EnemyDamage : MonoBehaviour {
 		if (gameObject.tag == "Head") {
             SendMessageUpwards("GetDamage", "Head#" + head);
         } else if (gameObject.tag == "Hand") {
-            SendMessageUpwards("GetDamage", "Body#" + body);
-        } else if (gameObject.tag == "Body") {
             SendMessageUpwards("GetDamage", "Hand#" + hand);
+        } else if (gameObject.tag == "Body") {
+            SendMessageUpwards("GetDamage", "Body#" + body);
         } else if (gameObject.tag == "Leg") {
             SendMessageUpwards("GetDamage", "Leg#" + leg);
         }

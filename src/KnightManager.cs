@@ -45,7 +45,7 @@ public class KnightManager : MonoBehaviour
     {
         if (isWalking)
         {
-            KnightPar.Translate(Vector3.forward * speed * Time.deltaTime, Space.World);
+            KnightPar.Translate(Vector3.back * speed * Time.deltaTime, Space.World);
         }
 
         if (transform.position.z < -17 && speed != 0)

@@ -44,7 +44,7 @@ public class WarriorManager : MonoBehaviour
     {
         if (isWalking)
         {
-            WarriorPar.Translate(Vector3.forward * speed * Time.deltaTime, Space.World);
+            WarriorPar.Translate(Vector3.back * speed * Time.deltaTime, Space.World);
         }
 
         if (transform.position.z < -17 && speed != 0)

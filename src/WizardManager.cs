@@ -44,7 +44,7 @@ public class WizardManager : MonoBehaviour
     {
         if (isWalking)
         {
-            WizardPar.Translate(Vector3.forward * speed * Time.deltaTime, Space.World);
+            WizardPar.Translate(Vector3.back * speed * Time.deltaTime, Space.World);
         }
 
         if (transform.position.z < -17 && speed != 0)

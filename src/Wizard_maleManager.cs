@@ -43,7 +43,7 @@ public class Wizard_maleManager : MonoBehaviour
     {
         if (isWalking)
         {
-            Wizard_malePar.Translate(Vector3.forward * speed * Time.deltaTime, Space.World);
+            Wizard_malePar.Translate(Vector3.back * speed * Time.deltaTime, Space.World);
         }
 
         if (transform.position.z < -17 && speed != 0)
