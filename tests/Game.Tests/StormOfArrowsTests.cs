@@ -136,14 +136,9 @@ public class StormOfArrowsTests : EngineTest
         Enemy<CityGuardManager>("City_guardPar");
     }
 
-    [Fact]
-    public void T1_LoadingReadsTheConfig_LoadsTheListedPrefabs_GoesOn_BackToMenu()
+    /// <summary>The "AssetsLoading" scene: title, bar, percent, next button, the tip page with its back button.</summary>
+    LoadingAssetBundle BuildLoading(GameObject msg)
     {
-        PlayerPrefs.SetString("Archer_Language", "English");
-        Enemy<WarriorManager>("WarriorPar");
-        Enemy<KnightManager>("KnightPar");
-        var msg = Prefab("ResourceMSG", typeof(AssetBundle_Resource));
-        msg.GetComponent<AssetBundle_Resource>().gamePrefabs = new List<AssetBundle_Resource.Resource_prefabs>();
         var canvas = UI("Canvas", null, typeof(RectTransform), typeof(Canvas));
         var host = UI("Loading", canvas.transform);
         host.SetActive(false);
@@ -152,30 +147,50 @@ public class StormOfArrowsTests : EngineTest
         loading.nameE = Resources.Load<Sprite>("title_en");
         loading.loading_image = UI("bar", canvas.transform, typeof(Image)).GetComponent<Image>();
         loading.loading_text = UI("percent", canvas.transform, typeof(Text)).GetComponent<Text>();
+        loading.next_button = UI("next", canvas.transform, typeof(Button)).GetComponent<Button>();
+        loading.next_button.gameObject.SetActive(false);
         loading.resource_MSG = msg;
         loading.next_SceneName = "archer_garlevan24";
         host.SetActive(true);
-        var tip = UI("Tip", canvas.transform, typeof(Text)).GetComponent<Text>();
         var page = UI("Page", canvas.transform);
         page.SetActive(false);
-        page.AddComponent<LoadAssetsPage>().tipText = tip.gameObject;
+        page.AddComponent<LoadAssetsPage>().tipText = UI("Tip", canvas.transform, typeof(Text));
         page.SetActive(true);
+        UI("back", canvas.transform, typeof(Button)).GetComponent<Button>().onClick.AddListener(page.GetComponent<LoadAssetsPage>().BackToMenu);
+        return loading;
+    }
+
+    [Fact]
+    public void T1_LoadingReadsTheConfig_LoadsTheListedPrefabs_BackToMenu_GoesOn()
+    {
+        PlayerPrefs.SetString("Archer_Language", "English");
+        Enemy<WarriorManager>("WarriorPar");
+        Enemy<KnightManager>("KnightPar");
+        var msg = Prefab("ResourceMSG", typeof(AssetBundle_Resource));
+        msg.GetComponent<AssetBundle_Resource>().gamePrefabs = new List<AssetBundle_Resource.Resource_prefabs>();
+        var loading = BuildLoading(msg);
         EngineLoop.Run(1f);
 
         Assert.Equal("title_en", loading.image.sprite.name);
         Assert.Equal("100%", loading.loading_text.text);
-        Assert.Equal("archer_garlevan24", scenesLoaded.Last());
+        Assert.True(loading.next_button.gameObject.activeSelf);
+        Assert.StartsWith("Tip:Download", Text("Tip"));
         var res = AssetBundle_Resource._instance;
         Assert.Equal(new[] { "WarriorPar", "KnightPar" }, res.gamePrefabs.Select(p => p.key));
         Assert.Equal("KnightPar", res.FindPrefabs("KnightPar").name);
         Assert.Null(GameObject.Find("AssetBundleManager"));
-        Assert.StartsWith("Tip:Download", tip.text);
 
-        page.GetComponent<LoadAssetsPage>().BackToMenu();
+        GameObject.Find("back").GetComponent<Button>().onClick.Invoke();
         EngineLoop.Run(3f);
-        Assert.Contains("MainLoadingScene", scenesLoaded);
-        Assert.Equal("Menu", scenesLoaded.Last());
+        Assert.Equal(new[] { "MainLoadingScene" }, scenesLoaded);
         Assert.Null(GameObject.Find("ResourceMSG"));
+
+        loading = BuildLoading(msg);
+        EngineLoop.Run(1f);
+        loading.next_button.onClick.Invoke();
+        EngineLoop.Step();
+        Assert.Equal("archer_garlevan24", scenesLoaded.Last());
+        Assert.Equal(2, AssetBundle_Resource._instance.gamePrefabs.Count);
     }
 
     [Fact]
