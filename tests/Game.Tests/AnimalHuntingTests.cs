@@ -1,0 +1,135 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using Xunit;
+
+public class AnimalHuntingTests : EngineTest
+{
+    static GameObject Go(string name, Transform parent = null, params Type[] c) { return LauncherScenes.UI(name, parent, c); }
+    static Text T(string name, Transform parent) { return Go(name, parent, typeof(Text)).GetComponent<Text>(); }
+
+    public AnimalHuntingTests()
+    {
+        // The game's data singletons live for the process; each test starts from fresh PlayerPrefs.
+        foreach (var t in new[] { typeof(PlayerModel), typeof(ReadWeapon), typeof(AnimalInfo) })
+            t.GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        ArCher_PlayerState.Instance.Language = "English";
+        new GameObject("Audio", typeof(Animal_AudioManager1), typeof(Animal_AudioManager2));
+    }
+
+    /// <summary>An animal prefab: a "sigh" trigger zone on the root, a body collider, the Text and Mini children.</summary>
+    static void Animal(Transform prefabs, string name, params Type[] scripts)
+    {
+        var a = Go(name, prefabs, typeof(Animation), typeof(AnimalModel));
+        a.tag = "sigh";
+        var zone = a.AddComponent<BoxCollider>(); zone.isTrigger = true; zone.size = new Vector3(5, 4, 5);
+        a.GetComponent<Animation>().wrapMode = WrapMode.ClampForever;
+        Go("Text", a.transform); Go("Mini", a.transform); Go("STAG", a.transform, typeof(MeshRenderer));
+        var body = Go("Body", a.transform, typeof(BoxCollider)); body.tag = "body";
+        body.GetComponent<BoxCollider>().size = new Vector3(1.5f, 1.5f, 2);
+        foreach (var s in scripts) a.AddComponent(s);
+        Resources.Register("Animals/" + name, a);
+    }
+
+    static readonly string[] points = { "CFour", "LOne", "LTwo", "LThree", "ROne", "RTwo", "RThree", "COne", "CTwo", "CThree", "ZOne", "ZTwo" };
+    static readonly Vector3[] pointPos = { new Vector3(0, 0, 20), new Vector3(-12, 0, 12), new Vector3(0, 0, 5), new Vector3(-8, 0, 8), new Vector3(12, 0, 12), new Vector3(6, 0, 5),
+        new Vector3(10, 0, 8), new Vector3(0, 0, 14), new Vector3(-4, 0, 16), new Vector3(4, 0, 16), new Vector3(-10, 0, 15), new Vector3(10, 0, 15) };
+
+    /// <summary>The hunting scene ("GameScene") for a mission: prefabs, generate points, UI, task panel, bow, arrow and MSG.</summary>
+    Transform BuildGame(int mission)
+    {
+        PlayerPrefs.SetInt("Mission", mission);
+        var prefabs = Go("Prefabs").transform; prefabs.gameObject.SetActive(false);
+        Animal(prefabs, "Goat", typeof(GoatAnim), typeof(GoatAI));
+        Animal(prefabs, "Stag", typeof(StagAnim), typeof(StagAI));
+        Animal(prefabs, "Bear", typeof(BearAnim), typeof(BearAI));
+        Animal(prefabs, "Zebra", typeof(ZebraAnim), typeof(ZebraAI));
+        foreach (var n in new[] { "20101a", "20201", "20301", "20401" }) Resources.Register("Bow/" + n, Go(n, prefabs));
+        Go("20101", prefabs.Find("20101a"), typeof(Animation));
+        Resources.Register("FX/BloodSplatterPrefab", Go("Blood", prefabs));
+        new GameObject("State", typeof(Animals_GameState));
+        new GameObject("EventSystem", typeof(EventSystem));
+        for (int i = 0; i < points.Length; i++) Go(points[i] + "GeneratePoint").transform.position = pointPos[i];
+
+        var ui = Go("UICanvas", null, typeof(RectTransform)); ui.SetActive(false);
+        T("TimeText", Go("Time", ui.transform).transform); T("ArrowText", Go("ArrowNum", ui.transform).transform);
+        T("FinishText", Go("FinishImage", ui.transform).transform);
+        var wind = Go("WindPanel", ui.transform).transform; T("WindText", wind); Go("BgL", wind); Go("BgR", wind);
+        T("NumText", Go("StopPanel", ui.transform).transform);
+        var hit = Go("GetHitPanel", ui.transform, typeof(Image));
+        Go("red", Go("Hp", hit.transform).transform, typeof(Image));
+        var hitPanel = hit.AddComponent<Animals_GetHitPanel>(); hitPanel.clows = Go("clows", prefabs); hitPanel.tooth = Go("tooth", prefabs);
+        Go("DefeatPanel", ui.transform).SetActive(false);
+        var win = Go("VictoryPanel", ui.transform); T("CoinText", win.transform); Go("NextButton", win.transform); Go("HomeButton", win.transform);
+        win.SetActive(false);
+        ui.AddComponent<GameUI>(); ui.AddComponent<GameButtonVoid>();
+        ui.SetActive(true);
+
+        var task = Go("TaskPanel"); task.SetActive(false); T("Text", task.transform);
+        task.AddComponent<Animals_GameTask>().tasks_obg = Enumerable.Range(1, 25).Select(i => { var o = Go("Task" + i, task.transform); o.SetActive(false); return o; }).ToArray();
+        task.SetActive(true);
+
+        new GameObject("shoot", typeof(BLECtrl_bow));
+        Go("ArrowMoiveMask", Go("CameraCanvas").transform, typeof(RectTransform));
+        new GameObject("ArrowMoiveCamera");
+        var arrow = new GameObject("Arrow") { tag = "arrow" };
+        arrow.transform.position = new Vector3(0, -5, 0);
+        Go("trail", arrow.transform, typeof(TrailRenderer));
+        var col = arrow.AddComponent<BoxCollider>(); col.isTrigger = true; col.size = new Vector3(0.1f, 0.1f, 0.5f);
+        arrow.AddComponent<ArrowCollion>();
+        var bow = Go("Bow", Go("Player").transform);
+        Go("ShootPos", bow.transform).transform.position = new Vector3(0, 1, 0);
+        new GameObject("Weapons", typeof(WeaponGenerate));
+        bow.AddComponent<ShootArrow>();
+        new GameObject("MSG", typeof(AnimalGenerate), typeof(JudgeGame), typeof(MissionManage));
+        return ui.transform;
+    }
+
+    void ConnectBowFirst() { Go("BLEText", Go("Canvas").transform, typeof(Text)); ConnectBow(); }
+
+    static void Shoot(float hold = 1.3f)
+    {
+        BluetoothLEHardwareInterface.Bow.Press();
+        EngineLoop.Run(hold);
+        BluetoothLEHardwareInterface.Bow.Release();
+    }
+
+    static Animals_GameSceneState State { get { return Animals_GameState._instance.gameSceneState; } }
+
+    [Fact]
+    public void A1_LevelSelectUnlocksShownMissionsAndStartsOne()
+    {
+        PlayerPrefs.SetInt("ShowMission", 3);
+        PlayerPrefs.SetInt("Coin", 120);
+        var grid = Go("Grid", Go("ScrollRect").transform).transform;
+        var buttons = Enumerable.Range(0, 26).Select(i => i == 0 ? null : Go("Button" + i, grid, typeof(Image), typeof(Button)).GetComponent<Button>()).ToArray();
+        foreach (var b in buttons.Skip(1)) { Go("locak", b.transform); Go("quan", b.transform); }
+        var host = Go("SelectCanvas"); host.SetActive(false);
+        var window = Go("Window", host.transform); T("TaskText", window.transform); var num = T("Text", window.transform);
+        window.SetActive(false);
+        Go("Task_instruction", host.transform).SetActive(false);
+        var gold = T("GoldText", host.transform);
+        var select = host.AddComponent<SelectMain>();
+        select.tasks_obj = Enumerable.Range(1, 25).Select(i => { var o = Go("Task" + i, host.transform); o.SetActive(false); return o; }).ToArray();
+        host.SetActive(true);
+        buttons[3].onClick.AddListener(select.Button3); buttons[5].onClick.AddListener(select.Button5);
+        EngineLoop.Step();
+
+        Assert.True(grid.Find("Button3/locak") == null && grid.Find("Button4/quan") == null);
+        Assert.True(grid.Find("Button3/quan") != null && grid.Find("Button4/locak") != null);
+        Assert.Equal("120", gold.text);
+        buttons[5].onClick.Invoke();
+        Assert.False(window.activeSelf);
+        buttons[3].onClick.Invoke();
+        Assert.True(window.activeSelf && select.tasks_obj[2].activeSelf);
+        Assert.Equal("3", num.text);
+        select.ButtonPlay();
+        EngineLoop.Step();
+        Assert.Equal(3, PlayerPrefs.GetInt("Mission"));
+        Assert.Equal("MainLoadingScene", scenesLoaded.Single());
+        Assert.Equal("GameScene", MainLoadingScene.LoadName);
+    }
+}
