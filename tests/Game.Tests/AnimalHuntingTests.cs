@@ -132,4 +132,73 @@ public class AnimalHuntingTests : EngineTest
         Assert.Equal("MainLoadingScene", scenesLoaded.Single());
         Assert.Equal("GameScene", MainLoadingScene.LoadName);
     }
+
+    /// <summary>The arsenal ("ArsenalScene"): my weapons canvas with a bow title, the shop canvas with one bow for sale.</summary>
+    ButtonFunction BuildArsenal(out GameObject title, out GameObject item, out Transform show, out ArsenMyself mine)
+    {
+        var prefabs = Go("Prefabs").transform; prefabs.gameObject.SetActive(false);
+        foreach (var n in new[] { "20101", "20102", "20201", "20301", "20401" }) Resources.Register("Bow/" + n, Go(n, prefabs));
+        Go("wuqikuPos"); Go("ShowPos"); Go("ShowPos1");
+        var canvas = Go("Canvas");
+        var wuqiku = Go("wuqiku", canvas.transform).transform;
+        foreach (var n in new[] { "BowPanel", "Arrow1Panel", "Arrow2Panel", "Arrow3Panel" }) Go(n, wuqiku);
+        T("Text", Go("Coin", wuqiku).transform);
+        show = Go("ShowPanel", wuqiku).transform;
+        T("Text", Go("Buy", show).transform); T("Title", show); T("Detailed1", show); T("Detailed2", show); T("Text", Go("Use", show).transform);
+        item = Go("BowItem", wuqiku.Find("BowPanel"));
+        T("Text", item.transform).text = "反曲弓";
+        var my = Go("MyCanvas");
+        var myself = Go("myself", my.transform).transform;
+        foreach (var n in new[] { "Bow", "Arrow1", "Arrow2", "Arrow3" }) for (int i = 1; i <= 3; i++) T(n + "Text" + i, myself);
+        T("Text", Go("Coin", myself).transform);
+        title = Go("BowTitle", Go("Titles", my.transform).transform);
+        T("Text", title.transform).text = "弓";
+        show.gameObject.AddComponent<WeaponMessage>();
+        new GameObject("MSG", typeof(ArsenalManage));
+        mine = my.AddComponent<ArsenMyself>();
+        var buttons = canvas.AddComponent<ButtonFunction>(); buttons.myCanvas = my;
+        foreach (var t in new[] { title, item }) { var ts = t.AddComponent<TitleSelect>(); ts.myCanvas = my; ts.arsenalCanvas = canvas; }
+        EngineLoop.Step();
+        return buttons;
+    }
+
+    [Fact]
+    public void A2_ArsenalBuysAndEquipsABow()
+    {
+        PlayerPrefs.SetInt("Coin", 500);
+        var buttons = BuildArsenal(out var title, out var item, out var show, out var mine);
+        Assert.Equal("20", mine.bowT1.text);
+        Assert.Equal(25, PlayerModel.Instance.Damage);
+        title.SendMessage("OnMouseDown");
+        Assert.True(GameObject.Find("BowPanel") != null && GameObject.Find("MyCanvas") == null);
+        item.SendMessage("OnMouseDown");
+        Assert.True(show.gameObject.activeSelf && show.Find("Buy").gameObject.activeSelf);
+        Assert.Equal("200", show.Find("Buy/Text").GetComponent<Text>().text);
+        Assert.Equal("Damage:  30\nPower:  15\nAccuracy:  15\n", show.Find("Detailed1").GetComponent<Text>().text);
+        buttons.BuyButton();
+        Assert.Equal(300, PlayerPrefs.GetInt("Coin"));
+        Assert.Equal("300", show.parent.Find("Coin/Text").GetComponent<Text>().text);
+        Assert.False(show.Find("Buy").gameObject.activeSelf);
+        buttons.UseButton();
+        Assert.Equal("in the use", show.Find("Use/Text").GetComponent<Text>().text);
+        Assert.Equal("反曲弓", PlayerPrefs.GetString("bowNum"));
+        Assert.Equal(new[] { 36, 19, 19 }, new[] { "Damage", "Power", "precision" }.Select(k => PlayerPrefs.GetInt(k)));
+        buttons.LastCanvasButton();
+        Assert.Equal("30", mine.bowT1.text);
+    }
+
+    [Fact]
+    public void A2_ShopRefusesABuyWithoutCoinsAndEquipOfAnUnownedBow()
+    {
+        PlayerPrefs.SetInt("Coin", 150);
+        var buttons = BuildArsenal(out var title, out var item, out var show, out var mine);
+        item.SendMessage("OnMouseDown");
+        buttons.BuyButton();
+        buttons.UseButton();
+        Assert.Equal(150, PlayerPrefs.GetInt("Coin"));
+        Assert.True(show.Find("Buy").gameObject.activeSelf);
+        Assert.Equal("Equipped", show.Find("Use/Text").GetComponent<Text>().text);
+        Assert.Equal("木弓", PlayerModel.Instance.BowNum);
+        Assert.Equal(25, PlayerModel.Instance.Damage);
+    }
 }
