@@ -8,6 +8,7 @@ using Xunit;
 
 public class AnimalHuntingTests : EngineTest
 {
+    static void Audio() { new GameObject("Audio", typeof(Animal_AudioManager1), typeof(Animal_AudioManager2)); }
     static GameObject Go(string name, Transform parent = null, params Type[] c) { return LauncherScenes.UI(name, parent, c); }
     static Text T(string name, Transform parent) { return Go(name, parent, typeof(Text)).GetComponent<Text>(); }
 
@@ -17,7 +18,6 @@ public class AnimalHuntingTests : EngineTest
         foreach (var t in new[] { typeof(PlayerModel), typeof(ReadWeapon), typeof(AnimalInfo) })
             t.GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         ArCher_PlayerState.Instance.Language = "English";
-        new GameObject("Audio", typeof(Animal_AudioManager1), typeof(Animal_AudioManager2));
     }
 
     /// <summary>An animal prefab: a "sigh" trigger zone on the root, a body collider, the Text and Mini children.</summary>
@@ -42,6 +42,8 @@ public class AnimalHuntingTests : EngineTest
     Transform BuildGame(int mission)
     {
         PlayerPrefs.SetInt("Mission", mission);
+        AnimalInfo.Instance.ReadTxt(); // the level select has read the table (SelectMain.Awake)
+        Audio();
         var prefabs = Go("Prefabs").transform; prefabs.gameObject.SetActive(false);
         Animal(prefabs, "Goat", typeof(GoatAnim), typeof(GoatAI));
         Animal(prefabs, "Stag", typeof(StagAnim), typeof(StagAI));
@@ -88,13 +90,14 @@ public class AnimalHuntingTests : EngineTest
         return ui.transform;
     }
 
-    void ConnectBowFirst() { Go("BLEText", Go("Canvas").transform, typeof(Text)); ConnectBow(); }
+    void ConnectBowFirst() { Go("BLEText", Go("Canvas").transform, typeof(Text)); ConnectBow(); EngineLoop.Run(1f); }
 
     static void Shoot(float hold = 1.3f)
     {
         BluetoothLEHardwareInterface.Bow.Press();
         EngineLoop.Run(hold);
         BluetoothLEHardwareInterface.Bow.Release();
+        EngineLoop.Step();
     }
 
     static Animals_GameSceneState State { get { return Animals_GameState._instance.gameSceneState; } }
@@ -104,6 +107,7 @@ public class AnimalHuntingTests : EngineTest
     {
         PlayerPrefs.SetInt("ShowMission", 3);
         PlayerPrefs.SetInt("Coin", 120);
+        Audio();
         var grid = Go("Grid", Go("ScrollRect").transform).transform;
         var buttons = Enumerable.Range(0, 26).Select(i => i == 0 ? null : Go("Button" + i, grid, typeof(Image), typeof(Button)).GetComponent<Button>()).ToArray();
         foreach (var b in buttons.Skip(1)) { Go("locak", b.transform); Go("quan", b.transform); }
@@ -136,6 +140,7 @@ public class AnimalHuntingTests : EngineTest
     /// <summary>The arsenal ("ArsenalScene"): my weapons canvas with a bow title, the shop canvas with one bow for sale.</summary>
     ButtonFunction BuildArsenal(out GameObject title, out GameObject item, out Transform show, out ArsenMyself mine)
     {
+        Audio();
         var prefabs = Go("Prefabs").transform; prefabs.gameObject.SetActive(false);
         foreach (var n in new[] { "20101", "20102", "20201", "20301", "20401" }) Resources.Register("Bow/" + n, Go(n, prefabs));
         Go("wuqikuPos"); Go("ShowPos"); Go("ShowPos1");
@@ -200,5 +205,62 @@ public class AnimalHuntingTests : EngineTest
         Assert.Equal("Equipped", show.Find("Use/Text").GetComponent<Text>().text);
         Assert.Equal("木弓", PlayerModel.Instance.BowNum);
         Assert.Equal(25, PlayerModel.Instance.Damage);
+    }
+
+    [Fact]
+    public void A3_MissionSetsUpItsAnimalsAndTheTaskPanelStartsTheHunt()
+    {
+        var ui = BuildGame(1);
+        EngineLoop.Step();
+        var goat = GameObject.Find("Goat(Clone)");
+        Assert.Equal(pointPos[2], goat.transform.position);
+        Assert.Equal(20, goat.GetComponent<AnimalModel>().Hp);
+        Assert.Equal(10, goat.GetComponent<AnimalModel>().Price);
+        Assert.Equal("0 / 1", ui.Find("FinishImage/FinishText").GetComponent<Text>().text);
+        Assert.True(GameObject.Find("Task1") != null);
+        EngineLoop.Run(2f);
+        Assert.Equal("3s", GameObject.Find("TaskPanel/Text").GetComponent<Text>().text);
+        Assert.Equal(pointPos[2], goat.transform.position);
+        EngineLoop.Run(3.1f);
+        Assert.Equal(Animals_GameSceneState.isgaming, State);
+        Assert.Null(GameObject.Find("TaskPanel"));
+        EngineLoop.Run(1f);
+        Assert.NotEqual(pointPos[2], goat.transform.position);
+    }
+
+    [Fact]
+    public void A3_AHeldBowOrAClickStartsTheHuntEarly()
+    {
+        ConnectBowFirst();
+        BuildGame(1);
+        Assert.True(BluetoothLEHardwareInterface.Bow.Press());
+        EngineLoop.Run(1.7f);
+        Assert.Equal(Animals_GameSceneState.isgaming, State);
+
+        EngineLoop.Reset();
+        BuildGame(1);
+        EngineLoop.Step();
+        Input.SetMouseButton(0, true);
+        EngineLoop.Step();
+        Assert.Equal(Animals_GameSceneState.isgaming, State);
+    }
+
+    [Fact]
+    public void A4_DrawAndReleaseShootAPooledArrowThatWoundsByBodyPart()
+    {
+        ConnectBowFirst();
+        var ui = BuildGame(4);
+        EngineLoop.Run(5.1f);
+        var stag = GameObject.FindObjectsOfType<AnimalModel>().OrderBy(a => (a.transform.position - pointPos[2]).magnitude).First();
+        Assert.Equal(60, stag.Hp);
+        Shoot();
+        var arrow = GameObject.Find("Arrow(Clone)");
+        Assert.NotNull(arrow.GetComponent<ArrowAction>());
+        Assert.Equal("19", ui.Find("ArrowNum/ArrowText").GetComponent<Text>().text);
+        EngineLoop.Run(1f);
+        Assert.Equal(60 - 25, stag.Hp);
+        Assert.False(arrow.activeSelf);
+        Assert.NotNull(GameObject.Find("Blood(Clone)"));
+        Assert.Equal(stag.transform, GameObject.Find("Arrow").transform.parent.parent);
     }
 }
