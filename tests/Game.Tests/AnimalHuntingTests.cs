@@ -263,4 +263,71 @@ public class AnimalHuntingTests : EngineTest
         Assert.NotNull(GameObject.Find("Blood(Clone)"));
         Assert.Equal(stag.transform, GameObject.Find("Arrow").transform.parent.parent);
     }
+
+    [Fact]
+    public void A5_AShotStagFleesAndABearAttacksThePlayer()
+    {
+        ConnectBowFirst();
+        BuildGame(4);
+        EngineLoop.Run(5.1f);
+        var stags = GameObject.FindObjectsOfType<StagAI>().OrderBy(a => (a.transform.position - pointPos[2]).magnitude).ToArray();
+        Shoot();
+        EngineLoop.Run(2f);
+        Vector3 center = new Vector3(0, -0.9f, 0), fled = stags[0].transform.position;
+        Assert.True((fled - pointPos[2]).magnitude > 1f);
+        Assert.Equal((pointPos[2] - center).magnitude, (fled - center).magnitude, 2);
+        Assert.Equal(pointPos[5], stags[1].transform.position);
+
+        EngineLoop.Reset();
+        var ui = BuildGame(3);
+        EngineLoop.Run(12f);
+        Assert.True(ui.Find("GetHitPanel/Hp/red").GetComponent<Image>().fillAmount <= 0.75f);
+        Assert.NotNull(GameObject.Find("clows(Clone)"));
+        Assert.True((GameObject.Find("Bear(Clone)").transform.position - center).magnitude <= 5f);
+    }
+
+    [Fact]
+    public void A6_AWonMissionPaysAndUnlocksTheNext_ALostOneShowsDefeat()
+    {
+        ConnectBowFirst();
+        PlayerPrefs.SetInt("ShowMission", 1);
+        PlayerPrefs.SetInt("Coin", 5);
+        var ui = BuildGame(1);
+        EngineLoop.Run(5.1f);
+        Shoot();
+        EngineLoop.Run(1f);
+        Assert.Equal("1 / 1", ui.Find("FinishImage/FinishText").GetComponent<Text>().text);
+        Assert.False(ui.Find("VictoryPanel").gameObject.activeSelf);
+        EngineLoop.Run(2.5f);
+        Assert.True(ui.Find("VictoryPanel").gameObject.activeSelf && ui.Find("VictoryPanel/NextButton").gameObject.activeSelf);
+        Assert.Equal("+10", ui.Find("VictoryPanel/CoinText").GetComponent<Text>().text);
+        Assert.Equal(15, PlayerPrefs.GetInt("Coin"));
+        Assert.Equal(2, PlayerPrefs.GetInt("ShowMission"));
+        ui.GetComponent<GameButtonVoid>().ButtonNext();
+        EngineLoop.Step();
+        Assert.Equal(2, PlayerPrefs.GetInt("Mission"));
+        Assert.Equal("GameScene", MainLoadingScene.LoadName);
+
+        EngineLoop.Reset();
+        ui = BuildGame(3);
+        EngineLoop.Run(20f);
+        Assert.Equal(Animals_GameSceneState.gameover, State);
+        Assert.True(ui.Find("DefeatPanel").gameObject.activeSelf);
+        Assert.Equal(2, PlayerPrefs.GetInt("ShowMission"));
+    }
+
+    [Fact]
+    public void A6_TheLastArrowSpentLosesAndTheBowStopsShooting()
+    {
+        ConnectBowFirst();
+        var ui = BuildGame(6);
+        EngineLoop.Run(5.1f);
+        Shoot();
+        Assert.Equal("0", ui.Find("ArrowNum/ArrowText").GetComponent<Text>().text);
+        EngineLoop.Run(2.1f);
+        Assert.True(ui.Find("DefeatPanel").gameObject.activeSelf);
+        EngineLoop.Run(2f);
+        Shoot();
+        Assert.Null(GameObject.Find("Arrow(Clone)"));
+    }
 }
