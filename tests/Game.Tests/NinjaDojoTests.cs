@@ -236,7 +236,7 @@ public class NinjaDojoTests : EngineTest
         hand.SetParent(root.transform);
         var shootGo = new GameObject("shoot");
         shootGo.transform.SetParent(root.transform);
-        var shoot = shootGo.AddComponent<ShootArrow>();
+        var shoot = shootGo.AddComponent<NinjaDojo.ShootArrow>();
         shoot.m_asDrawBow = shootGo.AddComponent<AudioSource>();
         shoot.m_animator = Anim("Hand", root.transform);
         shoot.m_arrowPre = arrow; shoot.m_handPoint = hand; shoot.m_aimPoint = hand; shoot.m_postEffect = post;
