@@ -395,7 +395,7 @@ namespace UnityEngine
             if (m == null) return false;
             var ps = m.GetParameters();
             object[] args = ps.Length == 0 ? null : new[] { hasArg || arg != null ? arg : (ps[0].ParameterType.IsValueType ? Activator.CreateInstance(ps[0].ParameterType) : null) };
-            if (ps.Length == 1 && ps.Length == 1 && arg == null && !hasArg && ps[0].HasDefaultValue) args[0] = ps[0].DefaultValue;
+            if (ps.Length == 1 && arg == null && !hasArg && ps[0].HasDefaultValue) args[0] = ps[0].DefaultValue;
             object result;
             try { result = m.Invoke(target, args); }
             catch (TargetInvocationException e) { Debug.LogException(e.InnerException); return true; }
