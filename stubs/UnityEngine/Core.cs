@@ -514,7 +514,7 @@ namespace UnityEngine
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     if (f.IsInitOnly && t.Assembly == typeof(Object).Assembly && !f.FieldType.IsValueType) continue;
-                    bool serialized = allFields || (f.IsPublic && !f.IsNotSerialized) || f.IsDefined(typeof(SerializeField), false);
+                    bool serialized = allFields || (f.IsPublic && !f.IsDefined(typeof(NonSerializedAttribute), false)) || f.IsDefined(typeof(SerializeField), false);
                     if (!serialized || f.IsLiteral) continue;
                     if (t == typeof(Transform) && (f.Name == "parentValue" || f.Name == "children")) continue;
                     f.SetValue(dst, map == null ? f.GetValue(src) : Map(f.GetValue(src), map));

@@ -176,7 +176,7 @@ namespace UnityEngine
                 {
                     if (t.Assembly == typeof(Object).Assembly && typeof(Object).IsAssignableFrom(t)) break;
                     list.InsertRange(0, t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
-                        .Where(f => !f.IsInitOnly && !f.IsLiteral && (f.IsPublic ? !f.IsNotSerialized : f.IsDefined(typeof(SerializeField), false)) && Serializable(f.FieldType, true)));
+                        .Where(f => !f.IsInitOnly && !f.IsLiteral && (f.IsPublic ? !f.IsDefined(typeof(NonSerializedAttribute), false) : f.IsDefined(typeof(SerializeField), false)) && Serializable(f.FieldType, true)));
                 }
                 return list;
             }
