@@ -17,6 +17,14 @@ public class ArrowController : MonoBehaviour {
 		if (!isFlying)
 			return;
 		float step = speed * Time.deltaTime;
+		//上一帧以后走到箭头上的敌人，箭头已在它的碰撞体里，射线看不到它
+		foreach (Collider part in Physics.OverlapSphere (transform.position, 0)) {
+			if (part.GetComponent<EnemyDamage> () != null) {
+				part.gameObject.SendMessage ("Damage");
+				Destroy (gameObject);
+				return;
+			}
+		}
 		RaycastHit hit;
 		if (Physics.Raycast (transform.position, transform.forward, out hit, step)) {
 			if (hit.collider.GetComponent<EnemyDamage> () != null) {

@@ -225,7 +225,7 @@ namespace NinjaDojo
         public void PauseGame()
         {
             // A timeScale of 0 freezes scaled time for everything, including UI timers and
-            // WaitForSeconds, until ContinueGame or BackToMain resets it.
+            // WaitForSeconds, until ContinueGame, BackToMain or QuitGame resets it.
             Time.timeScale = 0;
 
             m_asGameBGM.Pause();
@@ -305,6 +305,7 @@ namespace NinjaDojo
             // 本次游戏获取的修炼点数
             PlayerPrefs.SetInt("ND_exp", totalExp + PlayManager.M_playerInstance.M_expPoints);
 
+            Time.timeScale = 1;
             SceneManager.LoadScene("Menu");
         }
 

@@ -108,6 +108,8 @@ namespace UnityEngine
         public bool activeSelf { get { return activeSelfValue; } }
         public bool activeInHierarchy { get { return !destroyed && activeSelfValue && (transformValue.parent == null || transformValue.parent.gameObject.activeInHierarchy); } }
         public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
+        /// <summary>Active as component lookups see it: a registered prefab's own objects answer by their own flags, as a prefab asset's do.</summary>
+        bool activeForLookup { get { return !destroyed && (isPrefab || activeSelfValue && (transformValue.parent == null || transformValue.parent.gameObject.activeForLookup)); } }
         public void SetActive(bool value)
         {
             if (activeSelfValue == value || destroyed) return;
@@ -156,7 +158,7 @@ namespace UnityEngine
         }
         static void Walk(Transform t, bool includeInactive, Action<Transform> visit)
         {
-            if (!includeInactive && !t.gameObject.activeInHierarchy) return;
+            if (!includeInactive && !t.gameObject.activeForLookup) return;
             visit(t);
             foreach (var child in t.children.ToArray()) Walk(child, includeInactive, visit);
         }
@@ -165,7 +167,7 @@ namespace UnityEngine
         {
             var list = new List<T>();
             for (var t = transformValue; t != null; t = t.parent)
-                if (includeInactive || t.gameObject.activeInHierarchy) list.AddRange(t.gameObject.GetComponents<T>());
+                if (includeInactive || t.gameObject.activeForLookup) list.AddRange(t.gameObject.GetComponents<T>());
             return list.ToArray();
         }
 

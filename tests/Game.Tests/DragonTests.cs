@@ -58,7 +58,9 @@ public class DragonTests : EngineTest
         var data = Add<MapDataCol>("MapDataCol");
         data.mText = Table("MapData");
         Wake(data);
-        Wake(Add<UIMywarehouse>("UIMywarehouse")).DefaultList = new itemstrcu[0];
+        var store = Add<UIMywarehouse>("UIMywarehouse");
+        store.DefaultList = new itemstrcu[0];
+        Wake(store);
         var bar = Add<MeunBar>("MeunBar");
         bar.uppoint = UI("up").transform; bar.downpoint = UI("down").transform;
         Wake(bar);

@@ -11,6 +11,8 @@ public abstract class EngineTest : IDisposable
 {
     protected readonly List<string> log = new List<string>();
     protected readonly List<string> scenesLoaded = new List<string>();
+    readonly List<string> thrown = new List<string>();
+    readonly List<string> knownThrows = new List<string>();
     readonly Application.LogCallback onLog;
     readonly Action<Scene, LoadSceneMode> onScene;
 
@@ -22,7 +24,7 @@ public abstract class EngineTest : IDisposable
         BluetoothLEHardwareInterface.Reset();
         BLEController.ble_connet = false;
         Application.openedURL = null;
-        onLog = (text, stack, type) => log.Add(text);
+        onLog = (text, stack, type) => { log.Add(text); if (type == LogType.Exception) thrown.Add(stack.TrimStart().Split('\n')[0] + ": " + text); };
         onScene = (scene, mode) => scenesLoaded.Add(scene.name);
         Application.logMessageReceived += onLog;
         SceneManager.sceneLoaded += onScene;
@@ -33,7 +35,11 @@ public abstract class EngineTest : IDisposable
         Application.logMessageReceived -= onLog;
         SceneManager.sceneLoaded -= onScene;
         foreach (var a in disposeActions) a();
+        foreach (var t in thrown) Assert.True(knownThrows.Exists(k => t.StartsWith("at " + k + "(")), "The game threw " + t);
     }
+
+    /// <summary>Names a method of the first commit's own code that throws in this test and is left alone.</summary>
+    protected void KnownThrow(string method) { knownThrows.Add(method); }
 
     /// <summary>Builds the launcher's scenes as they load.</summary>
     protected void MenuOnLoad()

@@ -2,6 +2,7 @@
 using System.Linq;
 using NinjaDojo;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -108,7 +109,12 @@ public class NinjaDojoTests : EngineTest
     [Fact]
     public void N2_CursorFollowsGyroAndClicksWithSOrTheBow()
     {
+        MenuOnLoad();
+        SceneManager.LoadScene("Menu");
+        EngineLoop.Step();
         ConnectBow();
+        SceneManager.LoadScene("StartScene");
+        EngineLoop.Step();
         var s = BuildStart();
         EngineLoop.Step();
         // 陀螺仪向右转: 每帧 12 像素, 20 帧到设置按钮
@@ -230,6 +236,7 @@ public class NinjaDojoTests : EngineTest
         var props = r.props = new GameObject("CreateProps").AddComponent<CreateProps>();
         props.transform.SetParent(root.transform);
         props.m_props = new[] { prop };
+        Resources.Register("ND/Prop", prop);
         props.m_createPlace = places;
 
         var hand = new GameObject("HandPoint").transform;
@@ -434,6 +441,39 @@ public class NinjaDojoTests : EngineTest
         Assert.Equal(1f, Time.timeScale);
         Assert.True(Quaternion.Angle(view, r.cam.transform.rotation) > 20f);
         Assert.Equal(x, r.cursor.transform.position.x);
+    }
+
+    [Fact]
+    public void ARoundsPropTotalsComeFromItsRegisteredPropPrefabs()
+    {
+        Random.InitState(1);
+        PlayerPrefs.SetInt("ND_isNeedGuide", 0);
+        var r = BuildRound(30, 5);
+        var prop = r.props.m_props[0];
+        var rare = Object.Instantiate(prop, prop.transform.parent);
+        rare.name = "Rare";
+        rare.GetComponentInChildren<PropsCharacter>(true).m_probability = 0;
+        Resources.Register("ND/Rare", rare);
+        r.props.m_props = new[] { rare, prop };
+        EngineLoop.Run(1.5f);
+        TurnLeft();
+        for (int i = 0; i < 200 && !r.game.M_isPlaying; i++) EngineLoop.Step();
+        EngineLoop.Run(0.1f);
+        Assert.Equal("Prop(Clone)", r.props.transform.GetChild(0).name);
+    }
+
+    [Fact]
+    public void QuittingAPausedRoundLeavesTimeRunningInTheLauncher()
+    {
+        var r = StartRound(5);
+        Input.SetKey(KeyCode.Space, true);
+        EngineLoop.Step();
+        Input.SetKey(KeyCode.Space, false);
+        Assert.Equal(0f, Time.timeScale);
+        r.game.QuitGame();
+        EngineLoop.Step();
+        Assert.Equal("Menu", SceneManager.GetActiveScene().name);
+        Assert.Equal(1f, Time.timeScale);
     }
 
     [Fact]

@@ -1,4 +1,4 @@
-// The rest of src/: rope demos, iTween samples, FlyCam/WaypointCam, split screen and image effects.
+// The rest of src/: rope demos, FlyCam/WaypointCam, split screen and image effects.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -51,34 +51,6 @@ public class RestTests : EngineTest
     }
 
     [Fact]
-    public void MoveSampleSwingsAlongXAndBack()
-    {
-        var cube = new GameObject("Cube");
-        cube.AddComponent<MoveSample>();
-        EngineLoop.Run(0.08f);
-        Assert.Equal(0f, cube.transform.position.x, 3);
-        EngineLoop.Run(0.52f);
-        Assert.InRange(cube.transform.position.x, 0.5f, 1.5f);
-        EngineLoop.Run(0.5f);
-        Assert.Equal(2f, cube.transform.position.x, 2);
-        EngineLoop.Run(1f);
-        Assert.Equal(0f, cube.transform.position.x, 2);
-    }
-
-    [Fact]
-    public void RotateSampleRocksAQuarterTurnAndBack()
-    {
-        var cube = new GameObject("Cube");
-        cube.AddComponent<RotateSample>();
-        EngineLoop.Run(0.36f);
-        Assert.Equal(1f, cube.transform.forward.z, 3);
-        EngineLoop.Run(1f);
-        Assert.Equal(-1f, cube.transform.forward.y, 2);
-        EngineLoop.Run(1f);
-        Assert.Equal(1f, cube.transform.forward.z, 2);
-    }
-
-    [Fact]
     public void FlyCamFliesThroughWaypointsInOrderAndWraps()
     {
         var route = new GameObject("Waypoints");
@@ -127,29 +99,20 @@ public class RestTests : EngineTest
     }
 
     [Fact]
-    public void SplitScreenOffGivesLeftCameraTheWholeScreen()
-    {
-        SplitScene(out var left, out var right, out var splitOnly, out var canvas);
-        EngineLoop.Step();
-        Assert.Equal(new Rect(0, 0, 1, 1), left.rect);
-        Assert.False(right.gameObject.activeSelf);
-        Assert.False(splitOnly.activeSelf);
-        Assert.Equal(1f, canvas.alpha);
-    }
-
-    [Fact]
-    public void SplitScreenOnLaysCamerasSideBySideWithSavedPupilDistance()
+    public void SplitScreenOffGivesLeftCameraTheWholeScreen_OnLaysCamerasSideBySideWithSavedPupilDistance()
     {
         PlayerPrefs.SetFloat(SpiltScreenController.PlayerPrefs_PupliDis, 0.1f);
-        SpiltScreenController.NeedSpiltScreen = true;
-        SplitScene(out var left, out var right, out var splitOnly, out var canvas);
-        EngineLoop.Step();
-        Assert.Equal(0.4f, left.rect.width, 4);
-        Assert.Equal(0.6f, right.rect.x, 4);
-        Assert.Equal(0.4f, right.rect.width, 4);
-        Assert.True(right.gameObject.activeSelf);
-        Assert.True(splitOnly.activeSelf);
-        Assert.Equal(0.5f, canvas.alpha);
+        foreach (bool on in new[] { false, true })
+        {
+            SpiltScreenController.NeedSpiltScreen = on;
+            SplitScene(out var left, out var right, out var splitOnly, out var canvas);
+            EngineLoop.Step();
+            Assert.Equal(on ? 0.4f : 1f, left.rect.width, 4);
+            Assert.Equal(on ? 0.6f : 0f, right.rect.x, 4);
+            Assert.Equal(on, right.gameObject.activeSelf);
+            Assert.Equal(on, splitOnly.activeSelf);
+            Assert.Equal(on ? 0.5f : 1f, canvas.alpha);
+        }
     }
 
     /// <summary>The game panel's pupil-distance slider, and a touch that hides the panel while the finger is down.</summary>

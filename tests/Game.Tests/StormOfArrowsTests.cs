@@ -278,6 +278,34 @@ public class StormOfArrowsTests : EngineTest
     }
 
     [Fact]
+    public void AnEnemyWalkingOntoTheArrowsPointIsHit()
+    {
+        Random.InitState(3);
+        DayEnemies();
+        Pages();
+        BuildTower();
+        EngineLoop.Run(0.1f);
+        var enemy = GameObject.Find("EnemyGroups").transform.GetChild(0);
+        var head = enemy.GetComponentsInChildren<EnemyDamage>().Single(p => p.tag == "Head").transform;
+        rig.position = new Vector3(-5, 1.75f, -10);
+        var shoot = GameObject.Find("shoot");
+        shoot.SendMessage("PullDown");
+        EngineLoop.Step();
+        hand.DrawStart();
+        EngineLoop.Run(0.6f);
+        shoot.SendMessage("PullUp");
+        EngineLoop.Step();
+        hand.PushStart();
+        var arrow = GameObject.Find("arrow(Clone)");
+        EngineLoop.Step();
+        enemy.position += arrow.transform.position - head.position;
+        EngineLoop.Step();
+
+        Assert.True(arrow == null);
+        Assert.Equal("10", Text("Coin"));
+    }
+
+    [Fact]
     public void HandAndBodyHitsPayTheirOwn_AndAnArcherInTheGameSceneTakesHits()
     {
         Random.InitState(3);
