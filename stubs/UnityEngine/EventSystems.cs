@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine.Events (UnityAction, UnityEvent) and UnityEngine.EventSystems (EventSystem, pointer data, raycasters, handler interfaces, ExecuteEvents, EventTrigger, StandaloneInputModule).
+// Stand-in for Unity's UnityEngine.Events (UnityAction, UnityEvent) and UnityEngine.EventSystems (EventSystem, pointer data, raycasters, handler interfaces, ExecuteEvents, EventTrigger).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -8,9 +8,7 @@ namespace UnityEngine.Events
 {
     public delegate void UnityAction();
     public delegate void UnityAction<T0>(T0 arg0);
-    public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
     public delegate void UnityAction<T0, T1, T2>(T0 arg0, T1 arg1, T2 arg2);
-    public delegate void UnityAction<T0, T1, T2, T3>(T0 arg0, T1 arg1, T2 arg2, T3 arg3);
 
     /// <summary>Listeners added with AddListener are runtime listeners: Instantiate does not copy them, as in Unity.</summary>
     [Serializable]
@@ -20,10 +18,6 @@ namespace UnityEngine.Events
         protected void Add(Delegate d) { if (d != null) listeners.Add(d); }
         protected void Remove(Delegate d) { int i = listeners.LastIndexOf(d); if (i >= 0) listeners.RemoveAt(i); }
         protected Delegate[] Snapshot() { return listeners.ToArray(); }
-        public void RemoveAllListeners() { listeners.Clear(); }
-        public int GetPersistentEventCount() { return 0; }
-        /// <summary>Stand-in only: how many runtime listeners are attached.</summary>
-        public int listenerCount { get { return listeners.Count; } }
         public override string ToString() { return base.ToString() + " " + GetType().FullName; }
     }
     [Serializable] public class UnityEvent : UnityEventBase
@@ -35,26 +29,12 @@ namespace UnityEngine.Events
     [Serializable] public class UnityEvent<T0> : UnityEventBase
     {
         public void AddListener(UnityAction<T0> call) { Add(call); }
-        public void RemoveListener(UnityAction<T0> call) { Remove(call); }
         public void Invoke(T0 arg0) { foreach (UnityAction<T0> d in Snapshot()) d(arg0); }
-    }
-    [Serializable] public class UnityEvent<T0, T1> : UnityEventBase
-    {
-        public void AddListener(UnityAction<T0, T1> call) { Add(call); }
-        public void RemoveListener(UnityAction<T0, T1> call) { Remove(call); }
-        public void Invoke(T0 arg0, T1 arg1) { foreach (UnityAction<T0, T1> d in Snapshot()) d(arg0, arg1); }
     }
     [Serializable] public class UnityEvent<T0, T1, T2> : UnityEventBase
     {
         public void AddListener(UnityAction<T0, T1, T2> call) { Add(call); }
-        public void RemoveListener(UnityAction<T0, T1, T2> call) { Remove(call); }
         public void Invoke(T0 arg0, T1 arg1, T2 arg2) { foreach (UnityAction<T0, T1, T2> d in Snapshot()) d(arg0, arg1, arg2); }
-    }
-    [Serializable] public class UnityEvent<T0, T1, T2, T3> : UnityEventBase
-    {
-        public void AddListener(UnityAction<T0, T1, T2, T3> call) { Add(call); }
-        public void RemoveListener(UnityAction<T0, T1, T2, T3> call) { Remove(call); }
-        public void Invoke(T0 arg0, T1 arg1, T2 arg2, T3 arg3) { foreach (UnityAction<T0, T1, T2, T3> d in Snapshot()) d(arg0, arg1, arg2, arg3); }
     }
 
     /// <summary>Keeps a UnityEvent field private to the component that owns it: a copy made by Instantiate
@@ -73,46 +53,36 @@ namespace UnityEngine.EventSystems
 {
     using UnityEngine.Events;
 
-    public enum EventHandle { Unused = 0, Used = 1 }
     public enum MoveDirection { Left = 0, Up = 1, Right = 2, Down = 3, None = 4 }
     public enum EventTriggerType { PointerEnter = 0, PointerExit = 1, PointerDown = 2, PointerUp = 3, PointerClick = 4, Drag = 5, Drop = 6, Scroll = 7, UpdateSelected = 8, Select = 9, Deselect = 10, Move = 11, InitializePotentialDrag = 12, BeginDrag = 13, EndDrag = 14, Submit = 15, Cancel = 16 }
 
     public interface IEventSystemHandler { }
-    public interface IPointerEnterHandler : IEventSystemHandler { void OnPointerEnter(PointerEventData eventData); }
-    public interface IPointerExitHandler : IEventSystemHandler { void OnPointerExit(PointerEventData eventData); }
-    public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
-    public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
-    public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
-    public interface IInitializePotentialDragHandler : IEventSystemHandler { void OnInitializePotentialDrag(PointerEventData eventData); }
-    public interface IBeginDragHandler : IEventSystemHandler { void OnBeginDrag(PointerEventData eventData); }
-    public interface IDragHandler : IEventSystemHandler { void OnDrag(PointerEventData eventData); }
-    public interface IEndDragHandler : IEventSystemHandler { void OnEndDrag(PointerEventData eventData); }
-    public interface IDropHandler : IEventSystemHandler { void OnDrop(PointerEventData eventData); }
-    public interface IScrollHandler : IEventSystemHandler { void OnScroll(PointerEventData eventData); }
-    public interface IUpdateSelectedHandler : IEventSystemHandler { void OnUpdateSelected(BaseEventData eventData); }
+    public interface IPointerEnterHandler : IEventSystemHandler { }
+    public interface IPointerExitHandler : IEventSystemHandler { }
+    public interface IPointerDownHandler : IEventSystemHandler { }
+    public interface IPointerUpHandler : IEventSystemHandler { }
+    public interface IPointerClickHandler : IEventSystemHandler { }
+    public interface IInitializePotentialDragHandler : IEventSystemHandler { }
+    public interface IBeginDragHandler : IEventSystemHandler { }
+    public interface IDragHandler : IEventSystemHandler { }
+    public interface IEndDragHandler : IEventSystemHandler { }
+    public interface IDropHandler : IEventSystemHandler { }
+    public interface IScrollHandler : IEventSystemHandler { }
+    public interface IUpdateSelectedHandler : IEventSystemHandler { }
     public interface ISelectHandler : IEventSystemHandler { void OnSelect(BaseEventData eventData); }
     public interface IDeselectHandler : IEventSystemHandler { void OnDeselect(BaseEventData eventData); }
-    public interface IMoveHandler : IEventSystemHandler { void OnMove(AxisEventData eventData); }
-    public interface ISubmitHandler : IEventSystemHandler { void OnSubmit(BaseEventData eventData); }
-    public interface ICancelHandler : IEventSystemHandler { void OnCancel(BaseEventData eventData); }
+    public interface IMoveHandler : IEventSystemHandler { }
+    public interface ISubmitHandler : IEventSystemHandler { }
+    public interface ICancelHandler : IEventSystemHandler { }
 
     public abstract class AbstractEventData
     {
         protected bool m_Used;
         public virtual void Reset() { m_Used = false; }
-        public virtual void Use() { m_Used = true; }
-        public virtual bool used { get { return m_Used; } }
     }
     public class BaseEventData : AbstractEventData
     {
-        readonly EventSystem m_EventSystem;
-        public BaseEventData(EventSystem eventSystem) { m_EventSystem = eventSystem; }
-        public BaseInputModule currentInputModule { get { return m_EventSystem != null ? m_EventSystem.currentInputModule : null; } }
-        public GameObject selectedObject
-        {
-            get { return m_EventSystem != null ? m_EventSystem.currentSelectedGameObject : null; }
-            set { if (m_EventSystem != null) m_EventSystem.SetSelectedGameObject(value, this); }
-        }
+        public BaseEventData(EventSystem eventSystem) { }
     }
     public class AxisEventData : BaseEventData
     {
@@ -123,22 +93,16 @@ namespace UnityEngine.EventSystems
     public class PointerEventData : BaseEventData
     {
         public enum InputButton { Left = 0, Right = 1, Middle = 2 }
-        public enum FramePressState { Pressed, Released, PressedAndReleased, NotChanged }
-        public GameObject pointerEnter, lastPress, rawPointerPress, pointerDrag;
+        public GameObject pointerEnter, lastPress;
         GameObject m_PointerPress;
         public GameObject pointerPress { get { return m_PointerPress; } set { if (m_PointerPress == value) return; lastPress = m_PointerPress; m_PointerPress = value; } }
         public RaycastResult pointerCurrentRaycast, pointerPressRaycast;
-        public List<GameObject> hovered = new List<GameObject>();
-        public bool eligibleForClick, useDragThreshold = true, dragging;
-        public int pointerId, clickCount;
-        public Vector2 position, delta, pressPosition, scrollDelta;
-        public float clickTime;
+        public bool eligibleForClick, useDragThreshold = true;
+        public int pointerId;
+        public Vector2 position, delta, scrollDelta;
         public InputButton button;
         public PointerEventData(EventSystem eventSystem) : base(eventSystem) { eligibleForClick = false; pointerId = -1; }
-        public Camera enterEventCamera { get { return pointerCurrentRaycast.module == null ? null : pointerCurrentRaycast.module.eventCamera; } }
         public Camera pressEventCamera { get { return pointerPressRaycast.module == null ? null : pointerPressRaycast.module.eventCamera; } }
-        public bool IsPointerMoving() { return delta.sqrMagnitude > 0f; }
-        public bool IsScrolling() { return scrollDelta.sqrMagnitude > 0f; }
         public override string ToString() { return "<b>Position</b>: " + position + "\n<b>button</b>: " + button + "\n<b>pointerEnter</b>: " + pointerEnter + "\n<b>pointerPress</b>: " + pointerPress; }
     }
 
@@ -147,12 +111,10 @@ namespace UnityEngine.EventSystems
         GameObject m_GameObject;
         public BaseRaycaster module;
         public float distance, index;
-        public int depth, sortingLayer, sortingOrder, displayIndex;
+        public int depth, sortingLayer, sortingOrder;
         public Vector3 worldPosition, worldNormal;
         public Vector2 screenPosition;
         public GameObject gameObject { get { return m_GameObject; } set { m_GameObject = value; } }
-        public bool isValid { get { return module != null && module.IsActive(); } }
-        public void Clear() { this = default(RaycastResult); }
         public override string ToString() { return gameObject == null ? "" : "Name: " + gameObject + "\nmodule: " + module + "\ndistance: " + distance + "\ndepth: " + depth; }
     }
 
@@ -169,13 +131,10 @@ namespace UnityEngine.EventSystems
 
     public abstract class BaseRaycaster : UIBehaviour
     {
-        internal static readonly List<BaseRaycaster> all = new List<BaseRaycaster>();
         public abstract void Raycast(PointerEventData eventData, List<RaycastResult> resultAppendList);
         public abstract Camera eventCamera { get; }
         public virtual int sortOrderPriority { get { return int.MinValue; } }
         public virtual int renderOrderPriority { get { return int.MinValue; } }
-        protected override void OnEnable() { base.OnEnable(); if (!all.Contains(this)) all.Add(this); }
-        protected override void OnDisable() { all.Remove(this); base.OnDisable(); }
         public override string ToString() { return "Name: " + gameObject + "\neventCamera: " + eventCamera + "\nsortOrderPriority: " + sortOrderPriority + "\nrenderOrderPriority: " + renderOrderPriority; }
     }
 
@@ -188,15 +147,10 @@ namespace UnityEngine.EventSystems
             get { systems.RemoveAll(s => s == null); return systems.Count > 0 ? systems[0] : null; }
             set { int i = systems.IndexOf(value); if (i > 0) { systems.RemoveAt(i); systems.Insert(0, value); } }
         }
-        public GameObject firstSelectedGameObject;
-        public bool sendNavigationEvents = true;
-        public int pixelDragThreshold = 10;
         GameObject m_CurrentSelected;
         bool m_SelectionGuard;
         public GameObject currentSelectedGameObject { get { return m_CurrentSelected; } }
-        [Obsolete] public GameObject lastSelectedGameObject { get { return null; } }
         public bool alreadySelecting { get { return m_SelectionGuard; } }
-        public bool isFocused { get { return true; } }
         public BaseInputModule currentInputModule { get { return GetComponents<BaseInputModule>().FirstOrDefault(m => m.IsActive() && m.IsModuleSupported()); } }
 
         public void SetSelectedGameObject(GameObject selected) { SetSelectedGameObject(selected, new BaseEventData(this)); }
@@ -213,35 +167,9 @@ namespace UnityEngine.EventSystems
             m_SelectionGuard = false;
         }
 
-        /// <summary>Asks every enabled raycaster and sorts the hits topmost first.</summary>
-        public void RaycastAll(PointerEventData eventData, List<RaycastResult> raycastResults)
-        {
-            raycastResults.Clear();
-            foreach (var r in BaseRaycaster.all.ToArray()) if (r != null && r.IsActive()) r.Raycast(eventData, raycastResults);
-            var found = raycastResults.ToArray();
-            var order = Enumerable.Range(0, found.Length).ToList();
-            order.Sort((a, b) => Compare(found[a], found[b], a, b));
-            raycastResults.Clear();
-            foreach (var i in order) raycastResults.Add(found[i]);
-        }
-        static int Compare(RaycastResult a, RaycastResult b, int ia, int ib)
-        {
-            if (a.module != b.module && a.module != null && b.module != null)
-            {
-                if (a.module.sortOrderPriority != b.module.sortOrderPriority) return b.module.sortOrderPriority.CompareTo(a.module.sortOrderPriority);
-                if (a.module.renderOrderPriority != b.module.renderOrderPriority) return b.module.renderOrderPriority.CompareTo(a.module.renderOrderPriority);
-            }
-            if (a.sortingLayer != b.sortingLayer) return b.sortingLayer.CompareTo(a.sortingLayer);
-            if (a.sortingOrder != b.sortingOrder) return b.sortingOrder.CompareTo(a.sortingOrder);
-            if (a.depth != b.depth && a.module != null && b.module != null && a.module.GetComponent<Canvas>() == b.module.GetComponent<Canvas>()) return b.depth.CompareTo(a.depth);
-            if (a.distance != b.distance) return a.distance.CompareTo(b.distance);
-            return ia.CompareTo(ib);
-        }
-
         public bool IsPointerOverGameObject() { return IsPointerOverGameObject(-1); }
         /// <summary>False without an input module, as in Unity; otherwise whether the pointer is over any UI graphic now.</summary>
         public bool IsPointerOverGameObject(int pointerId) { var m = currentInputModule; return m != null && m.IsPointerOverGameObject(pointerId); }
-        public void UpdateModules() { }
 
         protected override void OnEnable() { base.OnEnable(); if (!systems.Contains(this)) systems.Add(this); }
         protected override void OnDisable() { systems.Remove(this); base.OnDisable(); }
@@ -257,172 +185,17 @@ namespace UnityEngine.EventSystems
 
     public abstract class BaseInputModule : UIBehaviour
     {
-        protected List<RaycastResult> m_RaycastResultCache = new List<RaycastResult>();
-        protected EventSystem eventSystem { get { return GetComponent<EventSystem>(); } }
         public abstract void Process();
         public virtual bool IsModuleSupported() { return true; }
-        public virtual bool ShouldActivateModule() { return enabled && gameObject.activeInHierarchy; }
-        public virtual void DeactivateModule() { }
-        public virtual void ActivateModule() { }
         public virtual void UpdateModule() { }
         public virtual bool IsPointerOverGameObject(int pointerId) { return false; }
-        protected static RaycastResult FindFirstRaycast(List<RaycastResult> candidates) { foreach (var c in candidates) if (c.gameObject != null) return c; return new RaycastResult(); }
-        protected static GameObject FindCommonRoot(GameObject g1, GameObject g2)
-        {
-            if (g1 == null || g2 == null) return null;
-            for (var t1 = g1.transform; t1 != null; t1 = t1.parent) for (var t2 = g2.transform; t2 != null; t2 = t2.parent) if (t1 == t2) return t1.gameObject;
-            return null;
-        }
-        /// <summary>Sends exit to the objects the pointer left and enter to those it reached, as Unity does.</summary>
-        protected void HandlePointerExitAndEnter(PointerEventData currentPointerData, GameObject newEnterTarget)
-        {
-            if (newEnterTarget == null || currentPointerData.pointerEnter == null)
-            {
-                foreach (var h in currentPointerData.hovered.ToArray()) ExecuteEvents.Execute(h, currentPointerData, ExecuteEvents.pointerExitHandler);
-                currentPointerData.hovered.Clear();
-                if (newEnterTarget == null) { currentPointerData.pointerEnter = null; return; }
-            }
-            if (currentPointerData.pointerEnter == newEnterTarget && newEnterTarget) return;
-            var commonRoot = FindCommonRoot(currentPointerData.pointerEnter, newEnterTarget);
-            if (currentPointerData.pointerEnter != null)
-            {
-                for (var t = currentPointerData.pointerEnter.transform; t != null; t = t.parent)
-                {
-                    if (commonRoot != null && commonRoot.transform == t) break;
-                    ExecuteEvents.Execute(t.gameObject, currentPointerData, ExecuteEvents.pointerExitHandler);
-                    currentPointerData.hovered.Remove(t.gameObject);
-                }
-            }
-            currentPointerData.pointerEnter = newEnterTarget;
-            for (var t = newEnterTarget.transform; t != null && t.gameObject != commonRoot; t = t.parent)
-            {
-                ExecuteEvents.Execute(t.gameObject, currentPointerData, ExecuteEvents.pointerEnterHandler);
-                currentPointerData.hovered.Add(t.gameObject);
-            }
-        }
-    }
-
-    public abstract class PointerInputModule : BaseInputModule
-    {
-        public const int kMouseLeftId = -1, kMouseRightId = -2, kMouseMiddleId = -3, kFakeTouchesId = -4;
-        protected Dictionary<int, PointerEventData> m_PointerData = new Dictionary<int, PointerEventData>();
-        protected bool GetPointerData(int id, out PointerEventData data, bool create)
-        {
-            if (!m_PointerData.TryGetValue(id, out data) && create) { data = new PointerEventData(eventSystem) { pointerId = id }; m_PointerData.Add(id, data); return true; }
-            return false;
-        }
-        protected PointerEventData GetLastPointerEventData(int id) { PointerEventData d; GetPointerData(id, out d, false); return d; }
-        public override bool IsPointerOverGameObject(int pointerId)
-        {
-            if (eventSystem == null) return false;
-            var data = new PointerEventData(eventSystem) { position = Input.mousePosition };
-            var hits = new List<RaycastResult>();
-            eventSystem.RaycastAll(data, hits);
-            return hits.Count > 0;
-        }
-    }
-
-    /// <summary>Reads the mouse through Input each frame (when its EventSystem is current) and sends enter, exit,
-    /// down, up, click and drag events to what is under the pointer, as Unity's module does.</summary>
-    public class StandaloneInputModule : PointerInputModule
-    {
-        public string horizontalAxis = "Horizontal", verticalAxis = "Vertical", submitButton = "Submit", cancelButton = "Cancel";
-        public float inputActionsPerSecond = 10f, repeatDelay = 0.5f;
-        public bool forceModuleActive;
-        Vector2 m_LastMousePosition; bool m_HasLast;
-
-        public override void Process()
-        {
-            GetPointerData(kMouseLeftId, out var data, true);
-            Vector2 pos = Input.mousePosition;
-            data.Reset();
-            data.delta = m_HasLast ? pos - m_LastMousePosition : Vector2.zero;
-            data.position = pos; m_LastMousePosition = pos; m_HasLast = true;
-            data.button = PointerEventData.InputButton.Left;
-            eventSystem.RaycastAll(data, m_RaycastResultCache);
-            var raycast = FindFirstRaycast(m_RaycastResultCache);
-            data.pointerCurrentRaycast = raycast;
-            m_RaycastResultCache.Clear();
-            var current = raycast.gameObject;
-
-            if (Input.GetMouseButtonDown(0))
-            {
-                data.eligibleForClick = true; data.delta = Vector2.zero; data.dragging = false; data.useDragThreshold = true;
-                data.pressPosition = data.position; data.pointerPressRaycast = data.pointerCurrentRaycast;
-                if (current != null && data.pointerEnter != current) HandlePointerExitAndEnter(data, current);
-                var pressed = ExecuteEvents.ExecuteHierarchy(current, data, ExecuteEvents.pointerDownHandler);
-                if (pressed == null) pressed = ExecuteEvents.GetEventHandler<IPointerClickHandler>(current);
-                if (pressed == null && current != null && eventSystem.currentSelectedGameObject != null) eventSystem.SetSelectedGameObject(null, data);
-                float time = Time.unscaledTime;
-                if (pressed == data.lastPress && time - data.clickTime < 0.3f) data.clickCount++; else data.clickCount = 1;
-                data.clickTime = time;
-                data.pointerPress = pressed; data.rawPointerPress = current;
-                data.pointerDrag = ExecuteEvents.GetEventHandler<IDragHandler>(current);
-                if (data.pointerDrag != null) ExecuteEvents.Execute(data.pointerDrag, data, ExecuteEvents.initializePotentialDragHandler);
-            }
-            if (Input.GetMouseButtonUp(0))
-            {
-                ExecuteEvents.Execute(data.pointerPress, data, ExecuteEvents.pointerUpHandler);
-                var clickHandler = ExecuteEvents.GetEventHandler<IPointerClickHandler>(current);
-                if (data.pointerPress != null && data.pointerPress == clickHandler && data.eligibleForClick) ExecuteEvents.Execute(data.pointerPress, data, ExecuteEvents.pointerClickHandler);
-                else if (data.pointerDrag != null && data.dragging) ExecuteEvents.ExecuteHierarchy(current, data, ExecuteEvents.dropHandler);
-                data.eligibleForClick = false; data.pointerPress = null; data.rawPointerPress = null;
-                if (data.pointerDrag != null && data.dragging) ExecuteEvents.Execute(data.pointerDrag, data, ExecuteEvents.endDragHandler);
-                data.dragging = false; data.pointerDrag = null;
-                if (current != data.pointerEnter) { HandlePointerExitAndEnter(data, null); HandlePointerExitAndEnter(data, current); }
-            }
-            else
-            {
-                if (Input.GetMouseButton(0) && data.pointerDrag != null)
-                {
-                    if (!data.dragging && (!data.useDragThreshold || (data.pressPosition - data.position).sqrMagnitude >= eventSystem.pixelDragThreshold * eventSystem.pixelDragThreshold))
-                    {
-                        ExecuteEvents.Execute(data.pointerDrag, data, ExecuteEvents.beginDragHandler);
-                        data.dragging = true;
-                    }
-                    if (data.dragging && data.IsPointerMoving())
-                    {
-                        if (data.pointerPress != data.pointerDrag) { ExecuteEvents.Execute(data.pointerPress, data, ExecuteEvents.pointerUpHandler); data.eligibleForClick = false; data.pointerPress = null; data.rawPointerPress = null; }
-                        ExecuteEvents.Execute(data.pointerDrag, data, ExecuteEvents.dragHandler);
-                    }
-                }
-                HandlePointerExitAndEnter(data, current);
-            }
-        }
-        public override bool IsPointerOverGameObject(int pointerId)
-        {
-            var last = GetLastPointerEventData(pointerId);
-            if (last != null && last.pointerEnter != null) return true;
-            return base.IsPointerOverGameObject(pointerId);
-        }
     }
 
     public static class ExecuteEvents
     {
         public delegate void EventFunction<T1>(T1 handler, BaseEventData eventData);
-        public static T ValidateEventData<T>(BaseEventData data) where T : class
-        {
-            if (!(data is T)) throw new ArgumentException(string.Format("Invalid type: {0} passed to event expecting {1}", data.GetType(), typeof(T)));
-            return data as T;
-        }
-        public static EventFunction<IPointerEnterHandler> pointerEnterHandler { get; } = (h, d) => h.OnPointerEnter(ValidateEventData<PointerEventData>(d));
-        public static EventFunction<IPointerExitHandler> pointerExitHandler { get; } = (h, d) => h.OnPointerExit(ValidateEventData<PointerEventData>(d));
-        public static EventFunction<IPointerDownHandler> pointerDownHandler { get; } = (h, d) => h.OnPointerDown(ValidateEventData<PointerEventData>(d));
-        public static EventFunction<IPointerUpHandler> pointerUpHandler { get; } = (h, d) => h.OnPointerUp(ValidateEventData<PointerEventData>(d));
-        public static EventFunction<IPointerClickHandler> pointerClickHandler { get; } = (h, d) => h.OnPointerClick(ValidateEventData<PointerEventData>(d));
-        public static EventFunction<IInitializePotentialDragHandler> initializePotentialDrag { get; } = (h, d) => h.OnInitializePotentialDrag(ValidateEventData<PointerEventData>(d));
-        public static EventFunction<IInitializePotentialDragHandler> initializePotentialDragHandler { get { return initializePotentialDrag; } }
-        public static EventFunction<IBeginDragHandler> beginDragHandler { get; } = (h, d) => h.OnBeginDrag(ValidateEventData<PointerEventData>(d));
-        public static EventFunction<IDragHandler> dragHandler { get; } = (h, d) => h.OnDrag(ValidateEventData<PointerEventData>(d));
-        public static EventFunction<IEndDragHandler> endDragHandler { get; } = (h, d) => h.OnEndDrag(ValidateEventData<PointerEventData>(d));
-        public static EventFunction<IDropHandler> dropHandler { get; } = (h, d) => h.OnDrop(ValidateEventData<PointerEventData>(d));
-        public static EventFunction<IScrollHandler> scrollHandler { get; } = (h, d) => h.OnScroll(ValidateEventData<PointerEventData>(d));
-        public static EventFunction<IUpdateSelectedHandler> updateSelectedHandler { get; } = (h, d) => h.OnUpdateSelected(d);
         public static EventFunction<ISelectHandler> selectHandler { get; } = (h, d) => h.OnSelect(d);
         public static EventFunction<IDeselectHandler> deselectHandler { get; } = (h, d) => h.OnDeselect(d);
-        public static EventFunction<IMoveHandler> moveHandler { get; } = (h, d) => h.OnMove(ValidateEventData<AxisEventData>(d));
-        public static EventFunction<ISubmitHandler> submitHandler { get; } = (h, d) => h.OnSubmit(d);
-        public static EventFunction<ICancelHandler> cancelHandler { get; } = (h, d) => h.OnCancel(d);
 
         static List<T> Handlers<T>(GameObject go) where T : IEventSystemHandler
         {
@@ -442,19 +215,6 @@ namespace UnityEngine.EventSystems
                 catch (Exception e) { Debug.LogException(e); }
             }
             return handlers.Count > 0;
-        }
-        public static GameObject ExecuteHierarchy<T>(GameObject root, BaseEventData eventData, EventFunction<T> callbackFunction) where T : IEventSystemHandler
-        {
-            for (var t = root != null ? root.transform : null; t != null; t = t.parent)
-                if (Execute(t.gameObject, eventData, callbackFunction)) return t.gameObject;
-            return null;
-        }
-        public static bool CanHandleEvent<T>(GameObject go) where T : IEventSystemHandler { return Handlers<T>(go).Count > 0; }
-        public static GameObject GetEventHandler<T>(GameObject root) where T : IEventSystemHandler
-        {
-            for (var t = root != null ? root.transform : null; t != null; t = t.parent)
-                if (CanHandleEvent<T>(t.gameObject)) return t.gameObject;
-            return null;
         }
     }
 
@@ -484,20 +244,9 @@ namespace UnityEngine.EventSystems
         }
         public virtual void OnPointerEnter(PointerEventData eventData) { Execute(EventTriggerType.PointerEnter, eventData); }
         public virtual void OnPointerExit(PointerEventData eventData) { Execute(EventTriggerType.PointerExit, eventData); }
-        public virtual void OnDrag(PointerEventData eventData) { Execute(EventTriggerType.Drag, eventData); }
-        public virtual void OnDrop(PointerEventData eventData) { Execute(EventTriggerType.Drop, eventData); }
         public virtual void OnPointerDown(PointerEventData eventData) { Execute(EventTriggerType.PointerDown, eventData); }
-        public virtual void OnPointerUp(PointerEventData eventData) { Execute(EventTriggerType.PointerUp, eventData); }
         public virtual void OnPointerClick(PointerEventData eventData) { Execute(EventTriggerType.PointerClick, eventData); }
         public virtual void OnSelect(BaseEventData eventData) { Execute(EventTriggerType.Select, eventData); }
         public virtual void OnDeselect(BaseEventData eventData) { Execute(EventTriggerType.Deselect, eventData); }
-        public virtual void OnScroll(PointerEventData eventData) { Execute(EventTriggerType.Scroll, eventData); }
-        public virtual void OnMove(AxisEventData eventData) { Execute(EventTriggerType.Move, eventData); }
-        public virtual void OnUpdateSelected(BaseEventData eventData) { Execute(EventTriggerType.UpdateSelected, eventData); }
-        public virtual void OnInitializePotentialDrag(PointerEventData eventData) { Execute(EventTriggerType.InitializePotentialDrag, eventData); }
-        public virtual void OnBeginDrag(PointerEventData eventData) { Execute(EventTriggerType.BeginDrag, eventData); }
-        public virtual void OnEndDrag(PointerEventData eventData) { Execute(EventTriggerType.EndDrag, eventData); }
-        public virtual void OnSubmit(BaseEventData eventData) { Execute(EventTriggerType.Submit, eventData); }
-        public virtual void OnCancel(BaseEventData eventData) { Execute(EventTriggerType.Cancel, eventData); }
     }
 }
