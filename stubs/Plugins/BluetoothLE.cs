@@ -36,8 +36,6 @@ public static class BluetoothLEHardwareInterface
         public const string Characteristic = "FFF3";
         /// <summary>Whether the bow is switched on and in range (default true); false simulates no bow.</summary>
         public static bool Present = true;
-        public static bool Connected { get { return connected; } }
-        public static bool Subscribed { get { return subscriptions.Count > 0; } }
         public static bool Pressed { get; private set; }
 
         /// <summary>Draws the bow: sends a 20-byte packet with byte[2] = 1 to every subscription of FFF0/FFF3. False if nobody is subscribed.</summary>
@@ -61,7 +59,6 @@ public static class BluetoothLEHardwareInterface
     static string[] scanServices;
     static Action<string, string> scanAction;
     static Action<string, string, int, byte[]> scanAdvertisingAction;
-    static Action<string> disconnectAction;
     static readonly List<Action<string, byte[]>> subscriptions = new List<Action<string, byte[]>>();
 
     /// <summary>Forgets every plug-in and bow state (stand-in only, for tests).</summary>
@@ -71,7 +68,7 @@ public static class BluetoothLEHardwareInterface
         receiver = null; Bow.Present = true;
         Clear();
     }
-    static void Clear() { scanning = scanReported = connected = false; scanAction = null; scanAdvertisingAction = null; disconnectAction = null; subscriptions.Clear(); }
+    static void Clear() { scanning = scanReported = connected = false; scanAction = null; scanAdvertisingAction = null; subscriptions.Clear(); }
 
     public static BluetoothDeviceScript Initialize(bool asCentral, bool asPeripheral, Action action, Action<string> errorAction)
     {
@@ -83,13 +80,6 @@ public static class BluetoothLEHardwareInterface
         }
         if (action != null) receiver.Post(1, action);
         return receiver;
-    }
-
-    public static void DeInitialize(Action action)
-    {
-        Clear();
-        if (receiver != null) { var r = receiver; r.Post(1, () => { action?.Invoke(); UnityEngine.Object.Destroy(r.gameObject); }); receiver = null; }
-        else action?.Invoke();
     }
 
     public static void ScanForPeripheralsWithServices(string[] serviceUUIDs, Action<string, string> action, Action<string, string, int, byte[]> actionAdvertisingInfo = null, bool rssiOnly = false, bool clearPeripheralList = true)
@@ -120,19 +110,10 @@ public static class BluetoothLEHardwareInterface
         {
             if (!Bow.Present) return;
             connected = true;
-            BluetoothLEHardwareInterface.disconnectAction = disconnectAction;
             connectAction?.Invoke(Bow.Address);
             serviceAction?.Invoke(Bow.Address, Bow.Service);
             characteristicAction?.Invoke(Bow.Address, Bow.Service, Bow.Characteristic);
         });
-    }
-
-    public static void DisconnectPeripheral(string name, Action<string> action)
-    {
-        if (!IsBow(name) || !connected) return;
-        var d = disconnectAction;
-        connected = false; subscriptions.Clear(); disconnectAction = null;
-        receiver?.Post(1, () => { action?.Invoke(Bow.Address); d?.Invoke(Bow.Address); });
     }
 
     public static void SubscribeCharacteristic(string name, string service, string characteristic, Action<string> notificationAction, Action<string, byte[]> action)
@@ -140,13 +121,6 @@ public static class BluetoothLEHardwareInterface
         if (receiver == null || !connected || !IsBow(name) || !Same(service, Bow.Service) || !Same(characteristic, Bow.Characteristic)) return;
         if (action != null) subscriptions.Add(action);
         if (notificationAction != null) receiver.Post(1, () => notificationAction(characteristic));
-    }
-
-    public static void UnSubscribeCharacteristic(string name, string service, string characteristic, Action<string> action)
-    {
-        if (!IsBow(name) || !Same(characteristic, Bow.Characteristic)) return;
-        subscriptions.Clear();
-        receiver?.Post(1, () => action?.Invoke(characteristic));
     }
 
     internal static void ReceiverGone(BluetoothDeviceScript r) { if (r == receiver || receiver == null) { receiver = null; Clear(); } }

@@ -15,9 +15,6 @@ public class CardboardHead : MonoBehaviour
     public event HeadUpdatedDelegate OnHeadUpdated;
     bool updated;
 
-    /// <summary>The ray the user looks along.</summary>
-    public Ray Gaze { get { UpdateHead(); return new Ray(transform.position, transform.forward); } }
-
     void Update() { updated = false; if (updateEarly) UpdateHead(); }
     void LateUpdate() { UpdateHead(); }
 

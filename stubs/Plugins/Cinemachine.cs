@@ -7,16 +7,15 @@ namespace Cinemachine
     [System.Serializable]
     public struct LensSettings
     {
-        public float FieldOfView, OrthographicSize, NearClipPlane, FarClipPlane, Dutch;
+        public float FieldOfView, OrthographicSize, NearClipPlane, FarClipPlane;
         public static LensSettings Default { get { return new LensSettings { FieldOfView = 40f, OrthographicSize = 10f, NearClipPlane = 0.1f, FarClipPlane = 5000f }; } }
     }
 
     [System.Serializable]
-    public struct AxisState { public float Value, m_MaxSpeed; public string m_InputAxisName; }
+    public struct AxisState { public float Value; }
 
     public abstract class CinemachineVirtualCameraBase : MonoBehaviour
     {
-        public int m_Priority = 10;
         public string Name { get { return name; } }
         public virtual Transform LookAt { get; set; }
         public virtual Transform Follow { get; set; }
@@ -29,14 +28,10 @@ namespace Cinemachine
 
     public class CinemachineFreeLook : CinemachineVirtualCameraBase
     {
-        public LensSettings m_Lens = LensSettings.Default;
-        public AxisState m_XAxis, m_YAxis = new AxisState { Value = 0.5f };
+        public AxisState m_YAxis = new AxisState { Value = 0.5f };
     }
 
-    public class CinemachineBrain : MonoBehaviour
-    {
-        public Camera OutputCamera { get { return GetComponent<Camera>(); } }
-    }
+    public class CinemachineBrain : MonoBehaviour { }
 }
 
 namespace Cinemachine.Timeline
@@ -47,7 +42,6 @@ namespace Cinemachine.Timeline
     public sealed class CinemachineShot : PlayableAsset
     {
         public ExposedReference<CinemachineVirtualCameraBase> VirtualCamera;
-        public override Playable CreatePlayable(PlayableGraph graph, GameObject owner) { return Playable.Create(graph); }
     }
 
     /// <summary>The track mixer that blends the shots' cameras.</summary>

@@ -36,7 +36,6 @@ namespace Norritec.UltimateTextDamage
         public readonly List<UITextDamage> shownTexts = new List<UITextDamage>();
 
         public UITextDamage Add(string text, Transform target, string keyType = "default") { return Show(text, target, target != null ? target.position : Vector3.zero, keyType); }
-        public UITextDamage Add(string text, Vector3 position, string keyType = "default") { return Show(text, null, position, keyType); }
 
         UITextDamage Show(string text, Transform target, Vector3 position, string keyType)
         {

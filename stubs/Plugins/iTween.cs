@@ -38,13 +38,11 @@ public class iTween : MonoBehaviour
 
     public static void MoveTo(GameObject target, Vector3 position, float time) { MoveTo(target, Hash("position", position, "time", time)); }
     public static void MoveTo(GameObject target, Hashtable args) { Launch(target, args, "move", "to"); }
-    public static void MoveBy(GameObject target, Vector3 amount, float time) { MoveBy(target, Hash("amount", amount, "time", time)); }
     public static void MoveBy(GameObject target, Hashtable args) { Launch(target, args, "move", "by"); }
     public static void ScaleTo(GameObject target, Vector3 scale, float time) { ScaleTo(target, Hash("scale", scale, "time", time)); }
     public static void ScaleTo(GameObject target, Hashtable args) { Launch(target, args, "scale", "to"); }
     public static void RotateTo(GameObject target, Vector3 rotation, float time) { RotateTo(target, Hash("rotation", rotation, "time", time)); }
     public static void RotateTo(GameObject target, Hashtable args) { Launch(target, args, "rotate", "to"); }
-    public static void RotateBy(GameObject target, Vector3 amount, float time) { RotateBy(target, Hash("amount", amount, "time", time)); }
     public static void RotateBy(GameObject target, Hashtable args) { Launch(target, args, "rotate", "by"); }
     public static void LookTo(GameObject target, Vector3 looktarget, float time) { LookTo(target, Hash("looktarget", looktarget, "time", time)); }
     public static void LookTo(GameObject target, Hashtable args) { Launch(target, args, "look", "to"); }
@@ -74,10 +72,6 @@ public class iTween : MonoBehaviour
 
     /// <summary>Stops and removes every tween in the scene.</summary>
     public static void Stop() { foreach (var tw in FindObjectsOfType<iTween>()) tw.Dispose(); }
-    /// <summary>Stops and removes the tweens on the object.</summary>
-    public static void Stop(GameObject target) { foreach (var tw in target.GetComponents<iTween>()) tw.Dispose(); }
-    /// <summary>How many tweens the object has.</summary>
-    public static int Count(GameObject target) { int n = 0; foreach (var tw in target.GetComponents<iTween>()) if (!tw.done) n++; return n; }
 
     static void Launch(GameObject target, Hashtable args, string type, string method)
     {

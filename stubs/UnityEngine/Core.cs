@@ -12,7 +12,6 @@ namespace UnityEngine
 {
     public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSaveInEditor = 4, NotEditable = 8, DontSaveInBuild = 16, DontUnloadUnusedAsset = 32, DontSave = 52, HideAndDontSave = 61 }
     public enum SendMessageOptions { RequireReceiver = 0, DontRequireReceiver = 1 }
-    public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane, Quad }
 
     public class Object
     {
@@ -31,14 +30,11 @@ namespace UnityEngine
         public static bool operator ==(Object a, Object b) { if (IsNull(a) || IsNull(b)) return IsNull(a) && IsNull(b); return ReferenceEquals(a, b); }
         public static bool operator !=(Object a, Object b) { return !(a == b); }
 
-        public static Object Instantiate(Object original) { return Cloner.Clone(original, null, false, null, null); }
         public static Object Instantiate(Object original, Transform parent) { return Cloner.Clone(original, parent, false, null, null); }
-        public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace) { return Cloner.Clone(original, parent, instantiateInWorldSpace, null, null); }
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Cloner.Clone(original, null, true, position, rotation); }
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) { return Cloner.Clone(original, parent, true, position, rotation); }
         public static T Instantiate<T>(T original) where T : Object { return (T)Cloner.Clone(original, null, false, null, null); }
         public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Cloner.Clone(original, parent, false, null, null); }
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object { return (T)Cloner.Clone(original, parent, worldPositionStays, null, null); }
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Cloner.Clone(original, null, true, position, rotation); }
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return (T)Cloner.Clone(original, parent, true, position, rotation); }
 
@@ -49,9 +45,6 @@ namespace UnityEngine
             EngineLoop.pendingDestroy.Add(new KeyValuePair<Object, float>(obj, Time.time + t));
         }
         public static void DestroyImmediate(Object obj) { EngineLoop.DestroyNow(obj); }
-        public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) { EngineLoop.DestroyNow(obj); }
-        public static void DestroyObject(Object obj) { Destroy(obj); }
-        public static void DestroyObject(Object obj, float t) { Destroy(obj, t); }
         public static void DontDestroyOnLoad(Object target)
         {
             GameObject go = target as GameObject ?? (target as Component)?.gameObject;
@@ -75,7 +68,6 @@ namespace UnityEngine
 
     public class ScriptableObject : Object
     {
-        public static T CreateInstance<T>() where T : ScriptableObject { return (T)CreateInstance(typeof(T)); }
         public static ScriptableObject CreateInstance(Type type) { var so = (ScriptableObject)Activator.CreateInstance(type, true); Lifecycle.Call(so, "Awake"); Lifecycle.Call(so, "OnEnable"); return so; }
     }
 
@@ -88,7 +80,6 @@ namespace UnityEngine
         Transform transformValue;
         public string tag = "Untagged";
         public int layer;
-        public bool isStatic;
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, new Type[0]) { }
@@ -104,7 +95,6 @@ namespace UnityEngine
 
         public Transform transform { get { return transformValue; } }
         public GameObject gameObject { get { return this; } }
-        public Scene scene { get { return SceneManager.GetActiveScene(); } }
         public bool activeSelf { get { return activeSelfValue; } }
         public bool activeInHierarchy { get { return !destroyed && activeSelfValue && (transformValue.parent == null || transformValue.parent.gameObject.activeInHierarchy); } }
         public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
@@ -114,7 +104,6 @@ namespace UnityEngine
             activeSelfValue = value;
             Lifecycle.Refresh(this);
         }
-        public bool CompareTag(string t) { return tag == t; }
 
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
         public Component AddComponent(Type type)
@@ -137,17 +126,12 @@ namespace UnityEngine
 
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
         public Component GetComponent(Type type) { foreach (var c in components) if (!c.destroyed && type.IsInstanceOfType(c)) return c; return null; }
-        public Component GetComponent(string type) { foreach (var c in components) if (!c.destroyed && c.GetType().Name == type) return c; return null; }
-        public bool TryGetComponent<T>(out T component) { component = GetComponent<T>(); return component != null; }
         public T[] GetComponents<T>() { return components.Where(c => !c.destroyed && c is T).Cast<T>().ToArray(); }
         public Component[] GetComponents(Type type) { return components.Where(c => !c.destroyed && type.IsInstanceOfType(c)).ToArray(); }
         public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
         public T GetComponentInChildren<T>(bool includeInactive) { return GetComponentsInChildren<T>(includeInactive).FirstOrDefault(); }
-        public Component GetComponentInChildren(Type type) { return GetComponentsInChildren(type, false).FirstOrDefault(); }
         public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return GetComponentsInChildren(typeof(T), includeInactive).Cast<T>().ToArray(); }
-        public void GetComponentsInChildren<T>(List<T> result) { result.Clear(); result.AddRange(GetComponentsInChildren<T>(false)); }
-        public void GetComponentsInChildren<T>(bool includeInactive, List<T> result) { result.Clear(); result.AddRange(GetComponentsInChildren<T>(includeInactive)); }
         public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
         {
             var list = new List<Component>();
@@ -171,7 +155,6 @@ namespace UnityEngine
 
         public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
         public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
             if (!Lifecycle.Send(this, methodName, value) && options == SendMessageOptions.RequireReceiver)
@@ -183,10 +166,8 @@ namespace UnityEngine
             for (var t = transformValue; t != null; t = t.parent) any |= Lifecycle.Send(t.gameObject, methodName, value);
             if (!any && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
-        public void SendMessageUpwards(string methodName, SendMessageOptions options) { SendMessageUpwards(methodName, null, options); }
         public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
         public void BroadcastMessage(string methodName, object parameter) { BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver); }
-        public void BroadcastMessage(string methodName, SendMessageOptions options) { BroadcastMessage(methodName, null, options); }
         public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
         {
             bool any = false;
@@ -209,7 +190,6 @@ namespace UnityEngine
             }
             return Live().FirstOrDefault(g => g.name == name);
         }
-        public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
         public static GameObject FindGameObjectWithTag(string tag) { return Live().FirstOrDefault(g => g.tag == tag); }
         public static GameObject[] FindGameObjectsWithTag(string tag) { return Live().Where(g => g.tag == tag).ToArray(); }
     }
@@ -223,29 +203,16 @@ namespace UnityEngine
         public string tag { get { return gameObjectValue.tag; } set { gameObjectValue.tag = value; } }
         public bool CompareTag(string t) { return gameObjectValue.tag == t; }
         public T GetComponent<T>() { return gameObjectValue.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return gameObjectValue.GetComponent(type); }
-        public Component GetComponent(string type) { return gameObjectValue.GetComponent(type); }
-        public bool TryGetComponent<T>(out T component) { return gameObjectValue.TryGetComponent(out component); }
         public T[] GetComponents<T>() { return gameObjectValue.GetComponents<T>(); }
-        public Component[] GetComponents(Type type) { return gameObjectValue.GetComponents(type); }
         public T GetComponentInChildren<T>() { return gameObjectValue.GetComponentInChildren<T>(); }
-        public T GetComponentInChildren<T>(bool includeInactive) { return gameObjectValue.GetComponentInChildren<T>(includeInactive); }
-        public Component GetComponentInChildren(Type type) { return gameObjectValue.GetComponentInChildren(type); }
         public T[] GetComponentsInChildren<T>() { return gameObjectValue.GetComponentsInChildren<T>(); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return gameObjectValue.GetComponentsInChildren<T>(includeInactive); }
-        public void GetComponentsInChildren<T>(List<T> result) { gameObjectValue.GetComponentsInChildren(result); }
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) { return gameObjectValue.GetComponentsInChildren(type, includeInactive); }
         public T GetComponentInParent<T>() { return gameObjectValue.GetComponentInParent<T>(); }
         public T[] GetComponentsInParent<T>(bool includeInactive = false) { return gameObjectValue.GetComponentsInParent<T>(includeInactive); }
         public void SendMessage(string methodName) { gameObjectValue.SendMessage(methodName); }
         public void SendMessage(string methodName, object value) { gameObjectValue.SendMessage(methodName, value); }
-        public void SendMessage(string methodName, SendMessageOptions options) { gameObjectValue.SendMessage(methodName, options); }
-        public void SendMessage(string methodName, object value, SendMessageOptions options) { gameObjectValue.SendMessage(methodName, value, options); }
         public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { gameObjectValue.SendMessageUpwards(methodName, value, options); }
         public void BroadcastMessage(string methodName) { gameObjectValue.BroadcastMessage(methodName); }
-        public void BroadcastMessage(string methodName, object parameter) { gameObjectValue.BroadcastMessage(methodName, parameter); }
-        public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options) { gameObjectValue.BroadcastMessage(methodName, parameter, options); }
-        public void BroadcastMessage(string methodName, SendMessageOptions options) { gameObjectValue.BroadcastMessage(methodName, options); }
     }
 
     public partial class Behaviour : Component
@@ -261,7 +228,6 @@ namespace UnityEngine
         internal bool awoken, onEnabled, started;
         internal readonly List<Coroutine> coroutines = new List<Coroutine>();
         internal readonly List<InvokeTimer> invokes = new List<InvokeTimer>();
-        public bool useGUILayout = true;
 
         public static void print(object message) { Debug.Log(message); }
 
@@ -282,8 +248,6 @@ namespace UnityEngine
             if (c != null) c.methodName = methodName;
             return c;
         }
-        public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
-        public void StopCoroutine(IEnumerator routine) { foreach (var c in coroutines) if (c.root == routine) c.done = true; }
         public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
         public void StopCoroutine(string methodName) { foreach (var c in coroutines) if (c.methodName == methodName) c.done = true; }
         public void StopAllCoroutines() { foreach (var c in coroutines) c.done = true; }
@@ -292,8 +256,6 @@ namespace UnityEngine
         public void InvokeRepeating(string methodName, float time, float repeatRate) { invokes.Add(new InvokeTimer { method = methodName, due = Time.time + time, rate = repeatRate }); }
         public void CancelInvoke() { foreach (var i in invokes) i.cancelled = true; }
         public void CancelInvoke(string methodName) { foreach (var i in invokes) if (i.method == methodName) i.cancelled = true; }
-        public bool IsInvoking() { return invokes.Any(i => !i.cancelled); }
-        public bool IsInvoking(string methodName) { return invokes.Any(i => !i.cancelled && i.method == methodName); }
     }
 
     internal class InvokeTimer { public string method; public float due, rate; public bool cancelled; }
@@ -301,19 +263,12 @@ namespace UnityEngine
     public class YieldInstruction { }
     public sealed class WaitForSeconds : YieldInstruction { internal float seconds; public WaitForSeconds(float seconds) { this.seconds = seconds; } }
     public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
     public abstract class CustomYieldInstruction : IEnumerator
     {
         public abstract bool keepWaiting { get; }
         public object Current { get { return null; } }
         public bool MoveNext() { return keepWaiting; }
         public virtual void Reset() { }
-    }
-    public sealed class WaitForSecondsRealtime : CustomYieldInstruction
-    {
-        readonly float until;
-        public WaitForSecondsRealtime(float time) { until = Time.realtimeSinceStartup + time; }
-        public override bool keepWaiting { get { return Time.realtimeSinceStartup < until; } }
     }
     public sealed class WaitUntil : CustomYieldInstruction
     {
@@ -331,14 +286,13 @@ namespace UnityEngine
     public sealed class Coroutine : YieldInstruction
     {
         internal readonly MonoBehaviour owner;
-        internal readonly IEnumerator root;
         internal string methodName;
         internal bool done;
         readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         Func<bool> ready;
         EngineLoop.Phase waitPhase = EngineLoop.Phase.Update;
 
-        internal Coroutine(MonoBehaviour owner, IEnumerator routine) { this.owner = owner; root = routine; stack.Push(routine); }
+        internal Coroutine(MonoBehaviour owner, IEnumerator routine) { this.owner = owner; stack.Push(routine); }
 
         internal void Tick(EngineLoop.Phase phase, bool starting = false)
         {
@@ -372,7 +326,6 @@ namespace UnityEngine
         public bool isDone { get; internal set; }
         public float progress { get; internal set; }
         public bool allowSceneActivation = true;
-        public int priority;
         public event Action<AsyncOperation> completed;
         internal void Complete() { isDone = true; progress = 1f; completed?.Invoke(this); }
     }
@@ -693,10 +646,8 @@ namespace UnityEngine
     public static class Time
     {
         public static float time, deltaTime = 0.02f, unscaledDeltaTime = 0.02f, unscaledTime, realtimeSinceStartup, fixedTime, timeSinceLevelLoad;
-        public static float timeScale = 1f, fixedDeltaTime = 0.02f, maximumDeltaTime = 0.3333333f, captureFramerate;
+        public static float timeScale = 1f, fixedDeltaTime = 0.02f;
         public static int frameCount;
-        public static float smoothDeltaTime { get { return deltaTime; } }
-        public static float fixedUnscaledDeltaTime { get { return fixedDeltaTime; } }
         internal static void ResetClock() { time = unscaledTime = realtimeSinceStartup = fixedTime = timeSinceLevelLoad = 0; deltaTime = unscaledDeltaTime = 0.02f; timeScale = 1f; fixedDeltaTime = 0.02f; frameCount = 0; }
     }
 }

@@ -10,7 +10,6 @@ namespace UnityEngine
     public struct PropertyName
     {
         readonly string id;
-        public PropertyName(string name) { id = name; }
         public override string ToString() { return id; }
     }
 
@@ -37,21 +36,15 @@ namespace UnityEngine.Playables
     {
         internal readonly List<Playable> playables = new List<Playable>();
         IExposedPropertyTable resolver;
-        public static PlayableGraph Create() { return new PlayableGraph(); }
         public IExposedPropertyTable GetResolver() { return resolver; }
-        public void SetResolver(IExposedPropertyTable value) { resolver = value; }
-        public int GetPlayableCount() { return playables.Count; }
     }
 
     public class Playable : IPlayable
     {
         internal PlayableGraph graph;
         int inputCount;
-        public static Playable Null { get { return new Playable(); } }
         public static Playable Create(PlayableGraph graph, int inputCount = 0) { var p = new Playable { graph = graph, inputCount = inputCount }; graph.playables.Add(p); return p; }
         public void SetInputCount(int value) { inputCount = value; }
-        public int GetInputCount() { return inputCount; }
-        public PlayableGraph GetGraph() { return graph; }
     }
 
     public class ScriptPlayable<T> : Playable where T : class, IPlayableBehaviour, new()
@@ -64,16 +57,11 @@ namespace UnityEngine.Playables
             graph.playables.Add(p);
             return p;
         }
-        public T GetBehaviour() { return behaviour; }
     }
 
     public abstract class PlayableBehaviour : IPlayableBehaviour { }
 
-    public abstract class PlayableAsset : ScriptableObject, IPlayableAsset
-    {
-        public abstract Playable CreatePlayable(PlayableGraph graph, GameObject owner);
-        public virtual double duration { get { return 5d; } }
-    }
+    public abstract class PlayableAsset : ScriptableObject, IPlayableAsset { }
 }
 
 namespace UnityEngine.Timeline
@@ -83,23 +71,19 @@ namespace UnityEngine.Timeline
     public class TimelineAsset : PlayableAsset
     {
         public enum MediaType { Animation, Audio, Texture, Video, Script, Hybrid, Group }
-        public override Playable CreatePlayable(PlayableGraph graph, GameObject owner) { return Playable.Create(graph); }
     }
 
     public class TimelineClip
     {
         public Object asset;
         public string displayName;
-        public double start, duration;
     }
 
     public abstract class TrackAsset : PlayableAsset
     {
         readonly List<TimelineClip> clips = new List<TimelineClip>();
         public IEnumerable<TimelineClip> GetClips() { return clips; }
-        public TimelineClip CreateDefaultClip() { var c = new TimelineClip(); clips.Add(c); return c; }
         public virtual Playable CreateTrackMixer(PlayableGraph graph, GameObject go, int inputCount) { return Playable.Create(graph, inputCount); }
-        public override Playable CreatePlayable(PlayableGraph graph, GameObject owner) { return CreateTrackMixer(graph, owner, clips.Count); }
     }
 
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)] public class TrackClipTypeAttribute : Attribute { public TrackClipTypeAttribute(Type clipClass) { } }

@@ -1,4 +1,4 @@
-// Stand-in for Unity's web and JSON helpers (UnityEngine): WWW reads local files (file://, plain paths, Android's jar:file://...!/assets/ from StreamingAssets; no network), WWWForm, JsonUtility on Newtonsoft.Json with Unity's rules.
+// Stand-in for Unity's web and JSON helpers (UnityEngine): WWW reads local files (file://, plain paths, Android's jar:file://...!/assets/ from StreamingAssets; no network), JsonUtility on Newtonsoft.Json with Unity's rules.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -17,8 +17,6 @@ namespace UnityEngine
         readonly byte[] data = new byte[0];
         public string url { get; private set; }
         public string error { get; private set; }
-        public byte[] bytes { get { return data; } }
-        public int bytesDownloaded { get { return data.Length; } }
         public string text
         {
             get
@@ -27,19 +25,13 @@ namespace UnityEngine
                 return Encoding.UTF8.GetString(data, skip, data.Length - skip);
             }
         }
-        public bool isDone { get { return true; } }
-        public float progress { get { return 1f; } }
-        public float uploadProgress { get { return 1f; } }
         public Dictionary<string, string> responseHeaders { get; private set; }
         /// <summary>Stand-in only: what was posted (null for a GET) and with which headers.</summary>
         public byte[] postData { get; private set; }
         public Dictionary<string, string> requestHeaders { get; private set; }
-        public ThreadPriority threadPriority = ThreadPriority.Normal;
         public override bool keepWaiting { get { return false; } }
 
         public WWW(string url) : this(url, (byte[])null, null) { }
-        public WWW(string url, WWWForm form) : this(url, form.data, form.headers) { }
-        public WWW(string url, byte[] postData) : this(url, postData, null) { }
         public WWW(string url, byte[] postData, Dictionary<string, string> headers)
         {
             this.url = url; this.postData = postData;
@@ -72,58 +64,7 @@ namespace UnityEngine
             return url;
         }
 
-        public Texture2D texture { get { return new Texture2D(2, 2) { name = Path.GetFileNameWithoutExtension(url ?? "") }; } }
-        public AudioClip GetAudioClip() { return GetAudioClip(true); }
-        public AudioClip GetAudioClip(bool threeD) { return GetAudioClip(threeD, false); }
-        public AudioClip GetAudioClip(bool threeD, bool stream) { var c = (AudioClip)Activator.CreateInstance(typeof(AudioClip), true); c.name = Path.GetFileNameWithoutExtension(url ?? ""); return c; }
-        public AudioClip audioClip { get { return GetAudioClip(); } }
-        public void LoadImageIntoTexture(Texture2D tex) { }
         public void Dispose() { }
-
-        public static string EscapeURL(string s) { return EscapeURL(s, Encoding.UTF8); }
-        public static string EscapeURL(string s, Encoding e) { return s == null ? null : System.Web.HttpUtility.UrlEncode(s, e); }
-        public static string UnEscapeURL(string s) { return UnEscapeURL(s, Encoding.UTF8); }
-        public static string UnEscapeURL(string s, Encoding e) { return s == null ? null : System.Web.HttpUtility.UrlDecode(s, e); }
-    }
-
-    /// <summary>Form fields for a POST: url-encoded, or multipart once binary data is added.</summary>
-    public class WWWForm
-    {
-        readonly List<KeyValuePair<string, byte[]>> fields = new List<KeyValuePair<string, byte[]>>();
-        readonly List<string> fileNames = new List<string>(), types = new List<string>();
-        bool multipart;
-        readonly string boundary = "----UnityStandInBoundary" + Guid.NewGuid().ToString("N").Substring(0, 16);
-
-        public void AddField(string fieldName, string value) { AddField(fieldName, value, Encoding.UTF8); }
-        public void AddField(string fieldName, string value, Encoding e) { Add(fieldName, e.GetBytes(value ?? ""), null, "text/plain; charset=\"utf-8\""); }
-        public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
-        public void AddBinaryData(string fieldName, byte[] contents) { AddBinaryData(fieldName, contents, null, null); }
-        public void AddBinaryData(string fieldName, byte[] contents, string fileName) { AddBinaryData(fieldName, contents, fileName, null); }
-        public void AddBinaryData(string fieldName, byte[] contents, string fileName, string mimeType) { multipart = true; Add(fieldName, contents, fileName ?? fieldName + ".dat", mimeType ?? "application/octet-stream"); }
-        void Add(string name, byte[] value, string fileName, string type) { fields.Add(new KeyValuePair<string, byte[]>(name, value)); fileNames.Add(fileName); types.Add(type); }
-
-        public Dictionary<string, string> headers
-        {
-            get { return new Dictionary<string, string> { { "Content-Type", multipart ? "multipart/form-data; boundary=\"" + boundary + "\"" : "application/x-www-form-urlencoded" } }; }
-        }
-        public byte[] data
-        {
-            get
-            {
-                if (!multipart)
-                    return Encoding.UTF8.GetBytes(string.Join("&", fields.Select(f => WWW.EscapeURL(f.Key) + "=" + WWW.EscapeURL(Encoding.UTF8.GetString(f.Value)))));
-                var ms = new MemoryStream();
-                void W(string s) { var b = Encoding.UTF8.GetBytes(s); ms.Write(b, 0, b.Length); }
-                for (int i = 0; i < fields.Count; i++)
-                {
-                    W("--" + boundary + "\r\nContent-Type: " + types[i] + "\r\nContent-disposition: form-data; name=\"" + fields[i].Key + "\"" + (fileNames[i] != null ? "; filename=\"" + fileNames[i] + "\"" : "") + "\r\n\r\n");
-                    ms.Write(fields[i].Value, 0, fields[i].Value.Length);
-                    W("\r\n");
-                }
-                W("--" + boundary + "--\r\n");
-                return ms.ToArray();
-            }
-        }
     }
 
     /// <summary>JSON with Unity's rules: public fields (not [NonSerialized]) and [SerializeField] private fields of
@@ -159,12 +100,6 @@ namespace UnityEngine
             if (typeof(Object).IsAssignableFrom(type)) throw new ArgumentException("Cannot deserialize JSON to new instances of type '" + type.Name + ".'");
             if (string.IsNullOrEmpty(json)) return type.IsValueType ? Activator.CreateInstance(type) : null;
             return JsonConvert.DeserializeObject(json, type, settings);
-        }
-        public static void FromJsonOverwrite(string json, object objectToOverwrite)
-        {
-            if (objectToOverwrite == null) throw new ArgumentNullException(nameof(objectToOverwrite));
-            if (string.IsNullOrEmpty(json)) return;
-            JsonConvert.PopulateObject(json, objectToOverwrite, settings);
         }
 
         sealed class UnityContractResolver : DefaultContractResolver

@@ -22,8 +22,7 @@ namespace RenderHeads.Media.AVProVideo
 
         public FileLocation m_VideoLocation = FileLocation.RelativeToStreamingAssetsFolder;
         public string m_VideoPath;
-        public bool m_AutoOpen = true, m_AutoStart = true, m_Loop, m_Muted;
-        [Range(0f, 1f)] public float m_Volume = 1f;
+        public bool m_AutoOpen = true, m_AutoStart = true, m_Loop;
         public float m_PlaybackRate = 1f;
         [SerializeField] MediaPlayerEvent m_events = new MediaPlayerEvent();
         public MediaPlayerEvent Events { get { return m_events ?? (m_events = new MediaPlayerEvent()); } }
@@ -33,12 +32,7 @@ namespace RenderHeads.Media.AVProVideo
         int nextEventFrame;
         readonly Queue<MediaPlayerEvent.EventType> pending = new Queue<MediaPlayerEvent.EventType>();
 
-        public bool IsOpened { get { return opened; } }
         public bool IsPlaying { get { return playing; } }
-        public bool IsFinished { get { return finished; } }
-        /// <summary>Playback position in milliseconds.</summary>
-        public float CurrentTimeMs { get { return currentTime * 1000f; } }
-        public float DurationMs { get { return standInDurationSeconds * 1000f; } }
 
         void Start()
         {
@@ -58,13 +52,6 @@ namespace RenderHeads.Media.AVProVideo
             return true;
         }
 
-        public void CloseVideo()
-        {
-            if (!opened) return;
-            Raise(MediaPlayerEvent.EventType.Closing, ErrorCode.None);
-            opened = ready = playing = startedSent = finished = false; currentTime = 0f; pending.Clear();
-        }
-
         /// <summary>Plays (opening m_VideoPath first if nothing is open); Started and FirstFrameReady follow once ready.</summary>
         public void Play()
         {
@@ -72,9 +59,7 @@ namespace RenderHeads.Media.AVProVideo
             if (finished) { finished = false; currentTime = 0f; }
             playing = true;
         }
-        public void Pause() { playing = false; }
         public void Stop() { playing = false; }
-        public void Rewind(bool pause) { currentTime = 0f; finished = false; if (pause) playing = false; }
 
         void Update()
         {

@@ -7,51 +7,15 @@ namespace DG.Tweening
 {
     public static class TweenSettingsExtensions
     {
-        public static T SetEase<T>(this T t, Ease ease) where T : Tween { t.ease = ease; return t; }
         public static T SetLoops<T>(this T t, int loops) where T : Tween { t.loops = loops == 0 ? 1 : loops; return t; }
-        public static T SetLoops<T>(this T t, int loops, LoopType loopType) where T : Tween { t.loopType = loopType; return t.SetLoops(loops); }
-        public static T SetDelay<T>(this T t, float delay) where T : Tween { t.delay = delay; return t; }
-        public static T SetUpdate<T>(this T t, bool isIndependentUpdate) where T : Tween { t.ignoreTimeScale = isIndependentUpdate; return t; }
-        public static T SetAutoKill<T>(this T t, bool autoKillOnCompletion = true) where T : Tween { t.autoKill = autoKillOnCompletion; return t; }
-        public static T SetRelative<T>(this T t, bool isRelative = true) where T : Tween { t.isRelative = isRelative; return t; }
-        public static T SetId<T>(this T t, object id) where T : Tween { t.id = id; return t; }
-        public static T SetTarget<T>(this T t, object target) where T : Tween { t.target = target; return t; }
-        public static T OnStart<T>(this T t, TweenCallback action) where T : Tween { t.onStart = action; return t; }
-        public static T OnPlay<T>(this T t, TweenCallback action) where T : Tween { t.onPlay = action; return t; }
-        public static T OnUpdate<T>(this T t, TweenCallback action) where T : Tween { t.onUpdate = action; return t; }
-        public static T OnStepComplete<T>(this T t, TweenCallback action) where T : Tween { t.onStepComplete = action; return t; }
         public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween { t.onComplete = action; return t; }
-        public static T OnKill<T>(this T t, TweenCallback action) where T : Tween { t.onKill = action; return t; }
 
-        public static Sequence Append(this Sequence s, Tween t) { s.lastAppendAt = s.duration; s.Add(s.duration, t, null); return s; }
-        public static Sequence Join(this Sequence s, Tween t) { s.Add(s.lastAppendAt, t, null); return s; }
-        public static Sequence Insert(this Sequence s, float atPosition, Tween t) { s.Add(atPosition, t, null); return s; }
-        public static Sequence Prepend(this Sequence s, Tween t)
-        {
-            float len = t.delay + t.Full;
-            foreach (var it in s.items) it.at += len;
-            s.duration += len; s.lastAppendAt = 0f;
-            s.Add(0f, t, null);
-            return s;
-        }
-        public static Sequence AppendInterval(this Sequence s, float interval) { s.duration += interval; return s; }
         public static Sequence AppendCallback(this Sequence s, TweenCallback callback) { s.Add(s.duration, null, callback); return s; }
-        public static Sequence InsertCallback(this Sequence s, float atPosition, TweenCallback callback) { s.Add(atPosition, null, callback); return s; }
     }
 
     public static class TweenExtensions
     {
         public static T Play<T>(this T t) where T : Tween { if (!t.killed && !t.playing) { t.playing = true; } return t; }
-        public static T Pause<T>(this T t) where T : Tween { if (!t.killed && t.playing) { t.playing = false; Tween.Call(t.onPause); } return t; }
-        public static void Restart(this Tween t, bool includeDelay = true) { if (t.killed) return; t.Rewind(); if (!includeDelay) t.delayElapsed = t.delay; t.playing = true; }
-        public static void Rewind(this Tween t, bool includeDelay = true) { t.Rewind(); if (!includeDelay) t.delayElapsed = t.delay; }
-        public static void Kill(this Tween t, bool complete = false) { t.Kill(complete); }
-        public static void Complete(this Tween t) { t.Complete(true); }
-        public static bool IsActive(this Tween t) { return t != null && !t.killed; }
-        public static bool IsPlaying(this Tween t) { return !t.killed && t.playing && !t.complete; }
-        public static bool IsComplete(this Tween t) { return t.complete; }
-        /// <summary>Something to yield on in a coroutine until the tween completes or is killed.</summary>
-        public static CustomYieldInstruction WaitForCompletion(this Tween t) { return new WaitWhile(() => !t.killed && !t.complete); }
     }
 
     /// <summary>Shortcuts: each makes a Tweener targeting the component, starting from the value it has when the tween starts.</summary>

@@ -6,7 +6,6 @@ using UnityEngine;
 namespace DG.Tweening
 {
     public delegate void TweenCallback();
-    public delegate void TweenCallback<in T>(T value);
     public enum LoopType { Restart, Yoyo, Incremental }
     public enum RotateMode { Fast, FastBeyond360, WorldAxisAdd, LocalAxisAdd }
 
@@ -19,8 +18,6 @@ namespace DG.Tweening
         static DOTweenRunner runner;
 
         public static Sequence Sequence() { return Register(new Sequence()); }
-        /// <summary>Kills every tween; with complete, each one first jumps to its end.</summary>
-        public static int KillAll(bool complete = false) { Prune(); int n = 0; foreach (var t in active.ToArray()) { t.Kill(complete); n++; } return n; }
         /// <summary>Kills the tweens whose target or id is the given object.</summary>
         public static int Kill(object targetOrId, bool complete = false)
         {
@@ -28,7 +25,6 @@ namespace DG.Tweening
             foreach (var t in active.ToArray()) if (Equals(t.target, targetOrId) || Equals(t.id, targetOrId)) { t.Kill(complete); n++; }
             return n;
         }
-        public static int TotalPlayingTweens() { Prune(); int n = 0; foreach (var t in active) if (t.IsPlaying()) n++; return n; }
 
         /// <summary>Forgets the tweens of a runner that EngineLoop.Reset destroyed.</summary>
         static void Prune() { if (runner == null) active.Clear(); }
@@ -66,7 +62,7 @@ namespace DG.Tweening
     {
         public object id, target;
         public float timeScale = 1f;
-        public TweenCallback onPlay, onPause, onRewind, onUpdate, onStepComplete, onComplete, onKill;
+        public TweenCallback onPlay, onUpdate, onStepComplete, onComplete, onKill;
         internal TweenCallback onStart;
         internal float duration, delay, delayElapsed, position;
         internal int loops = 1, completedLoops;
@@ -123,14 +119,6 @@ namespace DG.Tweening
             if (allowKill && autoKill) Kill(false);
         }
 
-        internal void Rewind()
-        {
-            if (killed) return;
-            if (started) Render(0f, 0);
-            position = 0f; delayElapsed = 0f; completedLoops = 0; complete = false; playing = false;
-            Call(onRewind);
-        }
-
         internal static void Call(TweenCallback cb)
         {
             if (cb == null) return;
@@ -154,7 +142,6 @@ namespace DG.Tweening
     {
         internal sealed class Item { public float at; public Tween tween; public TweenCallback callback; }
         internal readonly List<Item> items = new List<Item>();
-        internal float lastAppendAt;
         float lastLocal = -1f;
         int lastLoop;
         internal Sequence() { ease = Ease.Linear; }

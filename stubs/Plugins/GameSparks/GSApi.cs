@@ -29,18 +29,13 @@ namespace GameSparks.Api.Requests
         public LogEventRequest SetEventKey(string v) { return Set("eventKey", v); }
         public LogEventRequest SetEventAttribute(string name, string value) { return Set(name, value); }
         public LogEventRequest SetEventAttribute(string name, long value) { return Set(name, value); }
-        public LogEventRequest SetEventAttribute(string name, double value) { return Set(name, value); }
-        public LogEventRequest SetEventAttribute(string name, GSData value) { return Set(name, value); }
     }
     public class LogChallengeEventRequest : GSTypedRequest<LogChallengeEventRequest, Responses.LogChallengeEventResponse>
     {
         public LogChallengeEventRequest() : base("LogChallengeEventRequest") { }
         public LogChallengeEventRequest SetChallengeInstanceId(string v) { return Set("challengeInstanceId", v); }
         public LogChallengeEventRequest SetEventKey(string v) { return Set("eventKey", v); }
-        public LogChallengeEventRequest SetEventAttribute(string name, string value) { return Set(name, value); }
         public LogChallengeEventRequest SetEventAttribute(string name, long value) { return Set(name, value); }
-        public LogChallengeEventRequest SetEventAttribute(string name, double value) { return Set(name, value); }
-        public LogChallengeEventRequest SetEventAttribute(string name, GSData value) { return Set(name, value); }
     }
     public class ChatOnChallengeRequest : GSTypedRequest<ChatOnChallengeRequest, Responses.ChatOnChallengeResponse>
     {
@@ -57,13 +52,11 @@ namespace GameSparks.Api.Requests
     {
         public AcceptChallengeRequest() : base("AcceptChallengeRequest") { }
         public AcceptChallengeRequest SetChallengeInstanceId(string v) { return Set("challengeInstanceId", v); }
-        public AcceptChallengeRequest SetMessage(string v) { return Set("message", v); }
     }
     public class WithdrawChallengeRequest : GSTypedRequest<WithdrawChallengeRequest, Responses.WithdrawChallengeResponse>
     {
         public WithdrawChallengeRequest() : base("WithdrawChallengeRequest") { }
         public WithdrawChallengeRequest SetChallengeInstanceId(string v) { return Set("challengeInstanceId", v); }
-        public WithdrawChallengeRequest SetMessage(string v) { return Set("message", v); }
     }
     public class LeaderboardDataRequest : GSTypedRequest<LeaderboardDataRequest, Responses.LeaderboardDataResponse>
     {
@@ -84,7 +77,6 @@ namespace GameSparks.Api.Responses
     public class AuthenticationResponse : GSTypedResponse
     {
         public AuthenticationResponse(GSData data) : base(data) { }
-        public string AuthToken { get { return response.GetString("authToken"); } }
         public string DisplayName { get { return response.GetString("displayName"); } }
         public bool? NewPlayer { get { return response.GetBoolean("newPlayer"); } }
         public string UserId { get { return response.GetString("userId"); } }
@@ -99,8 +91,6 @@ namespace GameSparks.Api.Responses
         public class _Location : GSTypedResponse
         {
             public _Location(GSData data) : base(data) { }
-            public string City { get { return response.GetString("city"); } }
-            public string Country { get { return response.GetString("country"); } }
             public double? Latitide { get { return response.GetNumber("latitide"); } }
             public double? Longditute { get { return response.GetNumber("longditute"); } }
         }
@@ -122,16 +112,13 @@ namespace GameSparks.Api.Responses
     public class LeaderboardDataResponse : GSTypedResponse
     {
         public LeaderboardDataResponse(GSData data) : base(data) { }
-        public string ChallengeInstanceId { get { return response.GetString("challengeInstanceId"); } }
         public IEnumerable<_LeaderboardData> Data { get { return (response.GetGSDataList("data") ?? new List<GSData>()).Select(d => new _LeaderboardData(d)).ToList(); } }
         public class _LeaderboardData : GSTypedResponse
         {
             public _LeaderboardData(GSData data) : base(data) { }
             public long? Rank { get { return response.GetLong("rank"); } }
-            public string UserId { get { return response.GetString("userId"); } }
             public string UserName { get { return response.GetString("userName"); } }
             public double? GetNumberValue(string name) { return response.GetNumber(name); }
-            public string GetStringValue(string name) { return response.GetString(name); }
         }
     }
     public class MatchmakingResponse : GSTypedResponse { public MatchmakingResponse(GSData data) : base(data) { } }
@@ -144,9 +131,6 @@ namespace GameSparks.Api.Messages
     {
         protected GSMessage(GSData data) : base(data) { }
         public string MessageId { get { return response.GetString("messageId"); } }
-        public bool? Notification { get { return response.GetBoolean("notification"); } }
-        public string Title { get { return response.GetString("title"); } }
-        public string Summary { get { return response.GetString("summary"); } }
 
         internal static void Deliver(GSData m)
         {
@@ -197,14 +181,11 @@ namespace GameSparks.Api.Messages
     {
         public MatchFoundMessage(GSData d) : base(d) { }
         public static Action<MatchFoundMessage> Listener;
-        public string MatchId { get { return response.GetString("matchId"); } }
-        public string MatchShortCode { get { return response.GetString("matchShortCode"); } }
     }
     public class MatchNotFoundMessage : GSMessage { public MatchNotFoundMessage(GSData d) : base(d) { } public static Action<MatchNotFoundMessage> Listener; }
     public class MatchUpdatedMessage : GSMessage
     {
         public MatchUpdatedMessage(GSData d) : base(d) { }
         public static Action<MatchUpdatedMessage> Listener;
-        public string MatchId { get { return response.GetString("matchId"); } }
     }
 }

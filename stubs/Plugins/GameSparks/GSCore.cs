@@ -4,18 +4,12 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using Newtonsoft.Json;
-using Newtonsoft.Json.Linq;
 using UnityEngine;
 
 namespace GameSparks.Platforms
 {
     /// <summary>A timer the SDK drives (named by src/GameSparks/Platforms/IControlledTimer.cs).</summary>
-    public interface IGameSparksTimer
-    {
-        void Initialize(int interval, Action callback);
-        void Trigger();
-        void Stop();
-    }
+    public interface IGameSparksTimer { }
 }
 
 namespace GameSparks.RT
@@ -31,43 +25,23 @@ namespace GameSparks.Core
     {
         protected readonly Dictionary<string, object> data;
         public GSData() { data = new Dictionary<string, object>(); }
-        public GSData(IDictionary<string, object> source) { data = new Dictionary<string, object>(source); }
-        public IDictionary<string, object> BaseData { get { return data; } }
-        public bool ContainsKey(string name) { return data.ContainsKey(name); }
         object Get(string name) { object v; return name != null && data.TryGetValue(name, out v) ? v : null; }
         public string GetString(string name) { var v = Get(name); return v == null || v is GSData || v is List<object> ? (v as string) : Convert.ToString(v, CultureInfo.InvariantCulture); }
         public double? GetNumber(string name) { var v = Get(name); if (v is long || v is double || v is int || v is float) return Convert.ToDouble(v, CultureInfo.InvariantCulture); double d; return v is string s && double.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out d) ? d : (double?)null; }
         public int? GetInt(string name) { var n = GetNumber(name); return n.HasValue ? (int)n.Value : (int?)null; }
         public long? GetLong(string name) { var n = GetNumber(name); return n.HasValue ? (long)n.Value : (long?)null; }
-        public float? GetFloat(string name) { var n = GetNumber(name); return n.HasValue ? (float)n.Value : (float?)null; }
-        public double? GetDouble(string name) { return GetNumber(name); }
         public bool? GetBoolean(string name) { var v = Get(name); return v is bool b ? b : (bool?)null; }
         public GSData GetGSData(string name) { return Get(name) as GSData; }
         public List<GSData> GetGSDataList(string name) { return (Get(name) as List<object>)?.OfType<GSData>().ToList(); }
-        public List<string> GetStringList(string name) { return (Get(name) as List<object>)?.Select(o => Convert.ToString(o, CultureInfo.InvariantCulture)).ToList(); }
         public string JSON { get { return JsonConvert.SerializeObject(Plain(this)); } }
         public override string ToString() { return JSON; }
 
         internal void Put(string name, object value) { data[name] = value; }
-        internal static GSData FromJson(string json) { return (GSData)FromToken(JToken.Parse(json)); }
         static object Plain(object v)
         {
             if (v is GSData g) return g.data.ToDictionary(kv => kv.Key, kv => Plain(kv.Value));
             if (v is List<object> l) return l.Select(Plain).ToList();
             return v;
-        }
-        internal static object FromToken(JToken t)
-        {
-            switch (t.Type)
-            {
-                case JTokenType.Object: var g = new GSData(); foreach (var p in (JObject)t) g.data[p.Key] = FromToken(p.Value); return g;
-                case JTokenType.Array: return ((JArray)t).Select(FromToken).ToList();
-                case JTokenType.Integer: return t.Value<long>();
-                case JTokenType.Float: return t.Value<double>();
-                case JTokenType.Boolean: return t.Value<bool>();
-                case JTokenType.Null: case JTokenType.Undefined: return null;
-                default: return t.Value<string>();
-            }
         }
     }
 
@@ -75,13 +49,6 @@ namespace GameSparks.Core
     public class GSRequestData : GSData
     {
         public GSRequestData() { }
-        public GSRequestData(IDictionary<string, object> source) : base(source) { }
-        public GSRequestData AddString(string name, string value) { Put(name, value); return this; }
-        public GSRequestData AddNumber(string name, long value) { Put(name, value); return this; }
-        public GSRequestData AddNumber(string name, double value) { Put(name, value); return this; }
-        public GSRequestData AddBoolean(string name, bool value) { Put(name, value); return this; }
-        public GSRequestData AddObject(string name, GSData value) { Put(name, value); return this; }
-        public GSRequestData AddJSONStringAsObject(string name, string json) { Put(name, FromToken(JToken.Parse(json))); return this; }
     }
 
     /// <summary>A typed view of a response or message's JSON.</summary>
@@ -89,25 +56,19 @@ namespace GameSparks.Core
     {
         protected readonly GSData response;
         public GSTypedResponse(GSData data) { response = data ?? new GSData(); }
-        public GSData BaseData { get { return response; } }
-        public GSData JSONData { get { return response; } }
         public string JSONString { get { return response.JSON; } }
         public GSData Errors { get { return response.GetGSData("error"); } }
         public bool HasErrors { get { return Errors != null; } }
         public GSData ScriptData { get { return response.GetGSData("scriptData"); } }
-        public string RequestId { get { return response.GetString("requestId"); } }
 
         /// <summary>A challenge as the server describes it (shared by the challenge messages and GetChallengeResponse, which name it as their nested _Challenge).</summary>
         public class _Challenge : GSTypedResponse
         {
             public _Challenge(GSData data) : base(data) { }
             public string ChallengeId { get { return response.GetString("challengeId"); } }
-            public string ShortCode { get { return response.GetString("shortCode"); } }
-            public string State { get { return response.GetString("state"); } }
             public string NextPlayer { get { return response.GetString("nextPlayer"); } }
             public _PlayerDetail Challenger { get { var d = response.GetGSData("challenger"); return d == null ? null : new _PlayerDetail(d); } }
             public IEnumerable<_PlayerDetail> Accepted { get { return (response.GetGSDataList("accepted") ?? new List<GSData>()).Select(d => new _PlayerDetail(d)).ToList(); } }
-            public long? TurnCount { get { return response.GetLong("turnCount"); } }
 
             public class _PlayerDetail : GSTypedResponse
             {
@@ -124,7 +85,6 @@ namespace GameSparks.Core
         protected readonly GSRequestData request = new GSRequestData();
         protected GSTypedRequest(string requestClass) { request.Put("@class", "." + requestClass); }
         protected TRequest Set(string name, object value) { request.Put(name, value); return (TRequest)this; }
-        public TRequest SetScriptData(GSRequestData scriptData) { return Set("scriptData", scriptData); }
         /// <summary>The callback gets the response, with or without errors.</summary>
         public void Send(Action<TResponse> callback) { Send(callback, callback); }
         public void Send(Action<TResponse> successCallback, Action<TResponse> errorCallback)
@@ -151,15 +111,8 @@ namespace GameSparks.Core
 /// <summary>The SDK's settings asset (API key and secret; unused in process).</summary>
 public class GameSparksSettings : ScriptableObject
 {
-    static GameSparksSettings instance;
-    public string ApiKey = "", ApiSecret = "", Credential = "device";
-    public bool PreviewBuild = true, DebugBuild;
-    public static GameSparksSettings Instance { get { return instance; } }
-    public static void SetInstance(GameSparksSettings settings) { instance = settings; }
+    public static void SetInstance(GameSparksSettings settings) { }
 }
 
 /// <summary>The SDK's scene component (holds the settings; the service itself is the in-process stand-in).</summary>
-public class GameSparksUnity : MonoBehaviour
-{
-    public GameSparksSettings settings;
-}
+public class GameSparksUnity : MonoBehaviour { }

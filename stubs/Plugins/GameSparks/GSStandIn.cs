@@ -14,7 +14,7 @@ namespace GameSparks.Core
     /// The local game is the "current player" (the last one to register or authenticate through its requests); its
     /// callbacks and the messages addressed to it are delivered on the next frame by a hidden runner object.
     /// Other players are played by a test or host: RegisterPlayer, then LogEventAs / JoinAs / ChatAs / LogChallengeEventAs
-    /// run the same server code as the game's own requests. Every player's received messages are kept in Inbox(userId).
+    /// run the same server code as the game's own requests.
     /// Server-side events (the game's Cloud Code, computed from the challenge state):
     ///  LogEvent StoreChallengeLocation(latitude, longitude); CreateChallenge(latitude, longitude[, category]) -> scriptData.challengeId;
     ///  FindNearChallenge(latitude, longitude[, category]) -> scriptData.nearChallenge (nearest open challenge of the same category, or "");
@@ -36,7 +36,7 @@ namespace GameSparks.Core
         public static int fishingPartyMaxPlayers = 4, fishPerWave = 8, curvyCount = 4;
         public static int[] fishIds = { 0, 1, 2, 3, 4 };
 
-        class Account { public string id, userName, password, displayName, challengeId; public double lat, lon; public readonly List<GSData> inbox = new List<GSData>(); }
+        class Account { public string id, userName, password, displayName, challengeId; public double lat, lon; }
         class Challenge
         {
             public string id, category, challenger, state = "ISSUED", nextPlayer;
@@ -81,13 +81,6 @@ namespace GameSparks.Core
         public static GSData LogEventAs(string userId, string eventKey, params object[] nameValuePairs) { return Handle(Req("LogEventRequest", "eventKey", eventKey, nameValuePairs), userId, false); }
         /// <summary>Runs a LogChallengeEventRequest as that player.</summary>
         public static GSData LogChallengeEventAs(string userId, string challengeId, string eventKey, params object[] nameValuePairs) { return Handle(Req("LogChallengeEventRequest", "eventKey", eventKey, nameValuePairs, "challengeInstanceId", challengeId), userId, false); }
-        /// <summary>Creates a challenge as that player (category null for Fishing Party); returns its id.</summary>
-        public static string CreateChallengeAs(string userId, string category = null, double latitude = 0, double longitude = 0)
-        {
-            var pairs = new List<object> { "latitude", latitude.ToString(CultureInfo.InvariantCulture), "longitude", longitude.ToString(CultureInfo.InvariantCulture) };
-            if (category != null) { pairs.Add("category"); pairs.Add(category); }
-            return LogEventAs(userId, "CreateChallenge", pairs.ToArray()).GetGSData("scriptData")?.GetString("challengeId");
-        }
         /// <summary>Joins the challenge as that player (JoinChallenge event); returns what the script answers (the id or a state, "" on failure).</summary>
         public static string JoinAs(string userId, string challengeId)
         {
@@ -97,10 +90,6 @@ namespace GameSparks.Core
         }
         /// <summary>Sends a challenge chat message as that player.</summary>
         public static GSData ChatAs(string userId, string challengeId, string message) { return Handle(Req("ChatOnChallengeRequest", "challengeInstanceId", challengeId, null, "message", message), userId, false); }
-        /// <summary>The challenge as the server describes it (challengeId, state, challenger, accepted, nextPlayer, scriptData), or null.</summary>
-        public static GSData GetChallenge(string challengeId) { var c = Find(challengeId); return c == null ? null : Describe(c); }
-        /// <summary>The messages that player has received so far (each with "@class").</summary>
-        public static List<GSData> Inbox(string userId) { Account a; return accounts.TryGetValue(userId ?? "", out a) ? a.inbox : new List<GSData>(); }
         /// <summary>The userId registered under that user name, or null.</summary>
         public static string PlayerId(string userName) { return ByName(userName)?.id; }
 
@@ -128,7 +117,6 @@ namespace GameSparks.Core
         {
             Account a; if (!accounts.TryGetValue(userId, out a)) return;
             message.Put("messageId", NewId("msg"));
-            a.inbox.Add(message);
             if (userId == CurrentPlayerId) Enqueue(() => GSMessage.Deliver(message));
         }
 
