@@ -17,21 +17,11 @@ namespace UnityEngine
     /// <summary>What an Animator layer is playing: hashes of the state's names, its time in clip lengths.</summary>
     public struct AnimatorStateInfo
     {
-        internal int m_FullPath, m_Name, m_Tag;
+        internal int m_FullPath, m_Name;
         internal float m_NormalizedTime, m_Length, m_Speed, m_SpeedMultiplier;
-        internal bool m_Loop;
-        public int fullPathHash { get { return m_FullPath; } }
-        public int shortNameHash { get { return m_Name; } }
-        public int nameHash { get { return m_FullPath; } }
-        public int tagHash { get { return m_Tag; } }
         public float normalizedTime { get { return m_NormalizedTime; } }
-        public float length { get { return m_Length; } }
-        public float speed { get { return m_Speed; } }
-        public float speedMultiplier { get { return m_SpeedMultiplier; } }
-        public bool loop { get { return m_Loop; } }
         /// <summary>True for the bare state name and for "Layer Name.State Name".</summary>
         public bool IsName(string name) { int h = Animator.StringToHash(name); return m_Length > 0 && (h == m_FullPath || h == m_Name); }
-        public bool IsTag(string tag) { return m_Length > 0 && Animator.StringToHash(tag) == m_Tag; }
     }
 
     /// <summary>Animator with a controller graph that is art: Play/CrossFade switch state on the next frame,
@@ -76,8 +66,7 @@ namespace UnityEngine
         float speedValue = 1f;
         string defaultStateName;
 
-        public bool applyRootMotion, keepAnimatorControllerStateOnDisable, stabilizeFeet, logWarnings = true, fireEvents = true;
-        public AnimatorCullingMode cullingMode;
+        public bool keepAnimatorControllerStateOnDisable;
         public AnimatorUpdateMode updateMode;
         public RuntimeAnimatorController runtimeAnimatorController
         {
@@ -85,13 +74,7 @@ namespace UnityEngine
             set { if (ReferenceEquals(controller, value)) return; controller = value; ResetStates(true); }
         }
         public float speed { get { return speedValue; } set { speedValue = value; } }
-        public bool isInitialized { get { return gameObject != null && gameObject.activeInHierarchy; } }
-        public bool hasBoundPlayables { get { return controller != null; } }
         public int layerCount { get { return Math.Max(1, rt.layers.Count); } }
-        public string GetLayerName(int layerIndex) { return L(layerIndex).name; }
-        public int GetLayerIndex(string layerName) { for (int i = 0; i < layerCount; i++) if (L(i).name == layerName) return i; return -1; }
-        public float GetLayerWeight(int layerIndex) { return L(layerIndex).weight; }
-        public void SetLayerWeight(int layerIndex, float weight) { L(layerIndex).weight = weight; }
 
         /// <summary>The state a layer starts in (stand-in only: the controller's default state, which is art).</summary>
         public string defaultState
@@ -101,8 +84,6 @@ namespace UnityEngine
         }
         /// <summary>Name of the base layer's current state, null when none (stand-in only).</summary>
         public string currentStateName { get { var l = L(0); return l.hasState ? NameOf(l.shortHash) : null; } }
-        /// <summary>Name of the state a Play/CrossFade asked for on a layer, until the next frame applies it (stand-in only).</summary>
-        public string PendingStateName(int layer = 0) { var l = L(layer); return l.pending ? NameOf(l.pendingHash) : null; }
 
         Layer L(int index)
         {
@@ -136,11 +117,7 @@ namespace UnityEngine
             var l = L(layer);
             l.pending = true; l.pendingHash = stateNameHash; l.pendingTime = normalizedTime;
         }
-        public void PlayInFixedTime(string stateName, int layer = -1, float fixedTime = float.NegativeInfinity) { Play(stateName, layer, fixedTime); }
         public void CrossFade(string stateName, float normalizedTransitionDuration, int layer = -1, float normalizedTimeOffset = float.NegativeInfinity, float normalizedTransitionTime = 0f) { Play(stateName, layer, normalizedTimeOffset); }
-        public void CrossFade(int stateHashName, float normalizedTransitionDuration, int layer = -1, float normalizedTimeOffset = float.NegativeInfinity, float normalizedTransitionTime = 0f) { Play(stateHashName, layer, normalizedTimeOffset); }
-        public void CrossFadeInFixedTime(string stateName, float fixedTransitionDuration, int layer = -1, float fixedTimeOffset = 0f, float normalizedTransitionTime = 0f) { Play(stateName, layer, fixedTimeOffset); }
-        public void CrossFadeInFixedTime(int stateHashName, float fixedTransitionDuration, int layer = -1, float fixedTimeOffset = 0f, float normalizedTransitionTime = 0f) { Play(stateHashName, layer, fixedTimeOffset); }
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {
@@ -151,8 +128,6 @@ namespace UnityEngine
             }
             return Info(L(layerIndex));
         }
-        public AnimatorStateInfo GetNextAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(); }
-        public bool IsInTransition(int layerIndex) { return false; }
         static AnimatorStateInfo Info(Layer l)
         {
             if (!l.hasState) return new AnimatorStateInfo();
@@ -172,31 +147,13 @@ namespace UnityEngine
         public bool GetBool(int id) { var p = P(id, AnimatorControllerParameterType.Bool, false); return p != null && p.b; }
         public void SetTrigger(string name) { SetTrigger(StringToHash(name)); }
         public void SetTrigger(int id) { var p = P(id, AnimatorControllerParameterType.Trigger, true); p.b = true; }
-        public void ResetTrigger(string name) { ResetTrigger(StringToHash(name)); }
-        public void ResetTrigger(int id) { var p = P(id, AnimatorControllerParameterType.Trigger, false); if (p != null) p.b = false; }
         public void SetFloat(string name, float value) { SetFloat(StringToHash(name), value); }
         public void SetFloat(int id, float value) { var p = P(id, AnimatorControllerParameterType.Float, true); p.f = value; p.i = (int)value; }
-        /// <summary>Damped form: the value moves toward the target by deltaTime/dampTime of the way.</summary>
-        public void SetFloat(string name, float value, float dampTime, float deltaTime) { SetFloat(StringToHash(name), value, dampTime, deltaTime); }
-        public void SetFloat(int id, float value, float dampTime, float deltaTime)
-        {
-            float cur = GetFloat(id);
-            SetFloat(id, dampTime <= 0f ? value : cur + (value - cur) * Mathf.Clamp01(deltaTime / dampTime));
-        }
-        public float GetFloat(string name) { return GetFloat(StringToHash(name)); }
-        public float GetFloat(int id) { var p = P(id, AnimatorControllerParameterType.Float, false); return p == null ? 0f : p.type == AnimatorControllerParameterType.Int ? p.i : p.f; }
-        public void SetInteger(string name, int value) { SetInteger(StringToHash(name), value); }
-        public void SetInteger(int id, int value) { var p = P(id, AnimatorControllerParameterType.Int, true); p.i = value; p.f = value; }
-        public int GetInteger(string name) { return GetInteger(StringToHash(name)); }
-        public int GetInteger(int id) { var p = P(id, AnimatorControllerParameterType.Int, false); return p == null ? 0 : p.type == AnimatorControllerParameterType.Float ? (int)p.f : p.i; }
-        public bool IsParameterControlledByCurve(string name) { return false; }
 
         /// <summary>Back to the default state with the parameters cleared; a pending Play is dropped.</summary>
         public void Rebind() { ResetStates(true); }
-        public void Update(float deltaTime) { Advance(deltaTime); }
 
         // The recorder: times are seconds since StartRecording (start 0, stop = seconds recorded so far).
-        public AnimatorRecorderMode recorderMode { get { return rt.recorderMode; } }
         public float recorderStartTime { get { return rt.recorderStartTime; } set { rt.recorderStartTime = value; } }
         public float recorderStopTime { get { return rt.recorderStopTime; } set { rt.recorderStopTime = value; } }
         public float playbackTime
@@ -265,10 +222,8 @@ namespace UnityEngine
         public bool enabled;
         public int layer;
         public WrapMode wrapMode;
-        public AnimationBlendMode blendMode;
         public float length { get { return clip != null && clip.length > 0 ? clip.length : 1f; } }
         public float normalizedTime { get { return time / length; } set { time = value * length; } }
-        public float normalizedSpeed { get { return speed / length; } set { speed = value * length; } }
         internal WrapMode EffectiveWrap { get { var w = wrapMode != WrapMode.Default ? wrapMode : owner != null ? owner.wrapMode : WrapMode.Default; return w == WrapMode.Default ? WrapMode.Once : w; } }
         internal void Stop() { enabled = false; time = 0f; fadeTarget = -1f; }
     }
@@ -284,11 +239,9 @@ namespace UnityEngine
         AnimationClip[] clips = new AnimationClip[0];
 
         public AnimationClip clip;
-        public bool playAutomatically = true, animatePhysics;
+        public bool playAutomatically = true;
         public WrapMode wrapMode;
-        public Bounds localBounds;
 
-        public bool isPlaying { get { return rt.states.Any(s => s.enabled); } }
         public AnimationState this[string name] { get { return State_(name); } }
         public IEnumerator GetEnumerator() { for (int i = 0; i < clipNames.Length; i++) State_(clipNames[i]); return rt.states.ToList().GetEnumerator(); }
 
@@ -303,23 +256,6 @@ namespace UnityEngine
             rt.states.Add(s);
             return s;
         }
-
-        public void AddClip(AnimationClip clip, string newName) { AddClip(clip, newName, 0, int.MaxValue, false); }
-        public void AddClip(AnimationClip clip, string newName, int firstFrame, int lastFrame, bool addLoopFrame = false)
-        {
-            RemoveClip(newName);
-            clipNames = clipNames.Concat(new[] { newName }).ToArray();
-            clips = clips.Concat(new[] { clip }).ToArray();
-        }
-        public void RemoveClip(string clipName)
-        {
-            int i = Array.IndexOf(clipNames, clipName);
-            if (i >= 0) { clipNames = clipNames.Where((n, k) => k != i).ToArray(); clips = clips.Where((c, k) => k != i).ToArray(); }
-            rt.states.RemoveAll(s => s.name == clipName);
-        }
-        public void RemoveClip(AnimationClip clip) { foreach (var n in clipNames.Where((n, k) => clips[k] == clip).ToArray()) RemoveClip(n); }
-        public AnimationClip GetClip(string name) { int i = Array.IndexOf(clipNames, name); return i >= 0 ? clips[i] : clip != null && clip.name == name ? clip : null; }
-        public int GetClipCount() { return clipNames.Length; }
 
         public bool Play() { return Play(PlayMode.StopSameLayer); }
         public bool Play(PlayMode mode) { return clip != null && Play(clip.name, mode); }
@@ -341,19 +277,9 @@ namespace UnityEngine
             if (!s.enabled) s.weight = 0f;
             s.enabled = true; FadeTo(s, 1f, fadeLength);
         }
-        public void Blend(string animation, float targetWeight = 1f, float fadeLength = 0.3f)
-        {
-            var s = State_(animation);
-            if (!s.enabled) { s.enabled = true; s.weight = 0f; }
-            if (fadeLength <= 0f) { s.weight = targetWeight; s.fadeTarget = -1f; } else FadeTo(s, targetWeight, fadeLength);
-        }
         static void FadeTo(AnimationState s, float target, float fadeLength) { s.fadeTarget = target; s.fadeRate = Mathf.Abs(target - s.weight) / fadeLength; if (s.fadeRate <= 0f) s.fadeRate = 1f / fadeLength; }
         public bool IsPlaying(string name) { var s = rt.states.FirstOrDefault(x => x.name == name); return s != null && s.enabled; }
         public void Stop() { foreach (var s in rt.states) s.Stop(); }
-        public void Stop(string name) { rt.states.FirstOrDefault(x => x.name == name)?.Stop(); }
-        public void Rewind() { foreach (var s in rt.states) s.time = 0f; }
-        public void Rewind(string name) { var s = rt.states.FirstOrDefault(x => x.name == name); if (s != null) s.time = 0f; }
-        public void Sample() { }
 
         void IFrameTick.FrameTick(float deltaTime)
         {

@@ -1,7 +1,6 @@
 // Stand-in for Unity's input (UnityEngine): Input, KeyCode, touches, gyro, compass, location and Handheld, all fed by a host or test through stand-in setters (SetKey, SetMouseButton, SetAxis, SetButton, SetTouches, settable fields).
 using System;
 using System.Collections.Generic;
-using System.Linq;
 
 namespace UnityEngine
 {
@@ -34,9 +33,6 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public int fingerId, tapCount;
-        public Vector2 position, rawPosition, deltaPosition;
-        public float deltaTime, pressure, radius;
         public TouchPhase phase;
     }
 
@@ -45,22 +41,12 @@ namespace UnityEngine
     {
         public bool enabled;
         public Quaternion attitude = Quaternion.identity;
-        public Vector3 rotationRate, rotationRateUnbiased, gravity = new Vector3(0f, -1f, 0f), userAcceleration;
-        public float updateInterval = 1f / 60f;
-    }
-
-    public class Compass
-    {
-        public bool enabled;
-        public float trueHeading, magneticHeading, headingAccuracy;
-        public Vector3 rawVector;
-        public double timestamp;
+        public Vector3 rotationRate;
     }
 
     public struct LocationInfo
     {
-        public float latitude, longitude, altitude, horizontalAccuracy, verticalAccuracy;
-        public double timestamp;
+        public float latitude, longitude;
     }
 
     /// <summary>Location service: Start runs it at once when the user allows it; a host or test sets lastData.</summary>
@@ -70,9 +56,7 @@ namespace UnityEngine
         public LocationServiceStatus status = LocationServiceStatus.Stopped;
         public LocationInfo lastData;
         public void Start() { Start(10f, 10f); }
-        public void Start(float desiredAccuracyInMeters) { Start(desiredAccuracyInMeters, 10f); }
         public void Start(float desiredAccuracyInMeters, float updateDistanceInMeters) { status = isEnabledByUser ? LocationServiceStatus.Running : LocationServiceStatus.Failed; }
-        public void Stop() { status = LocationServiceStatus.Stopped; }
     }
 
     /// <summary>Keys, buttons and axes as a player would give them. Down/Up last for the frame of the press/release; set values stay until set again.</summary>
@@ -83,7 +67,6 @@ namespace UnityEngine
         static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
         static Touch[] touchList = new Touch[0];
         static Gyroscope gyroValue = new Gyroscope();
-        static Compass compassValue = new Compass();
         static LocationService locationValue = new LocationService();
 
         public static Vector3 mousePosition;
@@ -93,7 +76,6 @@ namespace UnityEngine
         public static DeviceOrientation deviceOrientation;
         public static string inputString = "";
         public static Gyroscope gyro { get { return gyroValue; } }
-        public static Compass compass { get { return compassValue; } }
         public static LocationService location { get { return locationValue; } }
 
         // ---- stand-in setters (not Unity API) ----
@@ -110,33 +92,17 @@ namespace UnityEngine
             }
             else if (held.Remove(key)) up.Add(key);
         }
-        public static void SetKey(string name, bool isDown) { SetKey(KeyFromName(name), isDown); }
         public static void SetMouseButton(int button, bool isDown) { SetKey(MouseKey(button), isDown); }
-        /// <summary>Presses or releases a virtual button by name (as set up in Unity's Input Manager).</summary>
-        public static void SetButton(string buttonName, bool isDown)
-        {
-            if (isDown) { if (buttonsHeld.Add(buttonName)) buttonsDown.Add(buttonName); }
-            else if (buttonsHeld.Remove(buttonName)) buttonsUp.Add(buttonName);
-        }
-        public static void SetAxis(string axisName, float value) { axes[axisName] = value; }
         public static void SetTouches(params Touch[] touches) { touchList = touches ?? new Touch[0]; }
 
         // ---- Unity API ----
         public static bool GetKey(KeyCode key) { return held.Contains(key); }
         public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
         public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
-        public static bool GetKey(string name) { return held.Contains(KeyFromName(name)); }
-        public static bool GetKeyDown(string name) { return down.Contains(KeyFromName(name)); }
-        public static bool GetKeyUp(string name) { return up.Contains(KeyFromName(name)); }
         public static bool GetMouseButton(int button) { return held.Contains(MouseKey(button)); }
         public static bool GetMouseButtonDown(int button) { return down.Contains(MouseKey(button)); }
         public static bool GetMouseButtonUp(int button) { return up.Contains(MouseKey(button)); }
-        public static bool anyKey { get { return held.Count > 0 || buttonsHeld.Count > 0; } }
-        public static bool anyKeyDown { get { return down.Count > 0 || buttonsDown.Count > 0; } }
 
-        public static bool GetButton(string buttonName) { return buttonsHeld.Contains(buttonName) || ButtonKeys(buttonName).Any(held.Contains); }
-        public static bool GetButtonDown(string buttonName) { return buttonsDown.Contains(buttonName) || ButtonKeys(buttonName).Any(down.Contains); }
-        public static bool GetButtonUp(string buttonName) { return buttonsUp.Contains(buttonName) || ButtonKeys(buttonName).Any(up.Contains); }
         /// <summary>A value set with SetAxis, else Horizontal/Vertical from the arrow and WASD keys, Mouse ScrollWheel from mouseScrollDelta, otherwise 0.</summary>
         public static float GetAxis(string axisName)
         {
@@ -149,16 +115,9 @@ namespace UnityEngine
                 default: return 0f;
             }
         }
-        public static float GetAxisRaw(string axisName) { return GetAxis(axisName); }
         public static void ResetInputAxes() { axes.Clear(); held.Clear(); down.Clear(); up.Clear(); buttonsHeld.Clear(); buttonsDown.Clear(); buttonsUp.Clear(); }
 
-        public static int touchCount { get { return touchList.Length; } }
         public static Touch[] touches { get { return (Touch[])touchList.Clone(); } }
-        public static Touch GetTouch(int index)
-        {
-            if (index < 0 || index >= touchList.Length) throw new ArgumentException("Index out of bounds.");
-            return touchList[index];
-        }
 
         static float KeyAxis(KeyCode pos1, KeyCode pos2, KeyCode neg1, KeyCode neg2)
         {
@@ -168,51 +127,6 @@ namespace UnityEngine
         {
             if (button < 0 || button > 6) throw new ArgumentException("Invalid mouse button index.");
             return KeyCode.Mouse0 + button;
-        }
-        /// <summary>The keys of Unity's default Input Manager buttons.</summary>
-        static KeyCode[] ButtonKeys(string buttonName)
-        {
-            switch (buttonName)
-            {
-                case "Fire1": return new[] { KeyCode.LeftControl, KeyCode.Mouse0, KeyCode.JoystickButton0 };
-                case "Fire2": return new[] { KeyCode.LeftAlt, KeyCode.Mouse1, KeyCode.JoystickButton1 };
-                case "Fire3": return new[] { KeyCode.LeftShift, KeyCode.Mouse2, KeyCode.JoystickButton2 };
-                case "Jump": return new[] { KeyCode.Space, KeyCode.JoystickButton3 };
-                case "Submit": return new[] { KeyCode.Return, KeyCode.KeypadEnter, KeyCode.JoystickButton0 };
-                case "Cancel": return new[] { KeyCode.Escape, KeyCode.JoystickButton1 };
-                default: return new KeyCode[0];
-            }
-        }
-        /// <summary>Unity's key names: "a", "1", "[1]", "space", "left shift", "up", "f1", "mouse 0", "joystick button 0"...</summary>
-        static KeyCode KeyFromName(string name)
-        {
-            string n = (name ?? "").Trim().ToLowerInvariant();
-            if (n.Length == 1 && Enum.IsDefined(typeof(KeyCode), (int)n[0])) return (KeyCode)n[0];
-            if (n.Length == 3 && n[0] == '[' && n[2] == ']')
-            {
-                if (char.IsDigit(n[1])) return KeyCode.Keypad0 + (n[1] - '0');
-                switch (n[1]) { case '.': return KeyCode.KeypadPeriod; case '/': return KeyCode.KeypadDivide; case '*': return KeyCode.KeypadMultiply; case '-': return KeyCode.KeypadMinus; case '+': return KeyCode.KeypadPlus; case '=': return KeyCode.KeypadEquals; }
-            }
-            if (n.Length >= 2 && n[0] == 'f' && int.TryParse(n.Substring(1), out int f) && f >= 1 && f <= 15) return KeyCode.F1 + (f - 1);
-            if (n.StartsWith("mouse ") && int.TryParse(n.Substring(6), out int mb) && mb >= 0 && mb <= 6) return KeyCode.Mouse0 + mb;
-            if (n.StartsWith("joystick button ") && int.TryParse(n.Substring(16), out int jb) && jb >= 0 && jb <= 19) return KeyCode.JoystickButton0 + jb;
-            switch (n)
-            {
-                case "backspace": return KeyCode.Backspace; case "tab": return KeyCode.Tab; case "clear": return KeyCode.Clear;
-                case "return": return KeyCode.Return; case "enter": return KeyCode.KeypadEnter; case "pause": return KeyCode.Pause;
-                case "escape": return KeyCode.Escape; case "space": return KeyCode.Space; case "delete": return KeyCode.Delete;
-                case "up": return KeyCode.UpArrow; case "down": return KeyCode.DownArrow; case "right": return KeyCode.RightArrow; case "left": return KeyCode.LeftArrow;
-                case "insert": return KeyCode.Insert; case "home": return KeyCode.Home; case "end": return KeyCode.End;
-                case "page up": return KeyCode.PageUp; case "page down": return KeyCode.PageDown;
-                case "numlock": return KeyCode.Numlock; case "caps lock": return KeyCode.CapsLock; case "scroll lock": return KeyCode.ScrollLock;
-                case "right shift": return KeyCode.RightShift; case "left shift": return KeyCode.LeftShift;
-                case "right ctrl": return KeyCode.RightControl; case "left ctrl": return KeyCode.LeftControl;
-                case "right alt": return KeyCode.RightAlt; case "left alt": return KeyCode.LeftAlt;
-                case "right cmd": return KeyCode.RightCommand; case "left cmd": return KeyCode.LeftCommand;
-                case "left super": return KeyCode.LeftWindows; case "right super": return KeyCode.RightWindows; case "alt gr": return KeyCode.AltGr;
-                case "help": return KeyCode.Help; case "print screen": return KeyCode.Print; case "sys req": return KeyCode.SysReq; case "break": return KeyCode.Break; case "menu": return KeyCode.Menu;
-            }
-            throw new ArgumentException("Input Key named: " + name + " is unknown");
         }
 
         internal static void EndFrame()
@@ -224,7 +138,7 @@ namespace UnityEngine
         {
             ResetInputAxes();
             touchList = new Touch[0];
-            gyroValue = new Gyroscope(); compassValue = new Compass(); locationValue = new LocationService();
+            gyroValue = new Gyroscope(); locationValue = new LocationService();
             mousePosition = Vector3.zero; mouseScrollDelta = Vector2.zero; acceleration = Vector3.zero;
             deviceOrientation = DeviceOrientation.Unknown; inputString = "";
             touchSupported = false; multiTouchEnabled = true; mousePresent = true; compensateSensors = true; simulateMouseWithTouches = true;
@@ -235,7 +149,6 @@ namespace UnityEngine
     public static class Handheld
     {
         public static int vibrateCount { get; internal set; }
-        public static void Vibrate() { vibrateCount++; }
     }
 
     public static partial class EngineLoop

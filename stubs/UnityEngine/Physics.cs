@@ -16,20 +16,8 @@ namespace UnityEngine
     public class Collider : Component
     {
         bool enabledValue = true;
-        PhysicMaterial materialInstance;
         public bool enabled { get { return enabledValue; } set { enabledValue = value; } }
         public bool isTrigger;
-        public float contactOffset = 0.01f;
-        public PhysicMaterial sharedMaterial;
-        public PhysicMaterial material
-        {
-            get
-            {
-                if (materialInstance == null) { materialInstance = sharedMaterial != null ? Instantiate(sharedMaterial) : new PhysicMaterial { name = "Default (Instance)" }; sharedMaterial = materialInstance; }
-                return materialInstance;
-            }
-            set { materialInstance = value; sharedMaterial = value; }
-        }
         public Rigidbody attachedRigidbody
         {
             get { for (var t = transform; t != null; t = t.parent) { var rb = t.gameObject.GetComponent<Rigidbody>(); if (rb != null) return rb; } return null; }
@@ -38,8 +26,6 @@ namespace UnityEngine
         internal virtual Bounds LocalBox() { return new Bounds(Vector3.zero, Vector3.one); }
         public virtual Bounds bounds { get { return ToWorld(transform, LocalBox()); } }
         public virtual Vector3 ClosestPoint(Vector3 position) { return bounds.ClosestPoint(position); }
-        public Vector3 ClosestPointOnBounds(Vector3 position) { return bounds.ClosestPoint(position); }
-        public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { return Physics.HitBox(this, bounds, ray, maxDistance, out hitInfo); }
 
         internal static Bounds ToWorld(Transform t, Bounds local)
         {
@@ -48,7 +34,6 @@ namespace UnityEngine
             for (int i = 0; i < 8; i++) b.Encapsulate(t.TransformPoint(c + new Vector3((i & 1) != 0 ? e.x : -e.x, (i & 2) != 0 ? e.y : -e.y, (i & 4) != 0 ? e.z : -e.z)));
             return b;
         }
-        internal static float MaxScale(Transform t) { var s = t.lossyScale; return Mathf.Max(Mathf.Abs(s.x), Mathf.Max(Mathf.Abs(s.y), Mathf.Abs(s.z))); }
         internal Vector3 BodyVelocity { get { var rb = attachedRigidbody; if (rb != null) return rb.velocity; var cc = this as CharacterController; return cc != null ? cc.velocity : Vector3.zero; } }
     }
 
@@ -56,19 +41,6 @@ namespace UnityEngine
     {
         public Vector3 center, size = Vector3.one;
         internal override Bounds LocalBox() { return new Bounds(center, size); }
-    }
-
-    public class SphereCollider : Collider
-    {
-        public Vector3 center;
-        public float radius = 0.5f;
-        public override Bounds bounds { get { float r = radius * MaxScale(transform); return new Bounds(transform.TransformPoint(center), new Vector3(2 * r, 2 * r, 2 * r)); } }
-        public override Vector3 ClosestPoint(Vector3 position)
-        {
-            Vector3 c = transform.TransformPoint(center), d = position - c;
-            float r = radius * MaxScale(transform);
-            return d.magnitude <= r ? position : c + d.normalized * r;
-        }
     }
 
     public class CapsuleCollider : Collider
@@ -85,22 +57,13 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>A mesh collider is its mesh's bounds when set, else a unit box, scaled by the transform.</summary>
-    public class MeshCollider : Collider
-    {
-        public Mesh sharedMesh;
-        public bool convex = true;
-        internal override Bounds LocalBox() { return sharedMesh != null && sharedMesh.bounds.size != Vector3.zero ? sharedMesh.bounds : new Bounds(Vector3.zero, Vector3.one); }
-    }
-
     /// <summary>An upright capsule (kept as a box) that Move slides along solid colliders.</summary>
     public class CharacterController : Collider
     {
-        public float height = 2f, radius = 0.5f, slopeLimit = 45f, stepOffset = 0.3f, skinWidth = 0.08f, minMoveDistance = 0.001f;
+        public float height = 2f, radius = 0.5f;
         public Vector3 center;
-        public bool detectCollisions = true, enableOverlapRecovery = true;
+        public bool detectCollisions = true;
         Vector3 velocityValue;
-        float fallSpeed;
         public Vector3 velocity { get { return velocityValue; } }
         public bool isGrounded { get; private set; }
         public CollisionFlags collisionFlags { get; private set; }
@@ -147,15 +110,6 @@ namespace UnityEngine
             velocityValue = Time.deltaTime > 0 ? applied / Time.deltaTime : Vector3.zero;
             return flags;
         }
-
-        /// <summary>Moves at speed (y ignored) with gravity; returns whether grounded.</summary>
-        public bool SimpleMove(Vector3 speed)
-        {
-            if (isGrounded) fallSpeed = 0;
-            fallSpeed += Physics.gravity.y * Time.deltaTime;
-            Move(new Vector3(speed.x, fallSpeed, speed.z) * Time.deltaTime);
-            return isGrounded;
-        }
     }
 
     /// <summary>A body moved by velocity, gravity, drag and forces each fixed step unless kinematic.</summary>
@@ -165,29 +119,17 @@ namespace UnityEngine
         bool sleeping;
         /// <summary>The collider this step's sweep stopped at; the pair counts as touching this step even if the other body moved on.</summary>
         internal Collider swept;
-        public float mass = 1f, drag, angularDrag = 0.05f, maxAngularVelocity = 7f, maxDepenetrationVelocity = 10f, sleepThreshold = 0.005f;
+        public float mass = 1f, drag, angularDrag = 0.05f, maxAngularVelocity = 7f;
         public bool useGravity = true, isKinematic, detectCollisions = true;
         public RigidbodyConstraints constraints;
-        public RigidbodyInterpolation interpolation;
-        public CollisionDetectionMode collisionDetectionMode;
-        public Vector3 centerOfMass, inertiaTensor = Vector3.one;
-        public Quaternion inertiaTensorRotation = Quaternion.identity;
-        public int solverIterations = 6, solverVelocityIterations = 1;
+        public Vector3 centerOfMass;
 
         public Vector3 velocity { get { return velocityValue; } set { velocityValue = value; sleeping = false; } }
         public Vector3 angularVelocity { get { return angularVelocityValue; } set { angularVelocityValue = value; sleeping = false; } }
         public Vector3 position { get { return transform.position; } set { transform.position = value; } }
-        public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
         public Vector3 worldCenterOfMass { get { return transform.TransformPoint(centerOfMass); } }
-        public bool freezeRotation
-        {
-            get { return (constraints & RigidbodyConstraints.FreezeRotation) == RigidbodyConstraints.FreezeRotation; }
-            set { constraints = value ? constraints | RigidbodyConstraints.FreezeRotation : constraints & ~RigidbodyConstraints.FreezeRotation; }
-        }
 
         public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
-        public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z), ForceMode.Force); }
-        public void AddForce(float x, float y, float z, ForceMode mode) { AddForce(new Vector3(x, y, z), mode); }
         public void AddForce(Vector3 force, ForceMode mode)
         {
             if (isKinematic) return;
@@ -201,24 +143,7 @@ namespace UnityEngine
             }
             sleeping = false;
         }
-        public void AddRelativeForce(Vector3 force) { AddForce(transform.TransformDirection(force), ForceMode.Force); }
-        public void AddRelativeForce(Vector3 force, ForceMode mode) { AddForce(transform.TransformDirection(force), mode); }
-        public void AddTorque(Vector3 torque) { AddTorque(torque, ForceMode.Force); }
-        public void AddTorque(Vector3 torque, ForceMode mode)
-        {
-            if (isKinematic) return;
-            float m = mass > 0 ? mass : 1f;
-            switch (mode)
-            {
-                case ForceMode.Force: angularAccel += torque / m; break;
-                case ForceMode.Acceleration: angularAccel += torque; break;
-                case ForceMode.Impulse: deltaW += torque / m; break;
-                default: deltaW += torque; break;
-            }
-            sleeping = false;
-        }
         public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius) { AddExplosionForce(explosionForce, explosionPosition, explosionRadius, 0f, ForceMode.Force); }
-        public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier) { AddExplosionForce(explosionForce, explosionPosition, explosionRadius, upwardsModifier, ForceMode.Force); }
         public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier, ForceMode mode)
         {
             var pos = worldCenterOfMass;
@@ -229,11 +154,6 @@ namespace UnityEngine
             float falloff = explosionRadius > 0 ? 1f - dist / explosionRadius : 1f;
             AddForce(dir * explosionForce * falloff, mode);
         }
-        public void MovePosition(Vector3 position) { transform.position = position; }
-        public void MoveRotation(Quaternion rot) { transform.rotation = rot; }
-        public void Sleep() { sleeping = true; velocityValue = angularVelocityValue = Vector3.zero; }
-        public void WakeUp() { sleeping = false; }
-        public bool IsSleeping() { return sleeping; }
 
         internal bool Dynamic { get { return !isKinematic && !sleeping; } }
         internal Vector3 Freeze(Vector3 v, int shift) { for (int k = 0; k < 3; k++) if (((int)constraints & (2 << (k + shift))) != 0) v[k] = 0; return v; }
@@ -296,17 +216,8 @@ namespace UnityEngine
             connectedBody.position = transform.TransformPoint(held.Value); connectedBody.velocity = Vector3.zero;
         }
         public Rigidbody connectedBody;
-        public Vector3 anchor, connectedAnchor, axis = Vector3.right;
-        public bool autoConfigureConnectedAnchor = true, enableCollision, enablePreprocessing = true;
-        public float breakForce = Mathf.Infinity, breakTorque = Mathf.Infinity, massScale = 1f, connectedMassScale = 1f;
-        public Vector3 currentForce { get { return Vector3.zero; } }
-        public Vector3 currentTorque { get { return Vector3.zero; } }
     }
-    public class FixedJoint : Joint { }
-    public class HingeJoint : Joint { public bool useSpring, useMotor, useLimits; }
-    public class SpringJoint : Joint { public float spring = 10f, damper = 0.2f, minDistance, maxDistance, tolerance = 0.025f; }
-    public class CharacterJoint : Joint { public Vector3 swingAxis = Vector3.up; }
-    public class ConfigurableJoint : Joint { public Vector3 secondaryAxis = Vector3.up; public bool configuredInWorldSpace, swapBodies; }
+    public class ConfigurableJoint : Joint { }
 
     public struct ContactPoint
     {
@@ -314,10 +225,6 @@ namespace UnityEngine
         internal Collider m_This, m_Other;
         internal float m_Separation;
         public Vector3 point { get { return m_Point; } }
-        public Vector3 normal { get { return m_Normal; } }
-        public Collider thisCollider { get { return m_This; } }
-        public Collider otherCollider { get { return m_Other; } }
-        public float separation { get { return m_Separation; } }
     }
 
     /// <summary>What a script's OnCollisionEnter/Stay/Exit receives, seen from its own collider.</summary>
@@ -328,15 +235,9 @@ namespace UnityEngine
         internal Vector3 m_RelativeVelocity, m_Impulse;
         internal ContactPoint[] m_Contacts = new ContactPoint[0];
         public Collider collider { get { return m_Collider; } }
-        public Rigidbody rigidbody { get { return m_Rigidbody; } }
         public GameObject gameObject { get { return m_Rigidbody != null ? m_Rigidbody.gameObject : m_Collider?.gameObject; } }
         public Transform transform { get { return m_Rigidbody != null ? m_Rigidbody.transform : m_Collider?.transform; } }
-        public Vector3 relativeVelocity { get { return m_RelativeVelocity; } }
-        public Vector3 impulse { get { return m_Impulse; } }
         public ContactPoint[] contacts { get { return (ContactPoint[])m_Contacts.Clone(); } }
-        public int contactCount { get { return m_Contacts.Length; } }
-        public ContactPoint GetContact(int index) { return m_Contacts[index]; }
-        public int GetContacts(ContactPoint[] contacts) { int n = Math.Min(contacts.Length, m_Contacts.Length); Array.Copy(m_Contacts, contacts, n); return n; }
     }
 
     public struct RaycastHit
@@ -345,9 +246,6 @@ namespace UnityEngine
         public Vector3 point { get; set; }
         public Vector3 normal { get; set; }
         public float distance { get; set; }
-        public Vector3 barycentricCoordinate { get; set; }
-        public int triangleIndex { get { return -1; } }
-        public Vector2 textureCoord { get { return Vector2.zero; } }
         public Collider collider { get { return m_Collider; } }
         public Rigidbody rigidbody { get { return m_Collider != null ? m_Collider.attachedRigidbody : null; } }
         public Transform transform { get { var rb = rigidbody; return rb != null ? rb.transform : m_Collider != null ? m_Collider.transform : null; } }
@@ -355,57 +253,25 @@ namespace UnityEngine
 
     public static class Physics
     {
-        public const int IgnoreRaycastLayer = 1 << 2, DefaultRaycastLayers = ~IgnoreRaycastLayer, AllLayers = ~0;
+        public const int IgnoreRaycastLayer = 1 << 2, DefaultRaycastLayers = ~IgnoreRaycastLayer;
         public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
-        public static bool queriesHitTriggers = true, queriesHitBackfaces, autoSimulation = true, autoSyncTransforms;
-        public static float bounceThreshold = 2f, sleepThreshold = 0.005f, defaultContactOffset = 0.01f;
-        public static int defaultSolverIterations = 6, defaultSolverVelocityIterations = 1;
+        public static bool queriesHitTriggers = true;
         static readonly HashSet<long> ignoredPairs = new HashSet<long>();
         static readonly bool[,] ignoredLayers = new bool[32, 32];
         static readonly Dictionary<long, Contact> contacts = new Dictionary<long, Contact>();
         sealed class Contact { public Collider a, b; public bool trigger; }
 
         // ---- queries ----
-        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
-        { return Raycast(new Ray(origin, direction), out _, maxDistance, layerMask, queryTriggerInteraction); }
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
         { return Raycast(new Ray(origin, direction), out hitInfo, maxDistance, layerMask, queryTriggerInteraction); }
-        public static bool Raycast(Ray ray, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
-        { return Raycast(ray, out _, maxDistance, layerMask, queryTriggerInteraction); }
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
         {
             var hits = Cast(ray, 0f, maxDistance, layerMask, queryTriggerInteraction);
             hitInfo = hits.Count > 0 ? hits[0] : default(RaycastHit);
             return hits.Count > 0;
         }
-        public static RaycastHit[] RaycastAll(Ray ray, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
-        { return Cast(ray, 0f, maxDistance, layerMask, queryTriggerInteraction).ToArray(); }
-        public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
-        { return RaycastAll(new Ray(origin, direction), maxDistance, layerMask, queryTriggerInteraction); }
-        public static bool SphereCast(Vector3 origin, float radius, Vector3 direction, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
-        { return SphereCast(new Ray(origin, direction), radius, out hitInfo, maxDistance, layerMask, queryTriggerInteraction); }
-        public static bool SphereCast(Ray ray, float radius, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
-        { return SphereCast(ray, radius, out _, maxDistance, layerMask, queryTriggerInteraction); }
-        public static bool SphereCast(Ray ray, float radius, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
-        {
-            var hits = Cast(ray, radius, maxDistance, layerMask, queryTriggerInteraction);
-            hitInfo = hits.Count > 0 ? hits[0] : default(RaycastHit);
-            return hits.Count > 0;
-        }
-        public static bool Linecast(Vector3 start, Vector3 end, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
-        { return Linecast(start, end, out _, layerMask, queryTriggerInteraction); }
-        public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
-        { return Raycast(new Ray(start, end - start), out hitInfo, (end - start).magnitude, layerMask, queryTriggerInteraction); }
-        public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = AllLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
-        { return Candidates(layerMask, queryTriggerInteraction).Where(c => c.bounds.SqrDistance(position) <= radius * radius).ToArray(); }
-        public static bool CheckSphere(Vector3 position, float radius, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
-        { return Candidates(layerMask, queryTriggerInteraction).Any(c => c.bounds.SqrDistance(position) <= radius * radius); }
 
-        public static void IgnoreCollision(Collider collider1, Collider collider2, bool ignore = true)
-        { long k = Key(collider1, collider2); if (ignore) ignoredPairs.Add(k); else ignoredPairs.Remove(k); }
-        public static bool GetIgnoreCollision(Collider collider1, Collider collider2) { return ignoredPairs.Contains(Key(collider1, collider2)); }
         public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true) { ignoredLayers[layer1 & 31, layer2 & 31] = ignoredLayers[layer2 & 31, layer1 & 31] = ignore; }
-        public static bool GetIgnoreLayerCollision(int layer1, int layer2) { return ignoredLayers[layer1 & 31, layer2 & 31]; }
 
         static IEnumerable<Collider> Candidates(int layerMask, QueryTriggerInteraction q)
         {

@@ -17,21 +17,12 @@ namespace UnityEngine
 
     public static class Debug
     {
-        public static bool isDebugBuild = true;
         public static void Log(object message) { Write(LogType.Log, message); }
-        public static void Log(object message, Object context) { Write(LogType.Log, message); }
-        public static void LogFormat(string format, params object[] args) { Write(LogType.Log, string.Format(format, args)); }
         public static void LogWarning(object message) { Write(LogType.Warning, message); }
-        public static void LogWarning(object message, Object context) { Write(LogType.Warning, message); }
-        public static void LogWarningFormat(string format, params object[] args) { Write(LogType.Warning, string.Format(format, args)); }
         public static void LogError(object message) { Write(LogType.Error, message); }
-        public static void LogError(object message, Object context) { Write(LogType.Error, message); }
-        public static void LogErrorFormat(string format, params object[] args) { Write(LogType.Error, string.Format(format, args)); }
         public static void LogException(Exception exception) { Write(LogType.Exception, exception); }
-        public static void LogException(Exception exception, Object context) { Write(LogType.Exception, exception); }
         public static void DrawLine(Vector3 start, Vector3 end, Color color = default(Color), float duration = 0f, bool depthTest = true) { }
         public static void DrawRay(Vector3 start, Vector3 dir, Color color = default(Color), float duration = 0f, bool depthTest = true) { }
-        public static void Break() { }
         static void Write(LogType type, object message)
         {
             string text = message == null ? "Null" : message.ToString();
@@ -49,20 +40,14 @@ namespace UnityEngine
         /// <summary>The language the device reports (a host or test sets it: stand-in setter).</summary>
         public static SystemLanguage systemLanguage = SystemLanguage.English;
         public static RuntimePlatform platform = RuntimePlatform.Android;
-        public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-        public static bool isPlaying = true, isEditor = false, runInBackground;
+        public static bool isPlaying = true, isEditor = false;
         public static int targetFrameRate = -1;
-        public static ThreadPriority backgroundLoadingPriority = ThreadPriority.Normal;
-        public static string version = "1.0", productName = "Games", companyName = "Games graphics and media", identifier = "com.games.archery", unityVersion = "2017.4";
-        public static string bundleIdentifier { get { return identifier; } }
         public static bool isMobilePlatform { get { return platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer; } }
         public static string dataPath { get { return Path.Combine(AppContext.BaseDirectory, "Data"); } }
-        public static string streamingAssetsPath { get { return Path.Combine(AppContext.BaseDirectory, "StreamingAssets"); } }
         public static string persistentDataPath
         {
             get { var p = Path.Combine(AppContext.BaseDirectory, "PersistentData"); Directory.CreateDirectory(p); return p; }
         }
-        public static string temporaryCachePath { get { return Path.GetTempPath(); } }
         /// <summary>The last address OpenURL was given (stand-in only).</summary>
         public static string openedURL;
         public static void OpenURL(string url) { openedURL = url; Debug.Log("OpenURL: " + url); }
@@ -70,11 +55,6 @@ namespace UnityEngine
         public static bool quitRequested;
         public static void Quit() { PlayerPrefs.Save(); quitRequested = true; Debug.Log("Application.Quit"); }
         public static void LoadLevel(int index) { SceneManager.LoadScene(index); }
-        public static void LoadLevel(string name) { SceneManager.LoadScene(name); }
-        public static AsyncOperation LoadLevelAsync(string name) { return SceneManager.LoadSceneAsync(name); }
-        public static int loadedLevel { get { return SceneManager.GetActiveScene().buildIndex; } }
-        public static string loadedLevelName { get { return SceneManager.GetActiveScene().name; } }
-        public static int levelCount { get { return SceneManager.sceneCountInBuildSettings; } }
     }
 
     public static class PlayerPrefs
@@ -108,7 +88,6 @@ namespace UnityEngine
         public static string GetString(string key) { return GetString(key, ""); }
         public static string GetString(string key, string defaultValue) { return Values.TryGetValue(key, out var v) && v is string s ? s : defaultValue; }
         public static bool HasKey(string key) { return Values.ContainsKey(key); }
-        public static void DeleteKey(string key) { Values.Remove(key); }
         public static void DeleteAll() { Values.Clear(); }
         public static void Save()
         {
@@ -121,14 +100,10 @@ namespace UnityEngine
     {
         string textValue; byte[] bytesValue;
         public TextAsset() { }
-        public TextAsset(string text) { textValue = text; }
         internal TextAsset(byte[] bytes) { bytesValue = bytes; }
         public string text { get { return textValue ?? System.Text.Encoding.UTF8.GetString(bytesValue ?? new byte[0]); } }
-        public byte[] bytes { get { return bytesValue ?? System.Text.Encoding.UTF8.GetBytes(textValue ?? ""); } }
         public override string ToString() { return text; }
     }
-
-    public class ResourceRequest : AsyncOperation { public Object asset { get; internal set; } }
 
     public static class Resources
     {
@@ -159,19 +134,6 @@ namespace UnityEngine
             if (IsArt(type)) { var art = (Object)Activator.CreateInstance(type, true); art.name = Path.GetFileName(path); return art; }
             return null;
         }
-        public static T[] LoadAll<T>(string path) where T : Object { return LoadAll(path, typeof(T)).Cast<T>().ToArray(); }
-        public static Object[] LoadAll(string path) { return LoadAll(path, typeof(Object)); }
-        public static Object[] LoadAll(string path, Type type)
-        {
-            var list = registered.Where(p => (p.Key == path || p.Key.StartsWith(path.TrimEnd('/') + "/")) && type.IsInstanceOfType(p.Value)).Select(p => p.Value).ToList();
-            if (list.Count == 0 && IsArt(type)) list.Add(Load(path, type));
-            return list.ToArray();
-        }
-        public static ResourceRequest LoadAsync(string path) { return LoadAsync(path, typeof(Object)); }
-        public static ResourceRequest LoadAsync<T>(string path) where T : Object { return LoadAsync(path, typeof(T)); }
-        public static ResourceRequest LoadAsync(string path, Type type) { var r = new ResourceRequest { asset = Load(path, type) }; r.Complete(); return r; }
-        public static AsyncOperation UnloadUnusedAssets() { var op = new AsyncOperation(); op.Complete(); return op; }
-        public static void UnloadAsset(Object asset) { }
 
         static bool IsArt(Type type) { for (var t = type; t != null; t = t.BaseType) if (artTypes.Contains(t.Name)) return true; return false; }
         static string FindFile(string path)
@@ -185,43 +147,24 @@ namespace UnityEngine
 
     [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
     [AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)] public sealed class NonReorderableAttribute : Attribute { }
     [AttributeUsage(AttributeTargets.Field)] public class PropertyAttribute : Attribute { }
-    public sealed class HeaderAttribute : PropertyAttribute { public HeaderAttribute(string header) { } }
-    public sealed class TooltipAttribute : PropertyAttribute { public TooltipAttribute(string tooltip) { } }
-    public sealed class SpaceAttribute : PropertyAttribute { public SpaceAttribute() { } public SpaceAttribute(float height) { } }
     public sealed class RangeAttribute : PropertyAttribute { public RangeAttribute(float min, float max) { } }
-    public sealed class MinAttribute : PropertyAttribute { public MinAttribute(float min) { } }
-    public sealed class TextAreaAttribute : PropertyAttribute { public TextAreaAttribute() { } public TextAreaAttribute(int minLines, int maxLines) { } }
-    public sealed class MultilineAttribute : PropertyAttribute { public MultilineAttribute() { } public MultilineAttribute(int lines) { } }
-    public sealed class ContextMenuItemAttribute : PropertyAttribute { public ContextMenuItemAttribute(string name, string function) { } }
+    public sealed class MultilineAttribute : PropertyAttribute { public MultilineAttribute() { } }
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public sealed class RequireComponent : Attribute
     {
         public Type m_Type0, m_Type1, m_Type2;
         public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
-        public RequireComponent(Type requiredComponent, Type requiredComponent2) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; }
-        public RequireComponent(Type requiredComponent, Type requiredComponent2, Type requiredComponent3) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; m_Type2 = requiredComponent3; }
     }
     [AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
-    [AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteAlways : Attribute { }
     [AttributeUsage(AttributeTargets.Class)] public sealed class DisallowMultipleComponent : Attribute { }
-    [AttributeUsage(AttributeTargets.Class)] public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } public AddComponentMenu(string menuName, int order) { } }
-    [AttributeUsage(AttributeTargets.Class)] public sealed class CreateAssetMenuAttribute : Attribute { public string fileName, menuName; public int order; }
-    [AttributeUsage(AttributeTargets.Class)] public sealed class HelpURLAttribute : Attribute { public HelpURLAttribute(string url) { } }
-    [AttributeUsage(AttributeTargets.Class)] public sealed class SelectionBaseAttribute : Attribute { }
-    [AttributeUsage(AttributeTargets.Method)] public sealed class ContextMenu : Attribute { public ContextMenu(string itemName) { } public ContextMenu(string itemName, bool isValidateFunction) { } }
-    [AttributeUsage(AttributeTargets.Method)] public sealed class RuntimeInitializeOnLoadMethodAttribute : Attribute { public RuntimeInitializeOnLoadMethodAttribute() { } }
-    [AttributeUsage(AttributeTargets.Class)] public sealed class ImageEffectOpaque : Attribute { }
-    [AttributeUsage(AttributeTargets.Method)] public sealed class ImageEffectTransformsToLDR : Attribute { }
-    [AttributeUsage(AttributeTargets.Class)] public sealed class ImageEffectAllowedInSceneView : Attribute { }
+    [AttributeUsage(AttributeTargets.Class)] public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } }
 
     [Serializable]
     public struct LayerMask
     {
         static readonly List<string> names = new List<string> { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" };
         int mask;
-        public int value { get { return mask; } set { mask = value; } }
         public static implicit operator int(LayerMask m) { return m.mask; }
         public static implicit operator LayerMask(int i) { return new LayerMask { mask = i }; }
         /// <summary>Layer names come from the project settings in Unity; here an unknown name gets the next free layer.</summary>
@@ -231,8 +174,6 @@ namespace UnityEngine
             if (i < 0) { names.Add(layerName); i = names.Count - 1; }
             return i;
         }
-        public static string LayerToName(int layer) { return layer >= 0 && layer < names.Count ? names[layer] : ""; }
-        public static int GetMask(params string[] layerNames) { int m = 0; foreach (var n in layerNames) m |= 1 << NameToLayer(n); return m; }
     }
 }
 
@@ -245,10 +186,6 @@ namespace UnityEngine.SceneManagement
         internal string sceneName; internal int index;
         public string name { get { return sceneName; } }
         public int buildIndex { get { return index; } }
-        public bool isLoaded { get { return true; } }
-        public bool IsValid() { return sceneName != null; }
-        public string path { get { return "Assets/Scenes/" + sceneName + ".unity"; } }
-        public GameObject[] GetRootGameObjects() { return GameObject.all.Where(g => !g.destroyed && g.transform.parent == null).ToArray(); }
         public static bool operator ==(Scene a, Scene b) { return a.sceneName == b.sceneName; }
         public static bool operator !=(Scene a, Scene b) { return a.sceneName != b.sceneName; }
         public override bool Equals(object o) { return o is Scene s && s == this; }
@@ -266,11 +203,8 @@ namespace UnityEngine.SceneManagement
         public static event Action<Scene, LoadSceneMode> sceneLoaded;
         public static event Action<Scene> sceneUnloaded;
         public static event Action<Scene, Scene> activeSceneChanged;
-        public static int sceneCount { get { return 1; } }
-        public static int sceneCountInBuildSettings { get { return buildScenes.Count; } }
 
         public static Scene GetActiveScene() { return active; }
-        public static Scene GetSceneByName(string name) { return Make(name); }
         static Scene Make(string name) { return new Scene { sceneName = name, index = buildScenes.IndexOf(name) }; }
         static Scene Make(int index) { return new Scene { sceneName = index >= 0 && index < buildScenes.Count ? buildScenes[index] : index.ToString(), index = index }; }
 
@@ -279,7 +213,6 @@ namespace UnityEngine.SceneManagement
         public static void LoadScene(int sceneBuildIndex) { Debug.Log("LoadScene: " + sceneBuildIndex); pending = Make(sceneBuildIndex); }
         public static AsyncOperation LoadSceneAsync(string sceneName) { return LoadSceneAsync(sceneName, LoadSceneMode.Single); }
         public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode) { return StartAsync(Make(sceneName)); }
-        public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) { return StartAsync(Make(sceneBuildIndex)); }
         static AsyncOperation StartAsync(Scene scene)
         {
             Debug.Log("LoadSceneAsync: " + scene.name);
@@ -287,7 +220,6 @@ namespace UnityEngine.SceneManagement
             loading.Add(new KeyValuePair<Scene, AsyncOperation>(scene, op));
             return op;
         }
-        public static AsyncOperation UnloadSceneAsync(string sceneName) { var op = new AsyncOperation(); op.Complete(); return op; }
 
         /// <summary>End of frame: async loads advance, and a requested scene replaces the active one.</summary>
         internal static void ProcessPending()
