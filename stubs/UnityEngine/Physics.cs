@@ -253,7 +253,7 @@ namespace UnityEngine
 
     public static class Physics
     {
-        public const int IgnoreRaycastLayer = 1 << 2, DefaultRaycastLayers = ~IgnoreRaycastLayer;
+        public const int IgnoreRaycastLayer = 1 << 2, DefaultRaycastLayers = ~IgnoreRaycastLayer, AllLayers = ~0;
         public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
         public static bool queriesHitTriggers = true;
         static readonly HashSet<long> ignoredPairs = new HashSet<long>();
@@ -270,6 +270,8 @@ namespace UnityEngine
             hitInfo = hits.Count > 0 ? hits[0] : default(RaycastHit);
             return hits.Count > 0;
         }
+        public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = AllLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
+        { return Candidates(layerMask, queryTriggerInteraction).Where(c => c.bounds.SqrDistance(position) <= radius * radius).ToArray(); }
 
         public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true) { ignoredLayers[layer1 & 31, layer2 & 31] = ignoredLayers[layer2 & 31, layer1 & 31] = ignore; }
 
