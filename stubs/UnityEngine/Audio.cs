@@ -12,7 +12,6 @@ namespace UnityEngine
         public static float volume = 1f;
         /// <summary>While true, sources (except those with ignoreListenerPause) do not advance.</summary>
         public static bool pause;
-        public AudioVelocityUpdateMode velocityUpdateMode;
     }
 
     public sealed class AudioSource : Behaviour, IFrameTick, IEngineBehaviour
@@ -22,17 +21,13 @@ namespace UnityEngine
             public bool playing, paused, live;
             public float time, delay = -1f;
             public readonly List<float> oneShots = new List<float>();
-            public AudioClip lastOneShot; public float lastOneShotVolume; public int oneShotCount, playCount;
         }
         readonly State rt = new State();
         AudioClip clipValue;
         float volumeValue = 1f;
 
-        public bool loop, mute, playOnAwake = true, bypassEffects, bypassListenerEffects, bypassReverbZones, ignoreListenerVolume, ignoreListenerPause, spatialize;
-        public float pitch = 1f, spatialBlend, panStereo, minDistance = 1f, maxDistance = 500f, dopplerLevel = 1f, spread, reverbZoneMix = 1f;
-        public int priority = 128;
-        public AudioRolloffMode rolloffMode;
-        public AudioVelocityUpdateMode velocityUpdateMode;
+        public bool loop, mute, playOnAwake = true, ignoreListenerPause;
+        public float pitch = 1f, spatialBlend;
 
         /// <summary>Setting another clip stops what is playing.</summary>
         public AudioClip clip { get { return clipValue; } set { if (ReferenceEquals(clipValue, value)) return; if (rt.playing) Stop(); clipValue = value; } }
@@ -44,15 +39,6 @@ namespace UnityEngine
             get { return rt.time; }
             set { rt.time = clipValue == null ? 0f : Mathf.Clamp(value, 0f, clipValue.length); }
         }
-        public int timeSamples { get { return clipValue == null ? 0 : (int)(rt.time * clipValue.frequency); } set { time = clipValue == null || clipValue.frequency <= 0 ? 0f : (float)value / clipValue.frequency; } }
-        public bool isVirtual { get { return false; } }
-
-        /// <summary>The last clip given to PlayOneShot or PlayClipAtPoint's source, and how many one-shots were started (stand-in only).</summary>
-        public AudioClip lastOneShotClip { get { return rt.lastOneShot; } }
-        public float lastOneShotVolume { get { return rt.lastOneShotVolume; } }
-        public int oneShotCount { get { return rt.oneShotCount; } }
-        /// <summary>How many times the clip was started by Play/PlayDelayed/playOnAwake (stand-in only).</summary>
-        public int playCount { get { return rt.playCount; } }
 
         /// <summary>Starts the clip from the beginning; on a paused source it resumes instead.</summary>
         public void Play()
@@ -62,28 +48,23 @@ namespace UnityEngine
             if (rt.paused && rt.playing) { rt.paused = false; return; }
             rt.paused = false;
             if (clipValue == null) { rt.playing = false; return; }
-            rt.playing = true; rt.time = 0f; rt.playCount++;
+            rt.playing = true; rt.time = 0f;
         }
-        /// <summary>Delay in samples at 44.1 kHz, as Unity's old overload.</summary>
-        public void Play(ulong delay) { PlayDelayed(delay / 44100f); }
         public void PlayDelayed(float delay)
         {
             if (delay <= 0f) { Play(); return; }
             if (!Playable()) return;
             rt.playing = false; rt.paused = false; rt.time = 0f; rt.delay = delay;
         }
-        public void PlayScheduled(double time) { PlayDelayed((float)(time - Time.unscaledTime)); }
         public void PlayOneShot(AudioClip clip) { PlayOneShot(clip, 1f); }
         public void PlayOneShot(AudioClip clip, float volumeScale)
         {
             if (clip == null || !Playable()) return;
-            rt.lastOneShot = clip; rt.lastOneShotVolume = volumeScale; rt.oneShotCount++;
             rt.oneShots.Add(clip.length);
         }
         bool Playable() { if (isActiveAndEnabled) return true; Debug.LogWarning("Can not play a disabled audio source"); return false; }
         public void Stop() { rt.playing = false; rt.paused = false; rt.time = 0f; rt.delay = -1f; rt.oneShots.Clear(); }
         public void Pause() { if (rt.playing || rt.oneShots.Count > 0) rt.paused = true; }
-        public void UnPause() { rt.paused = false; }
 
         /// <summary>Plays the clip from a new "One shot audio" object at the point, destroyed when the clip ends.</summary>
         public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { PlayClipAtPoint(clip, position, 1f); }

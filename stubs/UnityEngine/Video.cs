@@ -15,11 +15,6 @@ namespace UnityEngine.Video
         public VideoClip() { }
         public ulong frameCount { get; set; } = 300;
         public double frameRate { get; set; } = 30;
-        public double length { get { return frameRate > 0 ? frameCount / frameRate : 0; } }
-        public uint width { get; set; } = 1280;
-        public uint height { get; set; } = 720;
-        public ushort audioTrackCount { get; set; } = 1;
-        public string originalPath { get; set; } = "";
     }
 
     /// <summary>Plays its clip (or its url, taken as 300 frames at 30 fps) silently. Prepare completes on the next
@@ -33,14 +28,13 @@ namespace UnityEngine.Video
         public delegate void EventHandler(VideoPlayer source);
         public delegate void ErrorEventHandler(VideoPlayer source, string message);
         public delegate void FrameReadyEventHandler(VideoPlayer source, long frameIdx);
-        public delegate void TimeEventHandler(VideoPlayer source, double seconds);
 
         sealed class State
         {
             public bool live, playing, paused, prepared, preparing, ended;
             public double time;
             public long frame = -1;
-            public EventHandler loopPointReached, prepareCompleted, started, seekCompleted, frameDropped;
+            public EventHandler loopPointReached, prepareCompleted, started, seekCompleted;
             public ErrorEventHandler errorReceived;
             public FrameReadyEventHandler frameReady;
         }
@@ -49,26 +43,11 @@ namespace UnityEngine.Video
         string urlValue = "";
 
         public VideoSource source;
-        public bool playOnAwake = true, isLooping, waitForFirstFrame = true, skipOnDrop = true, sendFrameReadyEvents;
+        public bool playOnAwake = true, isLooping, sendFrameReadyEvents;
         public float playbackSpeed = 1f;
-        public VideoRenderMode renderMode;
-        public VideoAspectRatio aspectRatio = VideoAspectRatio.FitVertically;
-        public VideoAudioOutputMode audioOutputMode = VideoAudioOutputMode.Direct;
-        public VideoTimeSource timeSource;
-        public float targetCameraAlpha = 1f;
-        public string targetMaterialProperty = "_MainTex";
 
         /// <summary>Setting other content stops the player and drops its preparation.</summary>
         public VideoClip clip { get { return clipValue; } set { if (ReferenceEquals(clipValue, value)) return; Stop(); clipValue = value; } }
-        public string url { get { return urlValue; } set { if (urlValue == value) return; Stop(); urlValue = value ?? ""; } }
-
-        public event EventHandler loopPointReached { add { rt.loopPointReached += value; } remove { rt.loopPointReached -= value; } }
-        public event EventHandler prepareCompleted { add { rt.prepareCompleted += value; } remove { rt.prepareCompleted -= value; } }
-        public event EventHandler started { add { rt.started += value; } remove { rt.started -= value; } }
-        public event EventHandler seekCompleted { add { rt.seekCompleted += value; } remove { rt.seekCompleted -= value; } }
-        public event EventHandler frameDropped { add { rt.frameDropped += value; } remove { rt.frameDropped -= value; } }
-        public event ErrorEventHandler errorReceived { add { rt.errorReceived += value; } remove { rt.errorReceived -= value; } }
-        public event FrameReadyEventHandler frameReady { add { rt.frameReady += value; } remove { rt.frameReady -= value; } }
 
         bool HasContent { get { return source == VideoSource.VideoClip ? clipValue != null : !string.IsNullOrEmpty(urlValue); } }
         public ulong frameCount { get { return !HasContent ? 0UL : source == VideoSource.VideoClip ? clipValue.frameCount : 300UL; } }
@@ -76,16 +55,6 @@ namespace UnityEngine.Video
         public double length { get { return frameRate > 0 ? frameCount / (double)frameRate : 0; } }
         /// <summary>False while Play is still preparing (until the next frame), as in Unity.</summary>
         public bool isPlaying { get { return rt.playing && rt.prepared && !rt.paused; } }
-        public bool isPaused { get { return rt.paused; } }
-        public bool isPrepared { get { return rt.prepared; } }
-        public bool canSetTime { get { return true; } }
-        public bool canStep { get { return true; } }
-        public bool canSetPlaybackSpeed { get { return true; } }
-        public bool canSetSkipOnDrop { get { return true; } }
-        public ushort audioTrackCount { get { return (ushort)(HasContent ? 1 : 0); } }
-        public uint width { get { return clipValue != null && source == VideoSource.VideoClip ? clipValue.width : 0u; } }
-        public uint height { get { return clipValue != null && source == VideoSource.VideoClip ? clipValue.height : 0u; } }
-        public double time { get { return rt.time; } set { Seek(value); } }
         public long frame { get { return rt.frame; } set { Seek(frameRate > 0 ? value / (double)frameRate : 0); } }
         void Seek(double t)
         {
@@ -94,18 +63,6 @@ namespace UnityEngine.Video
             rt.seekCompleted?.Invoke(this);
         }
         long FrameAt(double t) { return (long)Math.Floor(t * frameRate + 1e-6); }
-
-        AudioSource[] targetAudio = new AudioSource[0];
-        public void SetTargetAudioSource(ushort trackIndex, AudioSource source)
-        {
-            targetAudio = (AudioSource[])targetAudio.Clone();
-            if (targetAudio.Length <= trackIndex) Array.Resize(ref targetAudio, trackIndex + 1);
-            targetAudio[trackIndex] = source;
-        }
-        public AudioSource GetTargetAudioSource(ushort trackIndex) { return trackIndex < targetAudio.Length ? targetAudio[trackIndex] : null; }
-        public void EnableAudioTrack(ushort trackIndex, bool enabled) { }
-        public void SetDirectAudioVolume(ushort trackIndex, float volume) { }
-        public void SetDirectAudioMute(ushort trackIndex, bool mute) { }
 
         /// <summary>Preparation finishes on the next frame (prepareCompleted then).</summary>
         public void Prepare()
@@ -124,10 +81,8 @@ namespace UnityEngine.Video
             if (rt.ended) { rt.time = 0; rt.ended = false; if (rt.prepared) rt.frame = 0; }
             if (!rt.prepared) Prepare(); else rt.started?.Invoke(this);
         }
-        public void Pause() { if (!HasContent) return; if (!rt.playing) { rt.playing = true; if (!rt.prepared) Prepare(); } rt.paused = true; }
         /// <summary>Stops, rewinds to the start and releases the preparation (frame -1).</summary>
         public void Stop() { rt.playing = rt.paused = rt.prepared = rt.preparing = rt.ended = false; rt.time = 0; rt.frame = -1; }
-        public void StepForward() { if (rt.prepared) Seek((rt.frame + 1) / (double)frameRate); }
 
         void IFrameTick.FrameTick(float deltaTime)
         {
