@@ -7,12 +7,10 @@ using System.Text;
 
 namespace UnityEngine
 {
-    public enum AnimatorCullingMode { AlwaysAnimate = 0, CullUpdateTransforms = 1, CullCompletely = 2 }
     public enum AnimatorUpdateMode { Normal = 0, AnimatePhysics = 1, UnscaledTime = 2 }
     public enum AnimatorRecorderMode { Offline = 0, Playback = 1, Record = 2 }
     public enum AnimatorControllerParameterType { Float = 1, Int = 3, Bool = 4, Trigger = 9 }
     public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
-    public enum AnimationBlendMode { Blend = 0, Additive = 1 }
 
     /// <summary>What an Animator layer is playing: hashes of the state's names, its time in clip lengths.</summary>
     public struct AnimatorStateInfo

@@ -4,7 +4,6 @@ using System;
 namespace UnityEngine
 {
     public enum FilterMode { Point, Bilinear, Trilinear }
-    public enum TextureWrapMode { Repeat, Clamp, Mirror }
 
     public partial class Texture : Object
     {
@@ -15,18 +14,11 @@ namespace UnityEngine
     {
         public Texture2D() { }
         public Texture2D(int width, int height) { this.width = width; this.height = height; }
-        public static Texture2D whiteTexture { get { return new Texture2D(4, 4) { name = "white" }; } }
     }
     public partial class Sprite : Object
     {
-        public Texture2D texture = new Texture2D();
         public Rect rect = new Rect(0, 0, 2, 2);
         public float pixelsPerUnit = 100f;
-    }
-    public partial class Font : Object { public Font() { } }
-    public partial class Mesh : Object
-    {
-        public Bounds bounds;
     }
     public partial class AudioClip : Object
     {
@@ -38,5 +30,4 @@ namespace UnityEngine
         public WrapMode wrapMode;
     }
     public partial class RuntimeAnimatorController : Object { }
-    public partial class PhysicMaterial : Object { }
 }

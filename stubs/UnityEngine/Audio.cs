@@ -4,9 +4,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum AudioRolloffMode { Logarithmic = 0, Linear = 1, Custom = 2 }
-    public enum AudioVelocityUpdateMode { Auto = 0, Fixed = 1, Dynamic = 2 }
-
     public sealed class AudioListener : Behaviour
     {
         public static float volume = 1f;

@@ -53,27 +53,14 @@ namespace UnityEngine.EventSystems
 {
     using UnityEngine.Events;
 
-    public enum MoveDirection { Left = 0, Up = 1, Right = 2, Down = 3, None = 4 }
     public enum EventTriggerType { PointerEnter = 0, PointerExit = 1, PointerDown = 2, PointerUp = 3, PointerClick = 4, Drag = 5, Drop = 6, Scroll = 7, UpdateSelected = 8, Select = 9, Deselect = 10, Move = 11, InitializePotentialDrag = 12, BeginDrag = 13, EndDrag = 14, Submit = 15, Cancel = 16 }
 
     public interface IEventSystemHandler { }
     public interface IPointerEnterHandler : IEventSystemHandler { }
     public interface IPointerExitHandler : IEventSystemHandler { }
-    public interface IPointerDownHandler : IEventSystemHandler { }
-    public interface IPointerUpHandler : IEventSystemHandler { }
-    public interface IPointerClickHandler : IEventSystemHandler { }
-    public interface IInitializePotentialDragHandler : IEventSystemHandler { }
-    public interface IBeginDragHandler : IEventSystemHandler { }
     public interface IDragHandler : IEventSystemHandler { }
-    public interface IEndDragHandler : IEventSystemHandler { }
-    public interface IDropHandler : IEventSystemHandler { }
-    public interface IScrollHandler : IEventSystemHandler { }
-    public interface IUpdateSelectedHandler : IEventSystemHandler { }
     public interface ISelectHandler : IEventSystemHandler { void OnSelect(BaseEventData eventData); }
     public interface IDeselectHandler : IEventSystemHandler { void OnDeselect(BaseEventData eventData); }
-    public interface IMoveHandler : IEventSystemHandler { }
-    public interface ISubmitHandler : IEventSystemHandler { }
-    public interface ICancelHandler : IEventSystemHandler { }
 
     public abstract class AbstractEventData
     {
@@ -84,12 +71,6 @@ namespace UnityEngine.EventSystems
     {
         public BaseEventData(EventSystem eventSystem) { }
     }
-    public class AxisEventData : BaseEventData
-    {
-        public Vector2 moveVector;
-        public MoveDirection moveDir;
-        public AxisEventData(EventSystem eventSystem) : base(eventSystem) { moveDir = MoveDirection.None; }
-    }
     public class PointerEventData : BaseEventData
     {
         public enum InputButton { Left = 0, Right = 1, Middle = 2 }
@@ -97,9 +78,9 @@ namespace UnityEngine.EventSystems
         GameObject m_PointerPress;
         public GameObject pointerPress { get { return m_PointerPress; } set { if (m_PointerPress == value) return; lastPress = m_PointerPress; m_PointerPress = value; } }
         public RaycastResult pointerCurrentRaycast, pointerPressRaycast;
-        public bool eligibleForClick, useDragThreshold = true;
+        public bool eligibleForClick;
         public int pointerId;
-        public Vector2 position, delta, scrollDelta;
+        public Vector2 position;
         public InputButton button;
         public PointerEventData(EventSystem eventSystem) : base(eventSystem) { eligibleForClick = false; pointerId = -1; }
         public Camera pressEventCamera { get { return pointerPressRaycast.module == null ? null : pointerPressRaycast.module.eventCamera; } }
@@ -126,7 +107,6 @@ namespace UnityEngine.EventSystems
         protected virtual void OnDisable() { }
         protected virtual void OnDestroy() { }
         public virtual bool IsActive() { return !destroyed && isActiveAndEnabled; }
-        public bool IsDestroyed() { return destroyed; }
     }
 
     public abstract class BaseRaycaster : UIBehaviour
@@ -150,7 +130,6 @@ namespace UnityEngine.EventSystems
         GameObject m_CurrentSelected;
         bool m_SelectionGuard;
         public GameObject currentSelectedGameObject { get { return m_CurrentSelected; } }
-        public bool alreadySelecting { get { return m_SelectionGuard; } }
         public BaseInputModule currentInputModule { get { return GetComponents<BaseInputModule>().FirstOrDefault(m => m.IsActive() && m.IsModuleSupported()); } }
 
         public void SetSelectedGameObject(GameObject selected) { SetSelectedGameObject(selected, new BaseEventData(this)); }
@@ -219,8 +198,7 @@ namespace UnityEngine.EventSystems
     }
 
     /// <summary>Calls the callbacks of its entries whose eventID matches the event it receives.</summary>
-    public class EventTrigger : MonoBehaviour, IPointerEnterHandler, IPointerExitHandler, IDragHandler, IDropHandler, IPointerDownHandler, IPointerUpHandler, IPointerClickHandler,
-        IInitializePotentialDragHandler, IBeginDragHandler, IEndDragHandler, IScrollHandler, IUpdateSelectedHandler, ISelectHandler, IDeselectHandler, IMoveHandler, ISubmitHandler, ICancelHandler
+    public class EventTrigger : MonoBehaviour, IPointerEnterHandler, IPointerExitHandler, IDragHandler, ISelectHandler, IDeselectHandler
     {
         [Serializable] public class TriggerEvent : UnityEvent<BaseEventData> { }
         [Serializable] public class Entry { public EventTriggerType eventID = EventTriggerType.PointerClick; public TriggerEvent callback = new TriggerEvent(); }

@@ -7,8 +7,6 @@ namespace UnityEngine
     public enum ScreenOrientation { Unknown = 0, Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4, AutoRotation = 5, Landscape = 3 }
     public enum FullScreenMode { ExclusiveFullScreen = 0, FullScreenWindow = 1, MaximizedWindow = 2, Windowed = 3 }
     public enum ScaleMode { StretchToFill = 0, ScaleAndCrop = 1, ScaleToFit = 2 }
-    public enum TextClipping { Overflow = 0, Clip = 1 }
-    public enum ImagePosition { ImageLeft = 0, ImageAbove = 1, ImageOnly = 2, TextOnly = 3 }
 
     public sealed class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
 
@@ -96,7 +94,6 @@ namespace UnityEngine
         }
 
         public static void Label(Rect position, string text) { RecordLabel(text); }
-        public static bool Button(Rect position, string text) { return Pressed(text); }
         public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode) { lastDrawnTexture = image; lastDrawnRect = position; lastScaleMode = scaleMode; }
     }
 

@@ -28,9 +28,7 @@ namespace UnityEngine
 
 namespace UnityEngine.Playables
 {
-    public interface IPlayable { }
     public interface IPlayableBehaviour { }
-    public interface IPlayableAsset { }
 
     public class PlayableGraph
     {
@@ -39,7 +37,7 @@ namespace UnityEngine.Playables
         public IExposedPropertyTable GetResolver() { return resolver; }
     }
 
-    public class Playable : IPlayable
+    public class Playable
     {
         internal PlayableGraph graph;
         int inputCount;
@@ -61,7 +59,7 @@ namespace UnityEngine.Playables
 
     public abstract class PlayableBehaviour : IPlayableBehaviour { }
 
-    public abstract class PlayableAsset : ScriptableObject, IPlayableAsset { }
+    public abstract class PlayableAsset : ScriptableObject { }
 }
 
 namespace UnityEngine.Timeline

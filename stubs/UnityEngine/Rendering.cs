@@ -1,26 +1,15 @@
-// Stand-in for Unity's rendering (UnityEngine, UnityEngine.Rendering): cameras with their projection maths and render-event messages, renderers, materials, shaders, render textures, particles, lights, GL/Gizmos and the device/quality settings; values are kept and reported back, nothing is drawn.
+// Stand-in for Unity's rendering (UnityEngine): cameras with their projection maths and render-event messages, renderers, materials, shaders, render textures, particles, lights, GL/Gizmos and the device/quality settings; values are kept and reported back, nothing is drawn.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 
-namespace UnityEngine.Rendering
-{
-    public enum ShadowCastingMode { Off = 0, On = 1, TwoSided = 2, ShadowsOnly = 3 }
-    public enum ReflectionProbeUsage { Off = 0, BlendProbes = 1, BlendProbesAndSkybox = 2, Simple = 3 }
-}
-
 namespace UnityEngine
 {
-    public enum CameraClearFlags { Skybox = 1, Color = 2, SolidColor = 2, Depth = 3, Nothing = 4 }
     [Flags] public enum DepthTextureMode { None = 0, Depth = 1, DepthNormals = 2, MotionVectors = 4 }
-    public enum LightType { Spot = 0, Directional = 1, Point = 2, Area = 3 }
-    public enum LightShadows { None = 0, Hard = 1, Soft = 2 }
     public enum RenderTextureFormat { ARGB32 = 0, Depth = 1, ARGBHalf = 2, Shadowmap = 3, RGB565 = 4, ARGB4444 = 5, ARGB1555 = 6, Default = 7, ARGB2101010 = 8, DefaultHDR = 9, ARGBFloat = 11, RGFloat = 12, RGHalf = 13, RFloat = 14, RHalf = 15, R8 = 16 }
     public enum RenderTextureReadWrite { Default = 0, Linear = 1, sRGB = 2 }
-    public enum ParticleSystemSimulationSpace { Local = 0, World = 1, Custom = 2 }
     public enum ParticleSystemCurveMode { Constant = 0, Curve = 1, TwoCurves = 2, TwoConstants = 3 }
-    public enum ParticleSystemGradientMode { Color = 0, Gradient = 1, TwoColors = 2, TwoGradients = 3, RandomColor = 4 }
 
     /// <summary>A camera: projection maths from its transform, field of view and the screen size. Each frame it
     /// "renders": OnPreCull/OnPreRender/OnPostRender on its object's scripts, OnRenderObject on all scripts, then the
@@ -260,7 +249,6 @@ namespace UnityEngine
     {
         public float intensity = 1f;
     }
-    public class Flare : Object { }
     public class Projector : Behaviour
     {
         public Material material;
@@ -305,7 +293,6 @@ namespace UnityEngine
         /// <summary>Activates a pass for drawing: there is no drawing here, so it only reports that the pass exists.</summary>
         public bool SetPass(int pass) { return pass >= 0 && pass < Mathf.Max(passCount, 1); }
     }
-    [Flags] public enum MaterialGlobalIlluminationFlags { None = 0, RealtimeEmissive = 1, BakedEmissive = 2, EmissiveIsBlack = 4, AnyEmissive = 3 }
 
     /// <summary>Shaders by name: Find gives the same Shader for the same name; all are supported.</summary>
     public class Shader : Object
@@ -392,7 +379,6 @@ namespace UnityEngine
         public static void DrawWireSphere(Vector3 center, float radius) { }
     }
 
-    public enum ShadowQuality { Disable = 0, HardOnly = 1, All = 2 }
     public static class QualitySettings
     {
         static int level = 2;

@@ -10,10 +10,6 @@ namespace UnityEngine
 {
     public enum RenderMode { ScreenSpaceOverlay = 0, ScreenSpaceCamera = 1, WorldSpace = 2 }
     public enum TextAnchor { UpperLeft = 0, UpperCenter = 1, UpperRight = 2, MiddleLeft = 3, MiddleCenter = 4, MiddleRight = 5, LowerLeft = 6, LowerCenter = 7, LowerRight = 8 }
-    public enum FontStyle { Normal = 0, Bold = 1, Italic = 2, BoldAndItalic = 3 }
-    public enum HorizontalWrapMode { Wrap = 0, Overflow = 1 }
-    public enum VerticalWrapMode { Truncate = 0, Overflow = 1 }
-    [Flags] public enum AdditionalCanvasShaderChannels { None = 0, TexCoord1 = 1, TexCoord2 = 2, TexCoord3 = 4, Normal = 8, Tangent = 16 }
 
     public interface ICanvasRaycastFilter { bool IsRaycastLocationValid(Vector2 sp, Camera eventCamera); }
 
@@ -22,7 +18,6 @@ namespace UnityEngine
     [RequireComponent(typeof(RectTransform))]
     public sealed class Canvas : Behaviour, IEngineBehaviour, IFrameTick
     {
-        public delegate void WillRenderCanvases();
         static Material s_DefaultMaterial;
         RenderMode m_RenderMode;
         float m_ScaleFactor = 1f;
@@ -115,7 +110,6 @@ namespace UnityEngine
 
 namespace UnityEngine.UI
 {
-    public interface ILayoutGroup { }
     public interface ILayoutIgnorer { bool ignoreLayout { get; } }
 
     /// <summary>Base of everything drawn on a canvas: colour, material, raycast target, and the canvas it belongs to.</summary>
@@ -194,7 +188,6 @@ namespace UnityEngine.UI
 
     public abstract class MaskableGraphic : Graphic
     {
-        [Serializable] public class CullStateChangedEvent : UnityEvent<bool> { }
     }
 
     public class Text : MaskableGraphic
@@ -208,7 +201,6 @@ namespace UnityEngine.UI
     public class Image : MaskableGraphic, ICanvasRaycastFilter
     {
         public enum Type { Simple = 0, Sliced = 1, Tiled = 2, Filled = 3 }
-        public enum FillMethod { Horizontal = 0, Vertical = 1, Radial90 = 2, Radial180 = 3, Radial360 = 4 }
         [SerializeField] Sprite m_Sprite;
         Sprite m_OverrideSprite;
         [SerializeField] float m_FillAmount = 1f;
@@ -264,7 +256,7 @@ namespace UnityEngine.UI
     }
 
     /// <summary>Base of the interactive controls: interactable (CanvasGroups above included), pointer state and the colour/sprite transitions.</summary>
-    public class Selectable : UIBehaviour, IPointerDownHandler, IPointerUpHandler, IPointerEnterHandler, IPointerExitHandler, ISelectHandler, IDeselectHandler, IMoveHandler
+    public class Selectable : UIBehaviour, IPointerEnterHandler, IPointerExitHandler, ISelectHandler, IDeselectHandler
     {
         public enum Transition { None = 0, ColorTint = 1, SpriteSwap = 2, Animation = 3 }
         protected enum SelectionState { Normal = 0, Highlighted = 1, Pressed = 2, Selected = 3, Disabled = 4 }
@@ -283,7 +275,6 @@ namespace UnityEngine.UI
         protected bool hasSelection { get; set; }
 
         public Navigation navigation { get { return m_Navigation; } set { m_Navigation = value; } }
-        public ColorBlock colors { get { return m_Colors; } set { m_Colors = value; OnSetProperty(); } }
         /// <summary>The graphic its transitions act on; when never set, the Graphic on the same object (as the editor wires it).</summary>
         public Graphic targetGraphic
         {
@@ -365,39 +356,24 @@ namespace UnityEngine.UI
             if (IsInteractable() && navigation.mode != Navigation.Mode.None && EventSystem.current != null) EventSystem.current.SetSelectedGameObject(gameObject, eventData);
             isPointerDown = true; Evaluate();
         }
-        public virtual void OnPointerUp(PointerEventData eventData) { if (eventData != null && eventData.button != PointerEventData.InputButton.Left) return; isPointerDown = false; Evaluate(); }
         public virtual void OnPointerEnter(PointerEventData eventData) { isPointerInside = true; Evaluate(); }
         public virtual void OnPointerExit(PointerEventData eventData) { isPointerInside = false; Evaluate(); }
         public virtual void OnSelect(BaseEventData eventData) { hasSelection = true; Evaluate(); }
         public virtual void OnDeselect(BaseEventData eventData) { hasSelection = false; Evaluate(); }
-        public virtual void OnMove(AxisEventData eventData) { }
     }
 
-    /// <summary>onClick runs when it is clicked (OnPointerClick with the left button, or OnSubmit) while active and interactable.</summary>
-    public class Button : Selectable, IPointerClickHandler, ISubmitHandler
+    /// <summary>onClick runs when it is clicked (OnPointerClick with the left button) while active and interactable.</summary>
+    public class Button : Selectable
     {
         [Serializable] public class ButtonClickedEvent : UnityEvent { }
         ButtonClickedEvent m_OnClick; int m_OnClickOwner;
         public ButtonClickedEvent onClick { get { return OwnedEvent.Get(ref m_OnClick, ref m_OnClickOwner, this); } set { m_OnClick = value; m_OnClickOwner = GetInstanceID(); } }
         void Press() { if (!IsActive() || !IsInteractable()) return; onClick.Invoke(); }
         public virtual void OnPointerClick(PointerEventData eventData) { if (eventData != null && eventData.button != PointerEventData.InputButton.Left) return; Press(); }
-        public virtual void OnSubmit(BaseEventData eventData)
-        {
-            Press();
-            if (!IsActive() || !IsInteractable()) return;
-            DoStateTransition(SelectionState.Pressed, false);
-            StartCoroutine(OnFinishSubmit());
-        }
-        IEnumerator OnFinishSubmit()
-        {
-            float fade = colors.fadeDuration, elapsed = 0f;
-            while (elapsed < fade) { elapsed += Time.unscaledDeltaTime; yield return null; }
-            DoStateTransition(currentSelectionState, false);
-        }
     }
 
     /// <summary>value is clamped to minValue..maxValue (and rounded with wholeNumbers); a change calls onValueChanged and moves the fill and handle.</summary>
-    public class Slider : Selectable, IDragHandler, IInitializePotentialDragHandler
+    public class Slider : Selectable, IDragHandler
     {
         public enum Direction { LeftToRight = 0, RightToLeft = 1, BottomToTop = 2, TopToBottom = 3 }
         [Serializable] public class SliderEvent : UnityEvent<float> { }
@@ -464,15 +440,12 @@ namespace UnityEngine.UI
             base.OnPointerDown(eventData);
             if (eventData != null) UpdateDrag(eventData, eventData.pressEventCamera);
         }
-        public virtual void OnDrag(PointerEventData eventData) { if (!MayDrag(eventData) || eventData == null) return; UpdateDrag(eventData, eventData.pressEventCamera); }
-        public virtual void OnInitializePotentialDrag(PointerEventData eventData) { if (eventData != null) eventData.useDragThreshold = false; }
     }
 
     /// <summary>text passes the character limit and the content type's validation, updates textComponent and placeholder, and calls onValueChanged;
     /// DeactivateInputField (or losing selection) ends editing and calls onEndEdit.</summary>
-    public class InputField : Selectable, IUpdateSelectedHandler, IBeginDragHandler, IDragHandler, IEndDragHandler, IPointerClickHandler, ISubmitHandler
+    public class InputField : Selectable, IDragHandler
     {
-        public enum ContentType { Standard = 0, Autocorrected = 1, IntegerNumber = 2, DecimalNumber = 3, Alphanumeric = 4, Name = 5, EmailAddress = 6, Password = 7, Pin = 8, Custom = 9 }
         public enum InputType { Standard = 0, AutoCorrect = 1, Password = 2 }
         public enum CharacterValidation { None = 0, Integer = 1, Decimal = 2, Alphanumeric = 3, Name = 4, EmailAddress = 5 }
         public enum LineType { SingleLine = 0, MultiLineSubmit = 1, MultiLineNewline = 2 }
@@ -555,16 +528,11 @@ namespace UnityEngine.UI
         public override void OnSelect(BaseEventData eventData) { base.OnSelect(eventData); ActivateInputField(); }
         public override void OnDeselect(BaseEventData eventData) { DeactivateInputField(); base.OnDeselect(eventData); }
         public virtual void OnPointerClick(PointerEventData eventData) { if (eventData != null && eventData.button != PointerEventData.InputButton.Left) return; ActivateInputField(); }
-        public virtual void OnSubmit(BaseEventData eventData) { if (!IsActive() || !IsInteractable()) return; if (!m_Focused) ActivateInputField(); }
-        public virtual void OnUpdateSelected(BaseEventData eventData) { }
-        public virtual void OnBeginDrag(PointerEventData eventData) { }
-        public virtual void OnDrag(PointerEventData eventData) { }
-        public virtual void OnEndDrag(PointerEventData eventData) { }
     }
 
     /// <summary>Arranges its active children (each frame in LateUpdate, or when forced): their localPosition and size, measured from its rect's upper-left corner.</summary>
     [DisallowMultipleComponent, RequireComponent(typeof(RectTransform))]
-    public abstract class LayoutGroup : UIBehaviour, ILayoutGroup
+    public abstract class LayoutGroup : UIBehaviour
     {
         [SerializeField] protected RectOffset m_Padding = new RectOffset();
         [SerializeField] protected TextAnchor m_ChildAlignment = TextAnchor.UpperLeft;
@@ -654,7 +622,6 @@ namespace UnityEngine.UI
     [RequireComponent(typeof(Canvas))]
     public class GraphicRaycaster : BaseRaycaster
     {
-        public enum BlockingObjects { None = 0, TwoD = 1, ThreeD = 2, All = 3 }
         public bool ignoreReversedGraphics = true;
         Canvas canvas { get { return GetComponent<Canvas>(); } }
         public override int sortOrderPriority { get { var c = canvas; return c != null && c.renderMode == RenderMode.ScreenSpaceOverlay ? c.sortingOrder : base.sortOrderPriority; } }

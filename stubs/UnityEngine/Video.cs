@@ -4,10 +4,6 @@ using System;
 namespace UnityEngine.Video
 {
     public enum VideoSource { VideoClip = 0, Url = 1 }
-    public enum VideoRenderMode { CameraFarPlane = 0, CameraNearPlane = 1, RenderTexture = 2, MaterialOverride = 3, APIOnly = 4 }
-    public enum VideoAudioOutputMode { None = 0, AudioSource = 1, Direct = 2, APIOnly = 3 }
-    public enum VideoAspectRatio { NoScaling = 0, FitVertically = 1, FitHorizontally = 2, FitInside = 3, FitOutside = 4, Stretch = 5 }
-    public enum VideoTimeSource { AudioDSPTimeSource = 0, GameTimeSource = 1 }
 
     /// <summary>A video asset; the art is not here, so its frame count and rate are stand-in values a host or test may set.</summary>
     public sealed class VideoClip : Object
