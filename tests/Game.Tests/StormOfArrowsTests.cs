@@ -98,8 +98,8 @@ public class StormOfArrowsTests : EngineTest
         factory.SetActive(true);
     }
 
-    /// <summary>Draw and release at height y in lane x through "shoot"; the draw, push and idle clips' events are the engine's part.</summary>
-    void Shoot(float y, float x = 0, bool wait = true)
+    /// <summary>Draw and release at height y in lane x through "shoot"; the draw and push clips' events are the engine's part.</summary>
+    void Release(float y, float x, bool wait)
     {
         rig.position = new Vector3(x, y, -10);
         var shoot = GameObject.Find("shoot");
@@ -110,6 +110,12 @@ public class StormOfArrowsTests : EngineTest
         shoot.SendMessage("PullUp");
         EngineLoop.Step();
         if (wait) hand.PushStart();
+    }
+
+    /// <summary>Release, then the arrow's flight and the idle clip's event.</summary>
+    void Shoot(float y, float x = 0, bool wait = true)
+    {
+        Release(y, x, wait);
         EngineLoop.Run(0.5f);
         hand.GetComponent<Animator>().Play("idle");
         hand.IdleStart();
@@ -287,15 +293,7 @@ public class StormOfArrowsTests : EngineTest
         EngineLoop.Run(0.1f);
         var enemy = GameObject.Find("EnemyGroups").transform.GetChild(0);
         var head = enemy.GetComponentsInChildren<EnemyDamage>().Single(p => p.tag == "Head").transform;
-        rig.position = new Vector3(-5, 1.75f, -10);
-        var shoot = GameObject.Find("shoot");
-        shoot.SendMessage("PullDown");
-        EngineLoop.Step();
-        hand.DrawStart();
-        EngineLoop.Run(0.6f);
-        shoot.SendMessage("PullUp");
-        EngineLoop.Step();
-        hand.PushStart();
+        Release(1.75f, -5, true);
         var arrow = GameObject.Find("arrow(Clone)");
         EngineLoop.Step();
         enemy.position += arrow.transform.position - head.position;
