@@ -289,11 +289,16 @@ public class NinjaDojoTests : EngineTest
         return r;
     }
 
-    /// <summary>A round past its guide: the player turns to the board while the round opens.</summary>
+    /// <summary>A round past its guide, built and opened.</summary>
     static Round StartRound(int hitTime)
     {
         PlayerPrefs.SetInt("ND_isNeedGuide", 0);
-        var r = BuildRound(30, hitTime);
+        return Open(BuildRound(30, hitTime));
+    }
+
+    /// <summary>Opens a built round: the player turns to the board while the round opens.</summary>
+    static Round Open(Round r)
+    {
         EngineLoop.Run(1.5f);
         TurnLeft();
         for (int i = 0; i < 200 && !r.game.M_isPlaying; i++) EngineLoop.Step();
@@ -455,9 +460,7 @@ public class NinjaDojoTests : EngineTest
         rare.GetComponentInChildren<PropsCharacter>(true).m_probability = 0;
         Resources.Register("ND/Rare", rare);
         r.props.m_props = new[] { rare, prop };
-        EngineLoop.Run(1.5f);
-        TurnLeft();
-        for (int i = 0; i < 200 && !r.game.M_isPlaying; i++) EngineLoop.Step();
+        Open(r);
         EngineLoop.Run(0.1f);
         Assert.Equal("Prop(Clone)", r.props.transform.GetChild(0).name);
     }
