@@ -91,11 +91,11 @@ public class BLEController : MonoBehaviour
 				shoot_obj = GameObject.Find("shoot");
 			if(shoot_obj!=null)
 			{
-				if(angle==0)//按下
+				if(angle==0)//松开
 				{
 					shoot_obj.SendMessage("PullUp");
 				}
-				else if(angle==1)//松开
+				else if(angle==1)//按下
 				{
 					shoot_obj.SendMessage("PullDown");
 				}
