@@ -1,7 +1,7 @@
 /*
  * Plays one of six video clips, picked by the integer saved under the "video_v" player preference.
  * Update then watches playback and loads the "Menu" scene once the frame index reaches the clip's
- * frame count. back() loads the same scene at any time, whether or not anything is playing.
+ * last frame. back() loads the same scene at any time, whether or not anything is playing.
  */
 using UnityEngine;
 using UnityEngine.Video;
@@ -57,7 +57,7 @@ public class video_play : MonoBehaviour {
 	void Update () {
 	    if(videoplayer.isPlaying)
 	    {
-	        if((ulong)videoplayer.frame >= videoplayer.frameCount)
+	        if(videoplayer.frame >= (long)videoplayer.frameCount - 1)
 
 {
 	            SceneManager.LoadScene("Menu");
