@@ -92,7 +92,7 @@ namespace Cinemachine.Utility
                 // down or up axis is used as the reference.
                 if (meFlat.AlmostZero())
                 {
-                    if (Vector3.Dot(meFlat, up) > 0)
+                    if (Vector3.Dot(Vector3.forward, up) > 0)
                         meFlat = Vector3.down.ProjectOntoPlane(up);
                     else
                         meFlat = Vector3.up.ProjectOntoPlane(up);
