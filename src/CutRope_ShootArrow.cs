@@ -92,7 +92,7 @@ public class CutRope_ShootArrow: MonoBehaviour {
 		}
 		else
 		{
-			if(arrow!=null)
+			if(arrow!=null&&isshoot)
 			{
 			audios.PlayOneShot(shootclip,0.5f);
 			arrow.gameObject.transform.parent=null;
