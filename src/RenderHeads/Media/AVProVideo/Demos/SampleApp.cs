@@ -118,6 +118,7 @@ public class SampleApp : MonoBehaviour
     }
     public void show_menu()
     {
+        play_star = false;
         _MediaPlayer.Stop();
         iTween.ScaleTo(video, new Vector3(0, 0, 0), 0.5f);
         // The 1.1 second delay outlasts the 0.5 second shrink, so the animation finishes before
