@@ -146,6 +146,7 @@ public class CheetahAI : MonoBehaviour
             //提示
             if (sigh.active)
             {
+                timer += Time.deltaTime;
                 if (timer >= 3)
                 {
                     sigh.SetActive(false);

@@ -97,7 +97,7 @@ public class ChickAI : MonoBehaviour
                 {
                     if (Random.Range(0, 2) == 0)
                     {
-                        SetIdle();
+                        SetWalk();
                     }
                     runTime = 0;
                 }

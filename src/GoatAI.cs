@@ -138,6 +138,7 @@ public class GoatAI : MonoBehaviour
     //探头
     private void Sigh()
     {
+        timer = 0;
         sigh.SetActive(true);
 
         sigh.transform.LookAt(Vector3.zero);

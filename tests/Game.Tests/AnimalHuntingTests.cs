@@ -49,6 +49,10 @@ public class AnimalHuntingTests : EngineTest
         Animal(prefabs, "Stag", typeof(StagAnim), typeof(StagAI));
         Animal(prefabs, "Bear", typeof(BearAnim), typeof(BearAI));
         Animal(prefabs, "Zebra", typeof(ZebraAnim), typeof(ZebraAI));
+        Animal(prefabs, "Cheetah", typeof(CheetahAnim), typeof(CheetahAI));
+        Animal(prefabs, "Dromader", typeof(DromaderAnim), typeof(DromaderAI));
+        Animal(prefabs, "Chick", typeof(ChickAnim), typeof(ChickAI));
+        Animal(prefabs, "Fox", typeof(FoxAnim), typeof(FoxAI));
         foreach (var n in new[] { "20101a", "20201", "20301", "20401" }) Resources.Register("Bow/" + n, Go(n, prefabs));
         Go("20101", prefabs.Find("20101a"), typeof(Animation));
         Resources.Register("FX/BloodSplatterPrefab", Go("Blood", prefabs));
@@ -86,16 +90,20 @@ public class AnimalHuntingTests : EngineTest
         Go("ShootPos", bow.transform).transform.position = new Vector3(0, 1, 0);
         new GameObject("Weapons", typeof(WeaponGenerate));
         bow.AddComponent<ShootArrow>();
-        new GameObject("MSG", typeof(AnimalGenerate), typeof(JudgeGame), typeof(MissionManage));
+        Go("Desert"); Go("Prairie1"); Go("Boat", Go("Sea").transform);
+        new GameObject("MSG", typeof(PlaneSelect), typeof(AnimalGenerate), typeof(JudgeGame), typeof(MissionManage));
         return ui.transform;
     }
 
     void ConnectBowFirst() { Go("BLEText", Go("Canvas").transform, typeof(Text)); ConnectBow(); EngineLoop.Run(1f); }
 
-    static void Shoot(float hold = 1.3f)
+    /// <summary>Draws for hold seconds, turns the bow on target (above: how far over it) and releases.</summary>
+    static void Shoot(float hold = 1.3f, Transform target = null, float above = 0)
     {
         BluetoothLEHardwareInterface.Bow.Press();
         EngineLoop.Run(hold);
+        var bow = GameObject.Find("Player/Bow").transform;
+        if (target != null) bow.LookAt(target.position + Vector3.up * above);
         BluetoothLEHardwareInterface.Bow.Release();
         EngineLoop.Step();
     }
@@ -330,5 +338,47 @@ public class AnimalHuntingTests : EngineTest
         EngineLoop.Run(2f);
         Shoot();
         Assert.Null(GameObject.Find("Arrow(Clone)"));
+    }
+
+    [Fact]
+    public void A5_AWarningMarkGoesOffThreeSecondsAfterEachScare()
+    {
+        ConnectBowFirst();
+        BuildGame(1);
+        EngineLoop.Run(5.1f);
+        var goat = GameObject.FindObjectOfType<GoatAI>().transform;
+        Shoot(1.3f, goat, 1.6f);
+        EngineLoop.Run(0.5f);
+        Assert.True(goat.Find("Text").gameObject.activeSelf);
+        EngineLoop.Run(3f);
+        Assert.False(goat.Find("Text").gameObject.activeSelf);
+        Shoot(1.3f, goat, 1.6f);
+        EngineLoop.Run(1f);
+        Assert.True(goat.Find("Text").gameObject.activeSelf);
+        Assert.Equal(20, goat.GetComponent<AnimalModel>().Hp);
+
+        EngineLoop.Reset();
+        ConnectBowFirst();
+        BuildGame(21);
+        EngineLoop.Run(5.1f);
+        var cheetah = GameObject.FindObjectsOfType<CheetahAI>().OrderBy(a => (a.transform.position - pointPos[2]).magnitude).First().transform;
+        Shoot(1.3f, cheetah);
+        EngineLoop.Run(1.5f);
+        Assert.Equal(25, cheetah.GetComponent<AnimalModel>().Hp);
+        Assert.True(cheetah.Find("Text").gameObject.activeSelf);
+        EngineLoop.Run(3f);
+        Assert.False(cheetah.Find("Text").gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void A5_AnIdleChickWalksOn()
+    {
+        UnityEngine.Random.InitState(1);
+        BuildGame(14);
+        EngineLoop.Run(65f);
+        var chicks = GameObject.FindObjectsOfType<ChickAI>();
+        var at = chicks.Select(c => c.transform.position).ToArray();
+        EngineLoop.Run(0.5f);
+        Assert.Contains(chicks, c => c.transform.position != at[Array.IndexOf(chicks, c)]);
     }
 }
