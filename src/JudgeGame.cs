@@ -100,6 +100,7 @@ public class JudgeGame : MonoBehaviour {
             isDefeat = true;
             Animal_AudioManager1.instance.PlayAuio("Defeat");
             Animals_GameState._instance.gameSceneState = Animals_GameSceneState.gameover;
+            panel = GameObject.Find("UICanvas").transform.Find("DefeatPanel").gameObject;
             panel.SetActive(true);
         }
     }

@@ -327,7 +327,6 @@ public class AnimalHuntingTests : EngineTest
     [Fact]
     public void A6_TheLastArrowSpentLosesAndTheBowStopsShooting()
     {
-        KnownThrow("JudgeGame.GameDefeat");
         ConnectBowFirst();
         var ui = BuildGame(6);
         EngineLoop.Run(5.1f);
