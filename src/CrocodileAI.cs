@@ -91,6 +91,7 @@ public class CrocodileAI : MonoBehaviour
                 isWalk = false;
                 isAttack = false;
                 isDie = true;
+                timer = 0;
                 anim.PlayDeath();
                 iTween.MoveTo(gameObject, new Vector3(m_tran.position.x, -5f, m_tran.position.z), 1.5f);
                 Destroy(mini);
@@ -215,7 +216,7 @@ public class CrocodileAI : MonoBehaviour
 
     void OnTriggerEnter(Collider collision)
     {
-        if (collision.transform.tag == "arrow" && !isAttack)
+        if (collision.transform.tag == "arrow" && !isAttack && !isDie)
         {
                 Sigh();
         }

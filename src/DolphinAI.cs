@@ -100,7 +100,10 @@ public class DolphinAI : MonoBehaviour
 
             if (sigh.active)
             {
-                timer += Time.deltaTime;
+                if (!isSwim)
+                {
+                    timer += Time.deltaTime;
+                }
                 if (timer >= 3f)
                 {
                     sigh.SetActive(false);

@@ -58,6 +58,7 @@ public class EagleAI : MonoBehaviour
                 isdie = true;
                 GameObject.Find("MSG").GetComponent<JudgeGame>().AnimalDie(animModle.Id, animModle.DiePart, animModle.Price);
                 iTween.MoveTo(gameObject, new Vector3(transform.position.x, -1f, transform.position.z), 2);
+                Destroy(gameObject, 2);
                 anim.PlayDeath();
                 Destroy(m_tran.Find("Mini").gameObject);
                 Destroy(transform.GetComponent<EagleAI>());

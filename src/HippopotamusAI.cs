@@ -159,7 +159,10 @@ public class HippopotamusAI : MonoBehaviour
             {
                 m_tran.position = new Vector3(m_tran.position.x, modelY, m_tran.position.z);
 
-                timer += Time.deltaTime;
+                if (!isSwim)
+                {
+                    timer += Time.deltaTime;
+                }
 
                 if (timer >= 4.5f)
                 {

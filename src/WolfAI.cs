@@ -101,10 +101,10 @@ public class WolfAI : MonoBehaviour
                 }
                 else//圆形随机运动
                 {
-                    timer += Time.deltaTime;
-                    if (timer >= 1.1f)
+                    runTime += Time.deltaTime;
+                    if (runTime >= 1.1f)
                     {
-                        timer = 0;
+                        runTime = 0;
                         if (angelY >= starAngel)
                         {
                             angelY = -Random.Range(15, 45) + (int)starAngel;
@@ -185,6 +185,7 @@ public class WolfAI : MonoBehaviour
     private void Sigh()
     {
         isSigh = true;
+        timer = 0;
         sigh.SetActive(true);
         SetAttack();
     }
