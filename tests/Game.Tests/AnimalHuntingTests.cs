@@ -102,8 +102,7 @@ public class AnimalHuntingTests : EngineTest
     {
         BluetoothLEHardwareInterface.Bow.Press();
         EngineLoop.Run(hold);
-        var bow = GameObject.Find("Player/Bow").transform;
-        if (target != null) bow.LookAt(target.position + Vector3.up * above);
+        if (target != null) GameObject.Find("Player/Bow").transform.LookAt(target.position + Vector3.up * above);
         BluetoothLEHardwareInterface.Bow.Release();
         EngineLoop.Step();
     }
@@ -295,6 +294,48 @@ public class AnimalHuntingTests : EngineTest
     }
 
     [Fact]
+    public void A5_AWarningMarkGoesOffThreeSecondsAfterEachScare()
+    {
+        ConnectBowFirst();
+        BuildGame(1);
+        EngineLoop.Run(5.1f);
+        var goat = GameObject.FindObjectOfType<GoatAI>().transform;
+        Shoot(1.3f, goat, 1.6f);
+        EngineLoop.Run(0.5f);
+        Assert.True(goat.Find("Text").gameObject.activeSelf);
+        EngineLoop.Run(3f);
+        Assert.False(goat.Find("Text").gameObject.activeSelf);
+        Shoot(1.3f, goat, 1.6f);
+        EngineLoop.Run(1f);
+        Assert.True(goat.Find("Text").gameObject.activeSelf);
+        Assert.Equal(20, goat.GetComponent<AnimalModel>().Hp);
+
+        EngineLoop.Reset();
+        ConnectBowFirst();
+        BuildGame(21);
+        EngineLoop.Run(5.1f);
+        var cheetah = GameObject.FindObjectsOfType<CheetahAI>().OrderBy(a => (a.transform.position - pointPos[2]).magnitude).First().transform;
+        Shoot(1.3f, cheetah);
+        EngineLoop.Run(1.5f);
+        Assert.Equal(25, cheetah.GetComponent<AnimalModel>().Hp);
+        Assert.True(cheetah.Find("Text").gameObject.activeSelf);
+        EngineLoop.Run(3f);
+        Assert.False(cheetah.Find("Text").gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void A5_AnIdleChickWalksOn()
+    {
+        UnityEngine.Random.InitState(1);
+        BuildGame(14);
+        EngineLoop.Run(65f);
+        var chicks = GameObject.FindObjectsOfType<ChickAI>();
+        var at = chicks.Select(c => c.transform.position).ToArray();
+        EngineLoop.Run(0.5f);
+        Assert.Contains(chicks, c => c.transform.position != at[Array.IndexOf(chicks, c)]);
+    }
+
+    [Fact]
     public void A6_AWonMissionPaysAndUnlocksTheNext_ALostOneShowsDefeat()
     {
         ConnectBowFirst();
@@ -337,47 +378,5 @@ public class AnimalHuntingTests : EngineTest
         EngineLoop.Run(2f);
         Shoot();
         Assert.Null(GameObject.Find("Arrow(Clone)"));
-    }
-
-    [Fact]
-    public void A5_AWarningMarkGoesOffThreeSecondsAfterEachScare()
-    {
-        ConnectBowFirst();
-        BuildGame(1);
-        EngineLoop.Run(5.1f);
-        var goat = GameObject.FindObjectOfType<GoatAI>().transform;
-        Shoot(1.3f, goat, 1.6f);
-        EngineLoop.Run(0.5f);
-        Assert.True(goat.Find("Text").gameObject.activeSelf);
-        EngineLoop.Run(3f);
-        Assert.False(goat.Find("Text").gameObject.activeSelf);
-        Shoot(1.3f, goat, 1.6f);
-        EngineLoop.Run(1f);
-        Assert.True(goat.Find("Text").gameObject.activeSelf);
-        Assert.Equal(20, goat.GetComponent<AnimalModel>().Hp);
-
-        EngineLoop.Reset();
-        ConnectBowFirst();
-        BuildGame(21);
-        EngineLoop.Run(5.1f);
-        var cheetah = GameObject.FindObjectsOfType<CheetahAI>().OrderBy(a => (a.transform.position - pointPos[2]).magnitude).First().transform;
-        Shoot(1.3f, cheetah);
-        EngineLoop.Run(1.5f);
-        Assert.Equal(25, cheetah.GetComponent<AnimalModel>().Hp);
-        Assert.True(cheetah.Find("Text").gameObject.activeSelf);
-        EngineLoop.Run(3f);
-        Assert.False(cheetah.Find("Text").gameObject.activeSelf);
-    }
-
-    [Fact]
-    public void A5_AnIdleChickWalksOn()
-    {
-        UnityEngine.Random.InitState(1);
-        BuildGame(14);
-        EngineLoop.Run(65f);
-        var chicks = GameObject.FindObjectsOfType<ChickAI>();
-        var at = chicks.Select(c => c.transform.position).ToArray();
-        EngineLoop.Run(0.5f);
-        Assert.Contains(chicks, c => c.transform.position != at[Array.IndexOf(chicks, c)]);
     }
 }
