@@ -336,7 +336,7 @@ public class LostJungle_PlayerController : MonoBehaviour
         else
         {
             floatingTime += Time.deltaTime;
-            moveDirection += 0.5f * Physics.gravity * floatingTime * floatingTime / Time.deltaTime;
+            moveDirection += Physics.gravity * floatingTime;
         }
 
         if (m_isMove && !m_isAttack && !m_isFlying)

@@ -191,6 +191,16 @@ public class LostJungleTests : EngineTest
     }
 
     [Fact]
+    public void AHunterOffTheGroundFallsAsGravityPulls()
+    {
+        BuildGame();
+        player.transform.position = new Vector3(0, 5, 0);
+        EngineLoop.Run(0.5f);
+        // 0.5 s 自由落体约 1.2 米
+        Assert.InRange(player.transform.position.y, 3.6f, 3.9f);
+    }
+
+    [Fact]
     public void J3_WaveBeastsChaseAndBite_DieFromArrows_SaveKillsAndDrop()
     {
         LostJungle_GlobalThings.crystalProbability = LostJungle_GlobalThings.hpElixirProbability = LostJungle_GlobalThings.mpElixirProbability = 1f;
