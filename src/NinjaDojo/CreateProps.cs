@@ -74,6 +74,8 @@ namespace NinjaDojo
                     // The integer Random.Range excludes its maximum, so (2, 3) always gives 2 and
                     // the interval becomes 3. Equal bounds such as (2, 2) return 2.
                     int createInterval = UnityEngine.Random.Range(m_waves[index].minInterval, m_waves[index].maxInterval) + 1;
+                    // While paused a wait scaled by timeScale 0 would end at once, so it starts on resume.
+                    while (Time.timeScale == 0) yield return null;
                     yield return new WaitForSeconds(createInterval * Time.timeScale);
                 }
                 for (int i = 0; i < m_waves.Length; i++)
@@ -84,6 +86,7 @@ namespace NinjaDojo
                 }
                 InitWavesProbabilitySum();
                 Debug.Log(index + "种波结束，进入等待");
+                while (Time.timeScale == 0) yield return null;
                 yield return new WaitForSeconds(5f * Time.timeScale);
             }
         }

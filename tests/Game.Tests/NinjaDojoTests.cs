@@ -449,6 +449,25 @@ public class NinjaDojoTests : EngineTest
     }
 
     [Fact]
+    public void PausingAsAPropIsDueHoldsTheNextThrowsUntilResumed()
+    {
+        var r = StartRound(5);
+        float due = Time.time + 3;
+        EngineLoop.Run(2.9f);
+        Input.SetKey(KeyCode.Space, true);
+        EngineLoop.Step(due - Time.time);
+        Input.SetKey(KeyCode.Space, false);
+        Assert.True(r.game.m_gamePausePanel.activeSelf);
+        int thrown = r.props.transform.childCount;
+        EngineLoop.Run(1f);
+        Assert.Equal(thrown, r.props.transform.childCount);
+
+        r.game.ContinueGame();
+        EngineLoop.Run(3.1f);
+        Assert.Equal(thrown + 1, r.props.transform.childCount);
+    }
+
+    [Fact]
     public void ARoundsPropTotalsComeFromItsRegisteredPropPrefabs()
     {
         Random.InitState(1);
