@@ -72,6 +72,7 @@ namespace NinjaDojo
 
                     pos.y = Mathf.Clamp(pos.y, 0, Screen.height);
                     pos.x = Mathf.Clamp(pos.x, 0, Screen.width);
+                    pos.z = m_camera.WorldToScreenPoint(transform.position).z;
 
                     transform.position = m_camera.ScreenToWorldPoint(pos);
                 }

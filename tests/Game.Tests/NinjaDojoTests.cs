@@ -144,6 +144,30 @@ public class NinjaDojoTests : EngineTest
         Assert.False(s.menu.m_settingPanel.activeSelf);
     }
 
+    [Fact]
+    public void ATouchOnAWorldSpaceCanvasPointsAtTheButtonUnderIt()
+    {
+        var s = BuildStart();
+        var cam = new GameObject("Main Camera", typeof(Camera)) { tag = "MainCamera" }.GetComponent<Camera>();
+        s.cursor.m_canvas.renderMode = RenderMode.WorldSpace;
+        s.cursor.m_canvas.transform.position = new Vector3(0, 0, 10);
+        s.cursor.m_canvas.transform.localScale = Vector3.one * 0.01f;
+        s.cursor.m_camera = cam;
+        s.cursor.m_enableGyro = false;
+        s.cursor.m_enableTouch = true;
+        EngineLoop.Step();
+
+        Input.mousePosition = (Vector2)cam.WorldToScreenPoint(s.setting.transform.position);
+        Input.SetMouseButton(0, true);
+        EngineLoop.Step();
+        Input.SetMouseButton(0, false);
+        Input.SetKey(KeyCode.S, true);
+        EngineLoop.Step();
+        Input.SetKey(KeyCode.S, false);
+        EngineLoop.Step();
+        Assert.True(s.menu.m_settingPanel.activeSelf);
+    }
+
     class Round { public GameSceneProcessManager game; public PlayManager play; public NoviceGuideProcess guide; public GameUiUpdate ui; public CreateProps props; public Camera cam; public CursorController cursor; public BowIK bow; public Button again; }
 
     /// <summary>The round's scene: camera rig with the gyro, terrain, the guide's wood on the left with two throw points
