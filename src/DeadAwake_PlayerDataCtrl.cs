@@ -19,7 +19,8 @@ public class DeadAwake_PlayerDataCtrl :MonoBehaviour
     public static DeadAwake_PlayerDataCtrl _playerMold
     {
         get {
-            if (instance == null)
+            // Built with new, it has no engine object and compares equal to null, so the reference itself is checked.
+            if (ReferenceEquals(instance, null))
             {
                 // Built only on first access; every later read returns this same object.
                 instance = new DeadAwake_PlayerDataCtrl();
