@@ -58,6 +58,7 @@ public class DeadAwake_NoticeUI : MonoBehaviour
             {
                 Notices[killNum].SetActive(true);
             }
+            CancelInvoke("CloseAll");
             Invoke("CloseAll",2.5f);
         }
     }

@@ -21,7 +21,7 @@ public class LostJungle_Tip
 
     public bool Check()
     {
-        if (m_excuteCount > 0 && m_ev() && Random.Range(0f, 1f) < m_probability)
+        if (m_excuteCount > 0 && (m_ev == null || m_ev()) && Random.Range(0f, 1f) < m_probability)
         {
             --m_excuteCount;
             return true;

@@ -12,6 +12,7 @@ namespace NinjaDojo
 
         private AudioSource m_audioSourceDrop;
         private float volume;
+        private bool m_isLanded;            // Only the first landing counts; a bounce touches the terrain again
 
         private void Awake()
         {
@@ -27,8 +28,9 @@ namespace NinjaDojo
         //落地回收
         public void OnCollisionEnter(Collision collision)
         {
-            if (collision.transform.tag.Equals("terrain"))
+            if (collision.transform.tag.Equals("terrain") && !m_isLanded)
             {
+                m_isLanded = true;
                 m_audioSourceDrop.Play();
                 StartCoroutine(PlaySmokeEffect(transform.parent.tag.Equals("broken")));
 
