@@ -160,7 +160,10 @@ public class ArcherManager : MonoBehaviour
 			}
 				
 			int damageDeal = int.Parse(newstr[1]);
-			textManager.Add("-" + (damageDeal * 10).ToString(), transform.parent, "default");
+			if (textManager != null)
+			{
+				textManager.Add("-" + (damageDeal * 10).ToString(), transform.parent, "default");
+			}
 			HP -= damageDeal;
 
 			if (HP <= 0)

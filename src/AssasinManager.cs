@@ -53,7 +53,8 @@ public class AssasinManager : MonoBehaviour
    
     void Dead()
     {
-        textManager.Add("-100", transform.parent, "default");
+        if (textManager != null)
+            textManager.Add("-100", transform.parent, "default");
         iTween.ShakeRotation(Camera.main.gameObject, new Vector3(2, 2, 1), 0.3f);
         GetComponent<AudioSource>().Play();
 

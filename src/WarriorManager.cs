@@ -113,7 +113,8 @@ public class WarriorManager : MonoBehaviour
             }
 
             int damage = int.Parse(strAry[1]);
-            textManager.Add("-" + (damage * 10).ToString(), transform.parent, "default");
+            if (textManager != null)
+                textManager.Add("-" + (damage * 10).ToString(), transform.parent, "default");
             HP -= damage;
 
             if (HP <= 0)

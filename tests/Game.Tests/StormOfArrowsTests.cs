@@ -329,6 +329,31 @@ public class StormOfArrowsTests : EngineTest
     }
 
     [Fact]
+    public void EveryEnemyTakesHitsAndDiesInATowerSceneOfAnotherName()
+    {
+        Random.InitState(3);
+        DayEnemies();
+        Enemy<KnightManager>("KnightPar");
+        Enemy<WizardManager>("WizardPar");
+        Enemy<Wizard_maleManager>("wizard_malePar");
+        Enemy<ArcherManager>("ArcherPar");
+        Pages();
+        BuildTower();
+        SceneManager.SetActiveSceneName("archer_tower");
+        EngineLoop.Step();
+        foreach (var name in new[] { "WarriorPar", "KnightPar", "WizardPar", "wizard_malePar", "assasinPar", "City_guardPar", "ArcherPar" })
+        {
+            var enemy = Object.Instantiate(Resources.Load("aloncity/" + name), new Vector3(5, 0, 30), Quaternion.identity);
+            GameObject.Find("EnemyFactory").SendMessage("SendEnemyObj", enemy);
+            EngineLoop.Step();
+            Camera.main.transform.localEulerAngles = new Vector3(0, -30, 0); // aims again after the last shot's shakes
+            Shoot(1.75f, 5);
+        }
+        Assert.Equal(7, ArcherController.killEnemyCount);
+        Assert.Equal("70", Text("Coin"));
+    }
+
+    [Fact]
     public void HPZeroShowsDefeatOnce_SavesZeroWithoutVictory_NextRestartsFromDayOne()
     {
         Random.InitState(3);
