@@ -49,6 +49,7 @@ public class AssetBundle_Resource : MonoBehaviour
     //查找特定键的预制物
     public GameObject FindPrefabs(string key)
     {
+        find_obj = null;
         // Scans in insertion order, so with duplicate keys the earliest added prefab is returned.
         foreach (Resource_prefabs temp in gamePrefabs)
         {

@@ -184,6 +184,7 @@ public class StormOfArrowsTests : EngineTest
         var res = AssetBundle_Resource._instance;
         Assert.Equal(new[] { "WarriorPar", "KnightPar" }, res.gamePrefabs.Select(p => p.key));
         Assert.Equal("KnightPar", res.FindPrefabs("KnightPar").name);
+        Assert.Null(res.FindPrefabs("ArcherPar"));
         Assert.Null(GameObject.Find("AssetBundleManager"));
 
         GameObject.Find("back").GetComponent<Button>().onClick.Invoke();
