@@ -110,7 +110,8 @@ public class AssasinManager : MonoBehaviour
 
             int damage = int.Parse(strAry[1]);
             HP -= damage;
-            Dead();
+            if (HP <= 0)
+                Dead();
         }
     }
 }

@@ -1463,8 +1463,8 @@ public class EnemyFactory : MonoBehaviour {
 
 	void InitEnemy()
 	{
-		GameObject objClone = (GameObject)Instantiate(Resources.Load("aloncity/" + enemy), enemyIniPos[Random.Range(0,3)].position, enemyIniPos[Random.Range(0,3)].rotation);
 		Transform akkaTrans = enemyIniPos[Random.Range(0,3)];
+		GameObject objClone = (GameObject)Instantiate(Resources.Load("aloncity/" + enemy), akkaTrans.position, akkaTrans.rotation);
 		GameObject objFactory = GameObject.Find("EnemyFactory");
 		if (objFactory != null)
 			objFactory.SendMessage("SendEnemyObj", objClone);

@@ -83,8 +83,7 @@ public class LevelManager : MonoBehaviour
             // obj holds the TowerHP object found by name, so the scene search is not repeated.
             if (obj == null)
                 obj = GameObject.Find("TowerHP");
-            else
-                obj.GetComponent<Text>().text = ArcherController.towerHP + "%";
+            obj.GetComponent<Text>().text = ArcherController.towerHP + "%";
 
             // Setting finishLevel here lets the end-of-day check also fire once the enemies are
             // gone. LoadEndPage then saves an HP of 0, and because HP is not above zero it spawns
