@@ -97,7 +97,7 @@ public class ArsenalUI : Singleton<ArsenalUI>
         int tmpgrade=buynum*mbowinfo.bow_Grade;
         if(tmpgrade>Singleton<UIGradeCol>._instance.GetGoldNum())
         {
-            int tmpnum=Singleton<UIGradeCol>._instance.GetGoldNum()/mbowinfo.bow_Grade;
+            int tmpnum=Mathf.Max(Singleton<UIGradeCol>._instance.GetGoldNum()/mbowinfo.bow_Grade,1);
             minputfield.text=tmpnum.ToString();
             buynum=int.Parse(minputfield.text);
             tmpgrade=buynum*mbowinfo.bow_Grade;

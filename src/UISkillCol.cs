@@ -62,7 +62,7 @@ public class UISkillCol : Singleton<UISkillCol> {
         buynum = int.Parse(minputfield.text);
         int zouje = buynum * skillinfo.grade;
         if (UIGradeCol._instance.GetGoldNum() < zouje) {
-            buynum = UIGradeCol._instance.GetGoldNum() / skillinfo.grade;
+            buynum = Mathf.Max(UIGradeCol._instance.GetGoldNum() / skillinfo.grade, 1);
             minputfield.text = buynum.ToString();
         }
         buynum = int.Parse(minputfield.text);

@@ -337,6 +337,15 @@ public class DragonTests : EngineTest
         Assert.Equal("30", gold.gradeshow.text);
         Assert.True(arsenal.ArsenalUIshow.activeSelf);
         Assert.Equal(new[] { 3, 11, 30 }, new[] { 2001, 1006, 0 }.Select(UIMywarehouse._instance.TryIdNum));
+        // With less gold than one costs, a typed quantity settles on one in both shops.
+        arsenal.minputfield.onValueChanged.AddListener(s => arsenal.On_ValueChanged());
+        arrowItem.OnBtnClick(); arsenal.On_Btn_Buy();
+        arsenal.minputfield.text = "5";
+        Assert.Equal("花费60金币", arsenal.gradeshow.text);
+        skillShop.minputfield.onValueChanged.AddListener(s => skillShop.OnValueChanged());
+        skillItem.MouseDown(); skillShop.BuyBtnClickShow();
+        skillShop.minputfield.text = "2";
+        Assert.Equal("需要100金币", skillShop.maxgrod.text);
 
         // The battle's bag: the bow shop buys arrows with the bag's coins, and the bag picks the new ones.
         EngineLoop.Reset();
