@@ -84,6 +84,7 @@ public class AutoSwitch : MonoBehaviour {
 			{
 
 				gridgroup.enabled=false;
+				isshow=false;
 				
 				Sequence xtw=DOTween.Sequence();
 				

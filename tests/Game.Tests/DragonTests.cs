@@ -385,6 +385,23 @@ public class DragonTests : EngineTest
     }
 
     [Fact]
+    public void Bag_QSwitchesToTheNextArrows_TheSwitcherClosesOnce()
+    {
+        PlayerPrefs.SetString("BLP_ItemMessage", "0*1000,1001*10,1006*5,");
+        BuildBattle(100, Hatch(0, 0));
+        var sw = Add<AutoSwitch>("AutoSwitch", GameObject.Find("Canvas").transform);
+        sw.gradTrans = UI("bows", sw.transform, typeof(RectTransform)).transform;
+        sw.gridgroup = sw.gradTrans.gameObject.AddComponent<GridLayoutGroup>();
+        sw.imagePafbe = Prefab("bowImage", typeof(RectTransform), typeof(Image)); sw.showtime = 1;
+        Wake(sw);
+        for (int i = 0; i < 2; i++) { Input.SetKey(KeyCode.Q, true); EngineLoop.Step(); Input.SetKey(KeyCode.Q, false); EngineLoop.Run(0.2f); }
+        EngineLoop.Run(3f);
+        Assert.Equal(1006, PlayerColax._instance.m_bowid);
+        Assert.Contains("冰冻箭", BagCol._instance.textshow.text);
+        Assert.Equal(0, sw.gradTrans.childCount);
+    }
+
+    [Fact]
     public void D5_SkillsCastFromTheSlots_ArrowRainAndHealing()
     {
         PlayerPrefs.SetInt("Dragon_PropArrow", 2);
