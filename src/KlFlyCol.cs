@@ -196,7 +196,7 @@ public class KlFlyCol : MonoBehaviour
         KlStateCol();
         KlPhCdUpdateDec();
         DetectionHitBuff();
-        if (Vector3.Distance(transform.position, playertrans.position) >= 1000)
+        if (m_klKlstate != KlState.death && Vector3.Distance(transform.position, playertrans.position) >= 1000)
         {
             //你在战斗场景清理无效对象
             if ((SceneManager.GetActiveScene().name != "MenuScenes"))

@@ -282,6 +282,17 @@ public class DragonTests : EngineTest
     }
 
     [Fact]
+    public void Dragon_FarFromTheCastleIsClearedAndPaysOnce()
+    {
+        var nest = Hatch(1, 1, Dragon(60, 0));
+        nest.NesPoint[0].localPosition = new Vector3(0, 0, 1200);
+        BuildBattle(101, nest);
+        EngineLoop.Run(2f);
+        Assert.Equal(10, PlayerPrefs.GetInt("WalMarScore_dragon"));
+        Assert.Equal("1020", Digits(GrodeCol._instance));
+    }
+
+    [Fact]
     public void D3_HomeShopsBuySkillAndArrows_RepairHome_BagShopBuysBows()
     {
         new GameObject("Camera", typeof(Camera)) { tag = "MainCamera" };
