@@ -5,7 +5,7 @@ public class PoseidonSpr : MonoBehaviour {
     public void SetData(int _id) {
         skillinfo = SkillData._instance.GetSkillInfo(_id);
         if (skillinfo!=null) {
-            GameObject.FindGameObjectWithTag("Player").GetComponent<playerStates>().extraattack = skillinfo.hrunt;
+            GameObject.FindGameObjectWithTag("Player").GetComponent<playerStates>().extraattack += skillinfo.hrunt;
             Invoke("DelDestroy",skillinfo.continuetime);
         }
     }

@@ -446,6 +446,21 @@ public class DragonTests : EngineTest
     }
 
     [Fact]
+    public void Skills_SeaGodAddsToTheCastlesAttackBonus_AndTakesOnlyItsOwnBack()
+    {
+        PlayerPrefs.SetInt("Dragon_PropIce", 1);
+        Resources.Register("SkillPabe/Skill_Poseidon", Prefab("poseidon", typeof(PoseidonSpr)));
+        BuildBattle(100, Hatch(0, 0));
+        UIMywarehouse._instance.AddItemNum(2002, 1);
+        var states = PlayerColax._instance.GetComponent<playerStates>();
+        states.extraattack = 2;
+        GameObject.Find("Canvas/SkillUI/Image2").GetComponent<SkillItem>().On_BtnClick();
+        Assert.Equal(7, states.extraattack);
+        EngineLoop.Run(10.5f);
+        Assert.Equal(2, states.extraattack);
+    }
+
+    [Fact]
     public void D6_BossDeathShowsVictoryRewardAndNextLevel()
     {
         PlayerPrefs.SetString("levlev", "100*1,101*1,102*1,103*1,104*0,105*0,");
