@@ -83,7 +83,7 @@ public class NeskKongLong : MonoBehaviour {
                 kl.GetComponent<StatuesMonster>().myMather = this;
             }
             kl.transform.localPosition = NesPoint[NesPoint_i++].position;
-            if (NesPoint_i>=NesPoint.Length-1) {
+            if (NesPoint_i>=NesPoint.Length) {
                 NesPoint_i = 0;
             }
             KlbbLists.Add(kl);
@@ -129,6 +129,7 @@ public class NeskKongLong : MonoBehaviour {
         if (alreadyDragon>=nesDragonMax && Remnum==0) {
             if (bosscreatcallback!=null) {
                 bosscreatcallback();
+                bosscreatcallback = null;
             }
             if (thelastoneDragon!=null) {
                 GameObject tmthelastone =  Instantiate(thelastoneDragon);
