@@ -38,6 +38,7 @@ public class CountdownUI : Singleton<CountdownUI> {
     {
         Isopen = true;
         endtime = _endltime;
+        timer = 0;
         timeshow.gameObject.SetActive(true);
     }
 }
