@@ -15,6 +15,7 @@ public class UIPetrifyFadeShow : Singleton<UIPetrifyFadeShow> {
     public Image mScratch;
 
     public void OpenFadeLoop(TweenCallback _callback, float _num) {
+        mimage.gameObject.SetActive(true);
         mScratch.gameObject.SetActive(true);
         mScratch.color = new Color(1, 1, 1, 1);
         // DOKill stops an earlier fade, so a repeated call restarts from full opacity.
