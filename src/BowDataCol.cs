@@ -20,11 +20,12 @@ public class BowDataCol : MonoBehaviour {
     //初始化箭的信息
     void InitBowData()
     {
-        // Every line is parsed, blank ones included, so each line must hold at least 21
+        // Blank lines are skipped; every other line must hold at least 21
         // comma-separated fields in the order read below.
         string[] lines = m_Asstext.text.Split('\n');
         foreach (string line in lines)
         {
+            if (line == string.Empty) continue;
             Bow_player data = new Bow_player();
             string[] dataOne = line.Split(',');
             data.m_id = int.Parse(dataOne[0]);

@@ -60,6 +60,7 @@ public class MapDataCol : Singleton<MapDataCol>
         string[] mapList = mText.text.Split('\n');
         foreach(string liststr in mapList)
         {
+            if (liststr == string.Empty) continue;
             string[] m = liststr.Split(',');
             MapStruct mapstrr = new MapStruct();
             mapstrr.mapid = int.Parse(m[0]);
