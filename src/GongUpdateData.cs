@@ -93,7 +93,7 @@ public class GongUpdateData : MonoBehaviour
     private void Update()
     {
         Debug.Log(gX.localPosition);
-        if (Input.GetKeyDown(KeyCode.A))
+        if (Input.GetKey(KeyCode.A))
         {
             tester += Time.deltaTime;
             UpdatGongData(tester, test);
