@@ -23,6 +23,7 @@ public class ArsenalUI : Singleton<ArsenalUI>
     {
         if(!isrun)
         {
+            isrun=true;
             if(!isshow)
             {
                 ArsenalUIshow.SetActive(true);

@@ -47,6 +47,7 @@ public class DragonspectrumUI : Singleton<DragonspectrumUI>
     {
         if (!isrun)
         {
+            isrun = true;
             if (!isshow)
             {
                 DragonspectrumUIshow.SetActive(true);

@@ -105,6 +105,7 @@ public class LelevUI : Singleton<LelevUI>
     {
         if (!isrun)
         {
+            isrun = true;
             if (!isshow)
             {
                 levlevUIshow.SetActive(true);

@@ -21,6 +21,7 @@ public class SetingUI : Singleton<SetingUI> {
     /// </summary>
     public void TranState() {
         if (isrun == false) {
+            isrun = true;
             if (isshow == false) {
                 SetingUIshow.SetActive(true);
                 SetingUIshow.transform.DOMove(Singleton<MeunBar>._instance.downpoint.position, 0.3f).OnComplete(() => {

@@ -15,6 +15,7 @@ public class UIHomeland : Singleton<UIHomeland>
     {
         if (!isrun)
         {
+            isrun = true;
             if (!isshow)
             {
                 HomelandUIshow.SetActive(true);

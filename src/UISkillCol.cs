@@ -16,6 +16,7 @@ public class UISkillCol : Singleton<UISkillCol> {
     public Text Thecurrentholdshow;
     public void TranState() {
         if (isrun == false) {
+            isrun = true;
             if (isshow == false) {
                 ArsenalUIshow.SetActive(true);
                 ArsenalUIshow.transform.DOMove(Singleton<MeunBar>._instance.downpoint.position, 0.3f).OnComplete(() => {
