@@ -66,7 +66,10 @@ public class Levl3Anger : MonoBehaviour
             }
         }
 
-        BeHint(attack);
+        if (attack > 0)
+        {
+            BeHint(attack);
+        }
     }
 
 
