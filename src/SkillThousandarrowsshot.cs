@@ -31,8 +31,9 @@ public class SkillThousandarrowsshot : MonoBehaviour
             {
                 GameObject bowpab = Instantiate(bowPafbe);
                 bowpab.GetComponent<BowMov>().SetData(attack, bowlists[Random.Range(0, bowlists.Length)]);
-                bowpab.transform.position = shoottrans[Random.Range(0, shoottrans.Length)].position;
-                bowpab.transform.eulerAngles = shoottrans[Random.Range(0, shoottrans.Length)].eulerAngles;
+                Transform shoottran = shoottrans[Random.Range(0, shoottrans.Length)];
+                bowpab.transform.position = shoottran.position;
+                bowpab.transform.eulerAngles = shoottran.eulerAngles;
                 addtimer += timer;
                 timer = 0;
                 if (addtimer >= timeofduration)
