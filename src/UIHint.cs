@@ -38,7 +38,7 @@ public class UIHint : Singleton<UIHint>{
     /// </summary>
     void Continue(NeskKongLong.CallBack _callback = null) {
         Loncscance.DOScale(0f, .5f).OnComplete(delegate {
-            Loncscance.gameObject.SetActive(true);
+            Loncscance.gameObject.SetActive(false);
             if (_callback != null) {
                 // isShow is reset only when a callback is given, so after OnBtnContinue the next
                 // OpenScenen takes the shrink-then-reopen branch.
