@@ -65,7 +65,7 @@ public class BowMov : MonoBehaviour {
          GameObject temp = Resources.Load<GameObject>("Effect/" + Bowattribute.EndefecctName);
         if (temp != null)
         {
-            StartEffect.SetActive(false);
+            if (StartEffect != null) StartEffect.SetActive(false);
             EndlEffect = Instantiate(temp);
             EndlEffect.transform.SetParent(this.transform);
             EndlEffect.transform.localEulerAngles = Vector3.zero;
