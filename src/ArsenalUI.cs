@@ -23,6 +23,7 @@ public class ArsenalUI : Singleton<ArsenalUI>
     {
         if(!isrun)
         {
+            isrun=true;
             if(!isshow)
             {
                 ArsenalUIshow.SetActive(true);
@@ -97,7 +98,7 @@ public class ArsenalUI : Singleton<ArsenalUI>
         int tmpgrade=buynum*mbowinfo.bow_Grade;
         if(tmpgrade>Singleton<UIGradeCol>._instance.GetGoldNum())
         {
-            int tmpnum=Singleton<UIGradeCol>._instance.GetGoldNum()/mbowinfo.bow_Grade;
+            int tmpnum=Mathf.Max(Singleton<UIGradeCol>._instance.GetGoldNum()/mbowinfo.bow_Grade,1);
             minputfield.text=tmpnum.ToString();
             buynum=int.Parse(minputfield.text);
             tmpgrade=buynum*mbowinfo.bow_Grade;

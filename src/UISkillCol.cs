@@ -16,6 +16,7 @@ public class UISkillCol : Singleton<UISkillCol> {
     public Text Thecurrentholdshow;
     public void TranState() {
         if (isrun == false) {
+            isrun = true;
             if (isshow == false) {
                 ArsenalUIshow.SetActive(true);
                 ArsenalUIshow.transform.DOMove(Singleton<MeunBar>._instance.downpoint.position, 0.3f).OnComplete(() => {
@@ -62,7 +63,7 @@ public class UISkillCol : Singleton<UISkillCol> {
         buynum = int.Parse(minputfield.text);
         int zouje = buynum * skillinfo.grade;
         if (UIGradeCol._instance.GetGoldNum() < zouje) {
-            buynum = UIGradeCol._instance.GetGoldNum() / skillinfo.grade;
+            buynum = Mathf.Max(UIGradeCol._instance.GetGoldNum() / skillinfo.grade, 1);
             minputfield.text = buynum.ToString();
         }
         buynum = int.Parse(minputfield.text);

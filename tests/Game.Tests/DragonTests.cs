@@ -282,6 +282,17 @@ public class DragonTests : EngineTest
     }
 
     [Fact]
+    public void Dragon_FarFromTheCastleIsClearedAndPaysOnce()
+    {
+        var nest = Hatch(1, 1, Dragon(60, 0));
+        nest.NesPoint[0].localPosition = new Vector3(0, 0, 1200);
+        BuildBattle(101, nest);
+        EngineLoop.Run(2f);
+        Assert.Equal(10, PlayerPrefs.GetInt("WalMarScore_dragon"));
+        Assert.Equal("1020", Digits(GrodeCol._instance));
+    }
+
+    [Fact]
     public void D3_HomeShopsBuySkillAndArrows_RepairHome_BagShopBuysBows()
     {
         new GameObject("Camera", typeof(Camera)) { tag = "MainCamera" };
@@ -337,6 +348,15 @@ public class DragonTests : EngineTest
         Assert.Equal("30", gold.gradeshow.text);
         Assert.True(arsenal.ArsenalUIshow.activeSelf);
         Assert.Equal(new[] { 3, 11, 30 }, new[] { 2001, 1006, 0 }.Select(UIMywarehouse._instance.TryIdNum));
+        // With less gold than one costs, a typed quantity settles on one in both shops.
+        arsenal.minputfield.onValueChanged.AddListener(s => arsenal.On_ValueChanged());
+        arrowItem.OnBtnClick(); arsenal.On_Btn_Buy();
+        arsenal.minputfield.text = "5";
+        Assert.Equal("花费60金币", arsenal.gradeshow.text);
+        skillShop.minputfield.onValueChanged.AddListener(s => skillShop.OnValueChanged());
+        skillItem.MouseDown(); skillShop.BuyBtnClickShow();
+        skillShop.minputfield.text = "2";
+        Assert.Equal("需要100金币", skillShop.maxgrod.text);
 
         // The battle's bag: the bow shop buys arrows with the bag's coins, and the bag picks the new ones.
         EngineLoop.Reset();
@@ -376,6 +396,23 @@ public class DragonTests : EngineTest
     }
 
     [Fact]
+    public void Bag_QSwitchesToTheNextArrows_TheSwitcherClosesOnce()
+    {
+        PlayerPrefs.SetString("BLP_ItemMessage", "0*1000,1001*10,1006*5,");
+        BuildBattle(100, Hatch(0, 0));
+        var sw = Add<AutoSwitch>("AutoSwitch", GameObject.Find("Canvas").transform);
+        sw.gradTrans = UI("bows", sw.transform, typeof(RectTransform)).transform;
+        sw.gridgroup = sw.gradTrans.gameObject.AddComponent<GridLayoutGroup>();
+        sw.imagePafbe = Prefab("bowImage", typeof(RectTransform), typeof(Image)); sw.showtime = 1;
+        Wake(sw);
+        for (int i = 0; i < 2; i++) { Input.SetKey(KeyCode.Q, true); EngineLoop.Step(); Input.SetKey(KeyCode.Q, false); EngineLoop.Run(0.2f); }
+        EngineLoop.Run(3f);
+        Assert.Equal(1006, PlayerColax._instance.m_bowid);
+        Assert.Contains("冰冻箭", BagCol._instance.textshow.text);
+        Assert.Equal(0, sw.gradTrans.childCount);
+    }
+
+    [Fact]
     public void D5_SkillsCastFromTheSlots_ArrowRainAndHealing()
     {
         PlayerPrefs.SetInt("Dragon_PropArrow", 2);
@@ -406,6 +443,21 @@ public class DragonTests : EngineTest
         EngineLoop.Run(3.5f);
         Assert.Equal("650/1000", HeroHp().text);
         Assert.Equal(0, PlayerPrefs.GetInt("Dragon_PropHp"));
+    }
+
+    [Fact]
+    public void Skills_SeaGodAddsToTheCastlesAttackBonus_AndTakesOnlyItsOwnBack()
+    {
+        PlayerPrefs.SetInt("Dragon_PropIce", 1);
+        Resources.Register("SkillPabe/Skill_Poseidon", Prefab("poseidon", typeof(PoseidonSpr)));
+        BuildBattle(100, Hatch(0, 0));
+        UIMywarehouse._instance.AddItemNum(2002, 1);
+        var states = PlayerColax._instance.GetComponent<playerStates>();
+        states.extraattack = 2;
+        GameObject.Find("Canvas/SkillUI/Image2").GetComponent<SkillItem>().On_BtnClick();
+        Assert.Equal(7, states.extraattack);
+        EngineLoop.Run(10.5f);
+        Assert.Equal(2, states.extraattack);
     }
 
     [Fact]
