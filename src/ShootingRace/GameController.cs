@@ -173,7 +173,7 @@ namespace ShootingRace
 
         void Update()
         {
-            if (Input.GetKey(KeyCode.A))
+            if (Application.isEditor && Input.GetKey(KeyCode.A))
             {
                 PlayerPrefs.DeleteAll();
             }
