@@ -165,7 +165,7 @@ namespace ShootingRace
 
 
             //新关卡解锁
-            if (singleUnlockStar <= starsForCurLevel.Value)
+            if (singleUnlockStar <= starsForCurLevel.Value && !PlayerPrefs.HasKey("ShootingRace_" + (curSceneData.sceneId + 1).ToString()))
             {
                 PlayerPrefs.SetInt("ShootingRace_" + (curSceneData.sceneId + 1).ToString(), 0);//解锁
             }
