@@ -29,6 +29,7 @@ namespace ShootingRace
         void Restart()
         {
             isFrozen = false;
+            isDrawing = false;
             result = new Result();
             arrowNum = GameController.Instance.GetTurnArrowNum();
             panel.Restart(GameController.Instance.GetLevelId());

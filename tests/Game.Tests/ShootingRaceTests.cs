@@ -159,6 +159,36 @@ public class ShootingRaceTests : EngineTest
     }
 
     [Fact]
+    public void ReplayAfterLeavingMidDraw_DrawsAtOnce_SavedProgressKept()
+    {
+        PlayerPrefs.SetInt("ShootingRace_0", 3);
+        PlayerPrefs.SetInt("ShootingRace_1", 2);
+        Build();
+        ui.modePanel.singleBtn.onClick.Invoke();
+        EngineLoop.Run(1f);
+        Get<Button>(Level(0), "button").onClick.Invoke();
+        EngineLoop.Run(2f);
+        var panel = Get<SingleGamePanel>(ui.singleGamePanel, "panel");
+        range.SendMessage("PullDown");
+        EngineLoop.Step();
+        Get<Button>(panel, "exitBtn").onClick.Invoke();
+        range.SendMessage("PullUp");
+        EngineLoop.Run(2f);
+        Get<Button>(Level(0), "button").onClick.Invoke();
+        EngineLoop.Run(2f);
+        Bow();
+        Assert.Equal("x1", Get<Text>(panel, "arrowText").text);
+        EngineLoop.Run(5f);
+        Bow();
+        EngineLoop.Run(5f);
+        Assert.True(ui.singleGamePanel.scoreWindow.gameObject.activeSelf);
+        Assert.Equal(2, PlayerPrefs.GetInt("ShootingRace_1"));
+        Input.SetKey(KeyCode.A, true);
+        EngineLoop.Step();
+        Assert.Equal(3, PlayerPrefs.GetInt("ShootingRace_0"));
+    }
+
+    [Fact]
     public void S3_CoinsRefillOnTime_TicketSpent_TooFewCoinsStay()
     {
         PlayerPrefs.SetInt("ShootingRace_Coin", 100);
