@@ -107,6 +107,7 @@ namespace ShootingRace
             }
             curCoin = curCoin - cost;
             SaveCoinNum(curCoin);
+            coinText.text = curCoin.ToString();
             return true;
         }
         public int Add(int add)

@@ -205,6 +205,7 @@ public class ShootingRaceTests : EngineTest
         Assert.False(get.interactable);
         var choose = Get<Button>(Get<Transform>(ui.multipleModePanel, "modeRoot").GetChild(0).GetComponent<ModeObject>(), "chooseBtn");
         choose.onClick.Invoke();
+        Assert.Equal("400", Get<Text>(Coin, "coinText").text);
         EngineLoop.Run(1f);
         Assert.Equal(400, PlayerPrefs.GetInt("ShootingRace_Coin"));
         Assert.True(ui.matchPanel.gameObject.activeSelf);
