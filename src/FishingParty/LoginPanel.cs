@@ -87,7 +87,7 @@ namespace FishingParty
         {
             //登录失败,继续登录
             Debug.LogWarning("GSM| Error Authenticating User \n" + response.Errors.JSON);
-            Login();
+            Invoke("Login", 1f);
         }
 
         void OnRegistrationSuccess(RegistrationResponse response)

@@ -109,7 +109,7 @@ namespace ShootingRace
             //登录失败
             print("登录失败");
             Debug.LogWarning("GSM| Error Authenticating User \n" + response.Errors.JSON);
-            Login();
+            Invoke("Login", 1f);
             //继续登录
         }
 

@@ -283,6 +283,21 @@ public class ShootingRaceTests : EngineTest
     }
 
     [Fact]
+    public void LoginFailingWhileTheServerIsDown_RetriedAtAPace_SignsInOnceItIsBack()
+    {
+        GSStandIn.online = false;
+        Build();
+        GSStandIn.online = true;
+        EngineLoop.Step();
+        GSStandIn.online = false;
+        EngineLoop.Run(2f);
+        Assert.InRange(log.Count(l => l.Contains("Error Authenticating")), 1, 3);
+        GSStandIn.online = true;
+        EngineLoop.Run(2f);
+        Assert.True(ui.loginPanel.loginSuccess);
+    }
+
+    [Fact]
     public void MissedLevelKeepsTheBestStars_NextStaysLocked_Lost()
     {
         PlayerPrefs.SetInt("ShootingRace_1", 1);
