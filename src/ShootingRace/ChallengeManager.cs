@@ -110,8 +110,8 @@ namespace ShootingRace
                 {
                     currentChallengeId = response.ScriptData.GetString("challengeId");
                     Debug.Log("(create challengeId):" + currentChallengeId);
-                    callBack(response);
                 }
+                callBack(response);
             });
         }
 
@@ -156,8 +156,8 @@ namespace ShootingRace
                         Debug.Log("(join challengeId):" + messagecode);
                         currentChallengeId = messagecode;
                     }
-                    callBack(response);
                 }
+                callBack(response);
             });
         }
 
@@ -178,8 +178,8 @@ namespace ShootingRace
                             Debug.Log("(join challengeId):" + str);
                             currentChallengeId = str;
                         }
-                        callBack(response);
                     }
+                    callBack(response);
                 });
             }
         }

@@ -154,6 +154,11 @@ namespace ShootingRace
 
         private void OnCreateChallenge(LogEventResponse response)
         {
+            if (response.ScriptData == null)
+            {
+                Debug.Log("OnCreateChallenge ScriptData = null");
+                return;
+            }
             string challengeId = response.ScriptData.GetString("challengeId");
             string deviceId = SystemInfo.deviceUniqueIdentifier;
             string deviceName = SystemInfo.deviceUniqueIdentifier;
@@ -162,7 +167,7 @@ namespace ShootingRace
 
         private void OnJoinChallenge(LogEventResponse response)
         {
-            string challengeId = response.ScriptData.GetString("challengeId");
+            string challengeId = response.ScriptData != null ? response.ScriptData.GetString("challengeId") : string.Empty;
             if (challengeId == string.Empty || challengeId == "RUNNING" || challengeId == "COMPLETE" || challengeId == "WITHDRAWN" || response.Errors != null)
             {
                 FindChallenge();

@@ -252,6 +252,24 @@ public class ShootingRaceTests : EngineTest
     }
 
     [Fact]
+    public void JoinFailing_MatchSearchesAgain_AndJoinsTheWaitingRival()
+    {
+        Build();
+        GSStandIn.online = false;
+        ChooseMatch();
+        GSStandIn.online = true;
+        string rival = GSStandIn.RegisterPlayer("Rival");
+        GSStandIn.LogEventAs(rival, "CreateChallenge", "category", ui.multipleModePanel.GetChosenId().ToString());
+        EngineLoop.Step();
+        GSStandIn.online = false;
+        EngineLoop.Step();
+        GSStandIn.online = true;
+        EngineLoop.Run(3f);
+        Assert.NotEqual("", ChallengeManager.currentChallengeId);
+        Assert.True(ui.multipleGamePanel.gameObject.activeSelf);
+    }
+
+    [Fact]
     public void S5_OfflineRobotMatch_PlayedToItsResult()
     {
         Build();
