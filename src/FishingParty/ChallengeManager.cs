@@ -129,8 +129,8 @@ namespace FishingParty
                 {
                     currentChallengeId = response.ScriptData.GetString("challengeId");
                     Debug.Log("(create challengeId):" + currentChallengeId);
-                    callBack(response);
                 }
+                callBack(response);
             });
         }
 
@@ -186,8 +186,8 @@ namespace FishingParty
                            Debug.Log("(join challengeId):" + retCId);
                            currentChallengeId = retCId;
                        }
-                       callBack(response);
                    }
+                   callBack(response);
                });
         }
 
@@ -218,8 +218,8 @@ namespace FishingParty
                             Debug.Log("(join challengeId):" + retCId);
                             currentChallengeId = retCId;
                         }
-                        callBack(response);
                     }
+                    callBack(response);
                 });
             }
         }

@@ -94,7 +94,10 @@ namespace FishingParty
         public void UpdateReadyList(string who, bool isReady)
         {
             Debug.Log("UpdateReadyList " + who);
-            playerList[who].SetReady(isReady);
+            if (playerList.ContainsKey(who))
+            {
+                playerList[who].SetReady(isReady);
+            }
         }
 
         public void ShowLoading(bool toShow)

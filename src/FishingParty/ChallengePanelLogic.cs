@@ -154,6 +154,7 @@ namespace FishingParty
         {
             if (response.ScriptData == null)
             {
+                FindChallenge();
                 return;
             }
             string challengeId = response.ScriptData.GetString("challengeId");

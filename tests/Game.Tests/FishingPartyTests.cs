@@ -210,6 +210,28 @@ public class FishingPartyTests : EngineTest
     }
 
     [Fact]
+    public void JoinFailing_LobbySearchesAgain_WaitingPlayersEarlyReadyTaken()
+    {
+        string p1 = GSStandIn.RegisterPlayer("P1");
+        string id = GSStandIn.LogEventAs(p1, "CreateChallenge").GetGSData("scriptData").GetString("challengeId");
+        EngineLoop.Run(0.5f);
+        GSStandIn.online = false;
+        startBtn.onClick.Invoke();
+        EngineLoop.Run(2.5f);
+        GSStandIn.online = true;
+        EngineLoop.Step(); // the lobby looks for a challenge and finds P1's
+        GSStandIn.online = false;
+        EngineLoop.Step(); // the join fails
+        GSStandIn.online = true;
+        EngineLoop.Step(); // the lobby looks again
+        EngineLoop.Step(); // and joins; P1's ready comes before the player list
+        GSStandIn.LogEventAs(p1, "ReadyChallenge", "isReady", 1, "currentChallengeId", id);
+        EngineLoop.Run(0.5f);
+        Assert.Equal("join  " + id, joinText.text);
+        Assert.Equal(2, playerRoot.childCount);
+    }
+
+    [Fact]
     public void F2_Match_NetCatchesFishPaysScoresRanksAndEnds()
     {
         ToMatch();
