@@ -87,6 +87,7 @@ namespace FishingParty
         {
             isReady = false;
             recievedStart = false;
+            initScene = false;
 
             panel.Restart();
             FishingPartyGameModel.Instance.Restart();
