@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using GameSparks.Api.Messages;
 using GameSparks.Api.Requests;
 using GameSparks.Api.Responses;
@@ -120,8 +121,8 @@ namespace FishingParty
         {
             new LogEventRequest()
                 .SetEventKey("CreateChallenge")
-                .SetEventAttribute("latitude", Input.location.lastData.latitude.ToString())
-                .SetEventAttribute("longitude", Input.location.lastData.longitude.ToString())
+                .SetEventAttribute("latitude", Input.location.lastData.latitude.ToString(CultureInfo.InvariantCulture))
+                .SetEventAttribute("longitude", Input.location.lastData.longitude.ToString(CultureInfo.InvariantCulture))
 
                 .Send((response) =>
             {
@@ -153,8 +154,8 @@ namespace FishingParty
         {
             new LogEventRequest()
                .SetEventKey("FindNearChallenge")
-               .SetEventAttribute("latitude", Input.location.lastData.latitude.ToString())
-               .SetEventAttribute("longitude", Input.location.lastData.longitude.ToString())
+               .SetEventAttribute("latitude", Input.location.lastData.latitude.ToString(CultureInfo.InvariantCulture))
+               .SetEventAttribute("longitude", Input.location.lastData.longitude.ToString(CultureInfo.InvariantCulture))
                .Send((response) =>
                {
                    callBack(response);

@@ -105,7 +105,7 @@ namespace ShootingRace
 
         public void CreateChallengeEvent(string modeId, Action<GameSparks.Api.Responses.LogEventResponse> callBack)
         {
-            new GameSparks.Api.Requests.LogEventRequest().SetEventKey("CreateChallenge").SetEventAttribute("latitude", Input.location.lastData.latitude.ToString()).SetEventAttribute("longitude", Input.location.lastData.longitude.ToString()).SetEventAttribute("category", modeId).Send(delegate (GameSparks.Api.Responses.LogEventResponse response) {
+            new GameSparks.Api.Requests.LogEventRequest().SetEventKey("CreateChallenge").SetEventAttribute("latitude", Input.location.lastData.latitude.ToString(System.Globalization.CultureInfo.InvariantCulture)).SetEventAttribute("longitude", Input.location.lastData.longitude.ToString(System.Globalization.CultureInfo.InvariantCulture)).SetEventAttribute("category", modeId).Send(delegate (GameSparks.Api.Responses.LogEventResponse response) {
                 if (response.ScriptData != null)
                 {
                     currentChallengeId = response.ScriptData.GetString("challengeId");
@@ -129,7 +129,7 @@ namespace ShootingRace
 
         public void FindNearChallenge(string modeId, Action<GameSparks.Api.Responses.LogEventResponse> callBack)
         {
-            new GameSparks.Api.Requests.LogEventRequest().SetEventKey("FindNearChallenge").SetEventAttribute("latitude", Input.location.lastData.latitude.ToString()).SetEventAttribute("longitude", Input.location.lastData.longitude.ToString()).SetEventAttribute("category", modeId).Send(delegate (GameSparks.Api.Responses.LogEventResponse response) {
+            new GameSparks.Api.Requests.LogEventRequest().SetEventKey("FindNearChallenge").SetEventAttribute("latitude", Input.location.lastData.latitude.ToString(System.Globalization.CultureInfo.InvariantCulture)).SetEventAttribute("longitude", Input.location.lastData.longitude.ToString(System.Globalization.CultureInfo.InvariantCulture)).SetEventAttribute("category", modeId).Send(delegate (GameSparks.Api.Responses.LogEventResponse response) {
                 callBack(response);
             });
         }

@@ -1,6 +1,7 @@
 // Base of every test: a fresh engine and empty PlayerPrefs; tests run one at a time (the engine is static).
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -40,6 +41,14 @@ public abstract class EngineTest : IDisposable
 
     /// <summary>Names a method of the first commit's own code that throws in this test and is left alone.</summary>
     protected void KnownThrow(string method) { knownThrows.Add(method); }
+
+    /// <summary>Runs the rest of the test under a locale that writes decimals with a comma (de-DE).</summary>
+    protected void CommaDecimals()
+    {
+        var culture = CultureInfo.CurrentCulture;
+        disposeActions.Add(() => CultureInfo.CurrentCulture = culture);
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+    }
 
     /// <summary>Builds the launcher's scenes as they load.</summary>
     protected void MenuOnLoad()

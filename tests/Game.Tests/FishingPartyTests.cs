@@ -232,6 +232,19 @@ public class FishingPartyTests : EngineTest
     }
 
     [Fact]
+    public void CommaDecimalLocale_ANearbyPlayerFindsMyChallenge()
+    {
+        CommaDecimals();
+        Input.location.lastData = new LocationInfo { latitude = 50.5f, longitude = 8.5f };
+        EngineLoop.Run(0.5f);
+        startBtn.onClick.Invoke();
+        EngineLoop.Run(2.5f);
+        GSStandIn.LogEventAs(GSStandIn.RegisterPlayer("Far"), "CreateChallenge", "latitude", 10, "longitude", 10);
+        var found = GSStandIn.LogEventAs(GSStandIn.RegisterPlayer("Near"), "FindNearChallenge", "latitude", 50.5, "longitude", 8.5);
+        Assert.Equal(ChallengeManager.currentChallengeId, found.GetGSData("scriptData").GetString("nearChallenge"));
+    }
+
+    [Fact]
     public void F2_Match_NetCatchesFishPaysScoresRanksAndEnds()
     {
         ToMatch();

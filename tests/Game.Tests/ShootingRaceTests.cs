@@ -270,6 +270,19 @@ public class ShootingRaceTests : EngineTest
     }
 
     [Fact]
+    public void CommaDecimalLocale_ANearbyPlayerFindsMyChallenge()
+    {
+        CommaDecimals();
+        Input.location.lastData = new LocationInfo { latitude = 50.5f, longitude = 8.5f };
+        Build();
+        ChooseMatch();
+        string cid = ChallengeManager.currentChallengeId, mode = ui.multipleModePanel.GetChosenId().ToString();
+        GSStandIn.LogEventAs(GSStandIn.RegisterPlayer("Far"), "CreateChallenge", "latitude", 10, "longitude", 10, "category", mode);
+        var found = GSStandIn.LogEventAs(GSStandIn.RegisterPlayer("Near"), "FindNearChallenge", "latitude", 50.5, "longitude", 8.5, "category", mode);
+        Assert.Equal(cid, found.GetGSData("scriptData").GetString("nearChallenge"));
+    }
+
+    [Fact]
     public void S5_OfflineRobotMatch_PlayedToItsResult()
     {
         Build();
