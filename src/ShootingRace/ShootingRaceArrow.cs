@@ -72,7 +72,7 @@ namespace ShootingRace
 
         public bool IsMoving()
         {
-            if (rigid.velocity == Vector3.zero)
+            if (rigid.velocity != Vector3.zero)
             {
                 return true;
             }
