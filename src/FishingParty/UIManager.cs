@@ -21,7 +21,7 @@ namespace FishingParty
             {
                 if (instance == null)
                 {
-                    instance = new UIManager();
+                    instance = FindObjectOfType<UIManager>();
                 }
                 return instance;
             }

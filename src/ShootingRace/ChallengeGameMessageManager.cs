@@ -65,6 +65,7 @@ namespace ShootingRace
                             if (message.Challenge.ScriptData.GetGSData("turns") == null)
                             {
                                 Debug.LogError("scriptData turns== null");
+                                break;
                             }
                             string turns = message.Challenge.ScriptData.GetGSData("turns").JSON;
                             this.handler.TellScore(ShootingRaceJsonHelper.JsonToPlayerRank(turns));
@@ -74,6 +75,7 @@ namespace ShootingRace
                             if (message.Challenge.ScriptData.GetGSData("turns") == null)
                             {
                                 Debug.LogError("scriptData turns== null");
+                                break;
                             }
                             string turns2 = message.Challenge.ScriptData.GetGSData("turns").JSON;
                             this.handler.GameEnd(ShootingRaceJsonHelper.JsonToPlayerRank(turns2));

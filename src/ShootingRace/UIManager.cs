@@ -16,7 +16,7 @@ namespace ShootingRace
             {
                 if (instance == null)
                 {
-                    instance = new UIManager();
+                    instance = FindObjectOfType<UIManager>();
                 }
                 return instance;
             }
