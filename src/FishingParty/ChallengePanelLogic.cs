@@ -87,6 +87,7 @@ namespace FishingParty
         {
             isReady = false;
             recievedStart = false;
+            initScene = false;
 
             panel.Restart();
             FishingPartyGameModel.Instance.Restart();
@@ -154,6 +155,7 @@ namespace FishingParty
         {
             if (response.ScriptData == null)
             {
+                FindChallenge();
                 return;
             }
             string challengeId = response.ScriptData.GetString("challengeId");

@@ -105,13 +105,13 @@ namespace ShootingRace
 
         public void CreateChallengeEvent(string modeId, Action<GameSparks.Api.Responses.LogEventResponse> callBack)
         {
-            new GameSparks.Api.Requests.LogEventRequest().SetEventKey("CreateChallenge").SetEventAttribute("latitude", Input.location.lastData.latitude.ToString()).SetEventAttribute("longitude", Input.location.lastData.longitude.ToString()).SetEventAttribute("category", modeId).Send(delegate (GameSparks.Api.Responses.LogEventResponse response) {
+            new GameSparks.Api.Requests.LogEventRequest().SetEventKey("CreateChallenge").SetEventAttribute("latitude", Input.location.lastData.latitude.ToString(System.Globalization.CultureInfo.InvariantCulture)).SetEventAttribute("longitude", Input.location.lastData.longitude.ToString(System.Globalization.CultureInfo.InvariantCulture)).SetEventAttribute("category", modeId).Send(delegate (GameSparks.Api.Responses.LogEventResponse response) {
                 if (response.ScriptData != null)
                 {
                     currentChallengeId = response.ScriptData.GetString("challengeId");
                     Debug.Log("(create challengeId):" + currentChallengeId);
-                    callBack(response);
                 }
+                callBack(response);
             });
         }
 
@@ -129,7 +129,7 @@ namespace ShootingRace
 
         public void FindNearChallenge(string modeId, Action<GameSparks.Api.Responses.LogEventResponse> callBack)
         {
-            new GameSparks.Api.Requests.LogEventRequest().SetEventKey("FindNearChallenge").SetEventAttribute("latitude", Input.location.lastData.latitude.ToString()).SetEventAttribute("longitude", Input.location.lastData.longitude.ToString()).SetEventAttribute("category", modeId).Send(delegate (GameSparks.Api.Responses.LogEventResponse response) {
+            new GameSparks.Api.Requests.LogEventRequest().SetEventKey("FindNearChallenge").SetEventAttribute("latitude", Input.location.lastData.latitude.ToString(System.Globalization.CultureInfo.InvariantCulture)).SetEventAttribute("longitude", Input.location.lastData.longitude.ToString(System.Globalization.CultureInfo.InvariantCulture)).SetEventAttribute("category", modeId).Send(delegate (GameSparks.Api.Responses.LogEventResponse response) {
                 callBack(response);
             });
         }
@@ -156,8 +156,8 @@ namespace ShootingRace
                         Debug.Log("(join challengeId):" + messagecode);
                         currentChallengeId = messagecode;
                     }
-                    callBack(response);
                 }
+                callBack(response);
             });
         }
 
@@ -178,8 +178,8 @@ namespace ShootingRace
                             Debug.Log("(join challengeId):" + str);
                             currentChallengeId = str;
                         }
-                        callBack(response);
                     }
+                    callBack(response);
                 });
             }
         }

@@ -159,6 +159,36 @@ public class ShootingRaceTests : EngineTest
     }
 
     [Fact]
+    public void ReplayAfterLeavingMidDraw_DrawsAtOnce_SavedProgressKept()
+    {
+        PlayerPrefs.SetInt("ShootingRace_0", 3);
+        PlayerPrefs.SetInt("ShootingRace_1", 2);
+        Build();
+        ui.modePanel.singleBtn.onClick.Invoke();
+        EngineLoop.Run(1f);
+        Get<Button>(Level(0), "button").onClick.Invoke();
+        EngineLoop.Run(2f);
+        var panel = Get<SingleGamePanel>(ui.singleGamePanel, "panel");
+        range.SendMessage("PullDown");
+        EngineLoop.Step();
+        Get<Button>(panel, "exitBtn").onClick.Invoke();
+        range.SendMessage("PullUp");
+        EngineLoop.Run(2f);
+        Get<Button>(Level(0), "button").onClick.Invoke();
+        EngineLoop.Run(2f);
+        Bow();
+        Assert.Equal("x1", Get<Text>(panel, "arrowText").text);
+        EngineLoop.Run(5f);
+        Bow();
+        EngineLoop.Run(5f);
+        Assert.True(ui.singleGamePanel.scoreWindow.gameObject.activeSelf);
+        Assert.Equal(2, PlayerPrefs.GetInt("ShootingRace_1"));
+        Input.SetKey(KeyCode.A, true);
+        EngineLoop.Step();
+        Assert.Equal(3, PlayerPrefs.GetInt("ShootingRace_0"));
+    }
+
+    [Fact]
     public void S3_CoinsRefillOnTime_TicketSpent_TooFewCoinsStay()
     {
         PlayerPrefs.SetInt("ShootingRace_Coin", 100);
@@ -175,6 +205,7 @@ public class ShootingRaceTests : EngineTest
         Assert.False(get.interactable);
         var choose = Get<Button>(Get<Transform>(ui.multipleModePanel, "modeRoot").GetChild(0).GetComponent<ModeObject>(), "chooseBtn");
         choose.onClick.Invoke();
+        Assert.Equal("400", Get<Text>(Coin, "coinText").text);
         EngineLoop.Run(1f);
         Assert.Equal(400, PlayerPrefs.GetInt("ShootingRace_Coin"));
         Assert.True(ui.matchPanel.gameObject.activeSelf);
@@ -221,6 +252,37 @@ public class ShootingRaceTests : EngineTest
     }
 
     [Fact]
+    public void JoinFailing_MatchSearchesAgain_AndJoinsTheWaitingRival()
+    {
+        Build();
+        GSStandIn.online = false;
+        ChooseMatch();
+        GSStandIn.online = true;
+        string rival = GSStandIn.RegisterPlayer("Rival");
+        GSStandIn.LogEventAs(rival, "CreateChallenge", "category", ui.multipleModePanel.GetChosenId().ToString());
+        EngineLoop.Step();
+        GSStandIn.online = false;
+        EngineLoop.Step();
+        GSStandIn.online = true;
+        EngineLoop.Run(3f);
+        Assert.NotEqual("", ChallengeManager.currentChallengeId);
+        Assert.True(ui.multipleGamePanel.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void CommaDecimalLocale_ANearbyPlayerFindsMyChallenge()
+    {
+        CommaDecimals();
+        Input.location.lastData = new LocationInfo { latitude = 50.5f, longitude = 8.5f };
+        Build();
+        ChooseMatch();
+        string cid = ChallengeManager.currentChallengeId, mode = ui.multipleModePanel.GetChosenId().ToString();
+        GSStandIn.LogEventAs(GSStandIn.RegisterPlayer("Far"), "CreateChallenge", "latitude", 10, "longitude", 10, "category", mode);
+        var found = GSStandIn.LogEventAs(GSStandIn.RegisterPlayer("Near"), "FindNearChallenge", "latitude", 50.5, "longitude", 8.5, "category", mode);
+        Assert.Equal(cid, found.GetGSData("scriptData").GetString("nearChallenge"));
+    }
+
+    [Fact]
     public void S5_OfflineRobotMatch_PlayedToItsResult()
     {
         Build();
@@ -249,6 +311,21 @@ public class ShootingRaceTests : EngineTest
         Build();
         Assert.True(ui.loginPanel.loginSuccess);
         Assert.Equal(id, ShootingRaceModel.Instance.myPlayer.id);
+    }
+
+    [Fact]
+    public void LoginFailingWhileTheServerIsDown_RetriedAtAPace_SignsInOnceItIsBack()
+    {
+        GSStandIn.online = false;
+        Build();
+        GSStandIn.online = true;
+        EngineLoop.Step();
+        GSStandIn.online = false;
+        EngineLoop.Run(2f);
+        Assert.InRange(log.Count(l => l.Contains("Error Authenticating")), 1, 3);
+        GSStandIn.online = true;
+        EngineLoop.Run(2f);
+        Assert.True(ui.loginPanel.loginSuccess);
     }
 
     [Fact]
