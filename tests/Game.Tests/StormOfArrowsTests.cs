@@ -112,6 +112,17 @@ public class StormOfArrowsTests : EngineTest
         if (wait) hand.PushStart();
     }
 
+    /// <summary>Day one's enemies, the pages and the tower, a tenth of a second in; the first enemy of the day.</summary>
+    Transform OpenDay()
+    {
+        Random.InitState(3);
+        DayEnemies();
+        Pages();
+        BuildTower();
+        EngineLoop.Run(0.1f);
+        return GameObject.Find("EnemyGroups").transform.GetChild(0);
+    }
+
     /// <summary>Release, then the arrow's flight and the idle clip's event.</summary>
     void Shoot(float y, float x = 0, bool wait = true)
     {
@@ -229,12 +240,7 @@ public class StormOfArrowsTests : EngineTest
     [Fact]
     public void T3_DrawAndReleaseFireAnArrow_AHeadShotPaysAndKills()
     {
-        Random.InitState(3);
-        DayEnemies();
-        Pages();
-        BuildTower();
-        EngineLoop.Run(0.1f);
-        var enemy = GameObject.Find("EnemyGroups").transform.GetChild(0);
+        var enemy = OpenDay();
         Shoot(1.75f);
 
         Assert.Equal(1, ArcherController.shootCount);
@@ -250,12 +256,8 @@ public class StormOfArrowsTests : EngineTest
     [Fact]
     public void T4_EndPageFigures_RepairsForCoins_NextDay_Restart()
     {
-        Random.InitState(3);
         PlayerPrefs.SetInt("TowerCoin", 180);
-        DayEnemies();
-        Pages();
-        BuildTower();
-        EngineLoop.Run(0.1f);
+        OpenDay();
         Shoot(1.75f);
         EngineLoop.Run(185f, 0.05f);
         float hp = ArcherController.towerHP;
@@ -287,12 +289,7 @@ public class StormOfArrowsTests : EngineTest
     [Fact]
     public void AnEnemyWalkingOntoTheArrowsPointIsHit()
     {
-        Random.InitState(3);
-        DayEnemies();
-        Pages();
-        BuildTower();
-        EngineLoop.Run(0.1f);
-        var enemy = GameObject.Find("EnemyGroups").transform.GetChild(0);
+        var enemy = OpenDay();
         var head = enemy.GetComponentsInChildren<EnemyDamage>().Single(p => p.tag == "Head").transform;
         Release(1.75f, -5, true);
         var arrow = GameObject.Find("arrow(Clone)");
