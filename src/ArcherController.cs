@@ -20,7 +20,7 @@ public class ArcherController : MonoBehaviour {
 	public static bool onMenuState;
 
 	Vector3 gyroscopeRotation;
-	Vector3 tmp;
+	Vector3 lastGyroscopeRotation;
 
 	// Use this for initialization
 	void Start () {
@@ -34,7 +34,7 @@ public class ArcherController : MonoBehaviour {
 
 		onMenuState = false;
 		Screen.sleepTimeout = SleepTimeout.NeverSleep;
-		tmp = gyroscopeRotation;
+		lastGyroscopeRotation = gyroscopeRotation;
 		Application.targetFrameRate = 30;
 		shootCount = 0;
 		startLevelTowerHP = towerHP;
@@ -68,8 +68,8 @@ public class ArcherController : MonoBehaviour {
 
 	void CameraConstrain () {
 		gyroscopeRotation = gyr.transform.rotation.eulerAngles;
-		transform.eulerAngles = new Vector3 (gyroscopeRotation.x, transform.eulerAngles.y + (gyroscopeRotation - tmp).y, gyroscopeRotation.z);
-		tmp = gyroscopeRotation;
+		transform.eulerAngles = new Vector3 (gyroscopeRotation.x, transform.eulerAngles.y + (gyroscopeRotation - lastGyroscopeRotation).y, gyroscopeRotation.z);
+		lastGyroscopeRotation = gyroscopeRotation;
 		transform.eulerAngles = new Vector3 (transform.eulerAngles.x, Mathf.Clamp(transform.eulerAngles.y, 30, 170), transform.eulerAngles.z);
 	}
 		

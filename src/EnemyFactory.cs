@@ -22,7 +22,7 @@ public class EnemyFactory : MonoBehaviour {
 	public static int[] archerPos = new int[5];
 	public static int archerCount;
 
-	GameObject obj;
+	GameObject spawnedEnemy;
 
 	void Start () {
 	}
@@ -1463,31 +1463,31 @@ public class EnemyFactory : MonoBehaviour {
 
 	void InitEnemy()
 	{
-		Transform akkaTrans = enemyIniPos[Random.Range(0,3)];
-		GameObject objClone = (GameObject)Instantiate(Resources.Load("aloncity/" + enemy), akkaTrans.position, akkaTrans.rotation);
+		Transform spawnPoint = enemyIniPos[Random.Range(0,3)];
+		GameObject objClone = (GameObject)Instantiate(Resources.Load("aloncity/" + enemy), spawnPoint.position, spawnPoint.rotation);
 		GameObject objFactory = GameObject.Find("EnemyFactory");
 		if (objFactory != null)
 			objFactory.SendMessage("SendEnemyObj", objClone);
 	}
 	void SendEnemyObj(GameObject enemyObj)
 	{
-		obj = enemyObj;
+		spawnedEnemy = enemyObj;
 		CreateEnemy();
 	}
 	void CreateEnemy()
 	{
-		if (obj != null)
+		if (spawnedEnemy != null)
 		{
-			obj.transform.parent = GameObject.Find("EnemyGroups").transform;
-			obj.BroadcastMessage("GetEnemyName", obj.name, SendMessageOptions.DontRequireReceiver);
-			if (obj.name.Contains("Archer"))
+			spawnedEnemy.transform.parent = GameObject.Find("EnemyGroups").transform;
+			spawnedEnemy.BroadcastMessage("GetEnemyName", spawnedEnemy.name, SendMessageOptions.DontRequireReceiver);
+			if (spawnedEnemy.name.Contains("Archer"))
 			{
 				for(int i = 1; i<=archerPos.Length; i++)
 				{
 					if (archerPos[i] == 0)
 					{
 						archerPos[i] = 1;
-						obj.BroadcastMessage("GoToPos", i);
+						spawnedEnemy.BroadcastMessage("GoToPos", i);
 						break;
 					}
 				}

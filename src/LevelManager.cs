@@ -80,10 +80,10 @@ public class LevelManager : MonoBehaviour
         if (ArcherController.towerHP <= 0 && !ArcherController.onMenuState)
         {
             ArcherController.towerHP = 0;
-            // obj holds the TowerHP object found by name, so the scene search is not repeated.
-            if (obj == null)
-                obj = GameObject.Find("TowerHP");
-            obj.GetComponent<Text>().text = ArcherController.towerHP + "%";
+            // towerHPObject holds the TowerHP object found by name, so the scene search is not repeated.
+            if (towerHPObject == null)
+                towerHPObject = GameObject.Find("TowerHP");
+            towerHPObject.GetComponent<Text>().text = ArcherController.towerHP + "%";
 
             // Setting finishLevel here lets the end-of-day check also fire once the enemies are
             // gone. LoadEndPage then saves an HP of 0, and because HP is not above zero it spawns
@@ -117,7 +117,7 @@ public class LevelManager : MonoBehaviour
             SetDay(3);
         }
     }
-    GameObject obj;
+    GameObject towerHPObject;
     /// <summary>
     /// Scheduled by SetDay to run after dayTime seconds. It marks the day's time as over, which
     /// arms the end check in Update.
