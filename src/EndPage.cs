@@ -16,35 +16,35 @@ public class EndPage : MonoBehaviour {
 			string[] _split = restartText.text.Split ('X');
 			restartText.text = _split[0] + LevelManager.day + _split[1];
 		} else if (gameObject.name.Contains ("EndPage")) {
-			Text shootCountText;
+			Text statText;
 
-			shootCountText = GameObject.Find ("ShootCountText").GetComponent<Text> ();
-			string tmp = shootCountText.text;
-			Debug.Log (tmp);
-			shootCountText.text = tmp + ArcherController.shootCount.ToString ();
+			statText = GameObject.Find ("ShootCountText").GetComponent<Text> ();
+			string caption = statText.text;
+			Debug.Log (caption);
+			statText.text = caption + ArcherController.shootCount.ToString ();
 
-			shootCountText = GameObject.Find ("ShootOnTargetCountText").GetComponent<Text> ();
-			tmp = shootCountText.text;
-			Debug.Log (tmp);
-			shootCountText.text = tmp + ArcherController.shootOnTargetCount.ToString ();
+			statText = GameObject.Find ("ShootOnTargetCountText").GetComponent<Text> ();
+			caption = statText.text;
+			Debug.Log (caption);
+			statText.text = caption + ArcherController.shootOnTargetCount.ToString ();
 
-			shootCountText = GameObject.Find ("AccuracyText").GetComponent<Text> ();
-			tmp = shootCountText.text;
-			Debug.Log (tmp);
-			shootCountText.text = tmp + ((float)ArcherController.shootOnTargetCount * 100 / (float)ArcherController.shootCount).ToString ("0.0") + "%";
+			statText = GameObject.Find ("AccuracyText").GetComponent<Text> ();
+			caption = statText.text;
+			Debug.Log (caption);
+			statText.text = caption + ((float)ArcherController.shootOnTargetCount * 100 / (float)ArcherController.shootCount).ToString ("0.0") + "%";
 
-			shootCountText = GameObject.Find ("KillEnemyCountText").GetComponent<Text> ();
-			tmp = shootCountText.text;
-			Debug.Log (tmp);
-			shootCountText.text = tmp + ArcherController.killEnemyCount.ToString ();
+			statText = GameObject.Find ("KillEnemyCountText").GetComponent<Text> ();
+			caption = statText.text;
+			Debug.Log (caption);
+			statText.text = caption + ArcherController.killEnemyCount.ToString ();
 
-			shootCountText = GameObject.Find ("GetCoinCountText").GetComponent<Text> ();
-			tmp = shootCountText.text;
-			Debug.Log (tmp);
-			shootCountText.text = tmp + (ArcherController.coin - ArcherController.getCoinCountInthisLevel).ToString ();
+			statText = GameObject.Find ("GetCoinCountText").GetComponent<Text> ();
+			caption = statText.text;
+			Debug.Log (caption);
+			statText.text = caption + (ArcherController.coin - ArcherController.getCoinCountInthisLevel).ToString ();
 
-			shootCountText = GameObject.Find ("HPChangeText").GetComponent<Text> ();
-			shootCountText.text = (ArcherController.towerHP - ArcherController.startLevelTowerHP).ToString ();
+			statText = GameObject.Find ("HPChangeText").GetComponent<Text> ();
+			statText.text = (ArcherController.towerHP - ArcherController.startLevelTowerHP).ToString ();
 
 			CheckFixable ();
 		}
