@@ -40,10 +40,10 @@ public class AssetBundle_Resource : MonoBehaviour
     //往运行池子里添加
     public void AddPrefabs(GameObject obj, string key)
     {
-        Resource_prefabs temp = new Resource_prefabs();
-        temp.obj = obj;
-        temp.key = key;
-        gamePrefabs.Add(temp);
+        Resource_prefabs entry = new Resource_prefabs();
+        entry.obj = obj;
+        entry.key = key;
+        gamePrefabs.Add(entry);
     }
 
     //查找特定键的预制物
@@ -51,11 +51,11 @@ public class AssetBundle_Resource : MonoBehaviour
     {
         find_obj = null;
         // Scans in insertion order, so with duplicate keys the earliest added prefab is returned.
-        foreach (Resource_prefabs temp in gamePrefabs)
+        foreach (Resource_prefabs entry in gamePrefabs)
         {
-            if (temp.key == key)
+            if (entry.key == key)
             {
-                find_obj = temp.obj;
+                find_obj = entry.obj;
                 break;
             }
         }
