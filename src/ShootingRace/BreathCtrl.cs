@@ -7,12 +7,12 @@ namespace ShootingRace
         public float totalTime = 1;
         public float totalStep = 1;
         private float time;
-        private Vector3 temp;
+        private Vector3 offset;
         private Vector3 originPos;
         private bool active;
         void Start()
         {
-            temp = Vector3.zero;
+            offset = Vector3.zero;
             originPos = this.transform.position;
         }
 
@@ -25,8 +25,8 @@ namespace ShootingRace
                     time = 0;
                 else
                 {
-                    temp.y = GetAnimationCurveValue(time * (1 / totalTime)) * totalStep;
-                    transform.position += temp;
+                    offset.y = GetAnimationCurveValue(time * (1 / totalTime)) * totalStep;
+                    transform.position += offset;
                 }
             }
             else

@@ -29,35 +29,35 @@ namespace ShootingRace
             {
                 this.handledMsgId.Add(message.MessageId);
                 Debug.Log(message.Who + "  says:  " + message.Message);
-                string[] strArray = message.Message.Split(new char[] { '*' });
-                int num;
-                if ((strArray.Length > 0) && int.TryParse(strArray[0], out num))
+                string[] parts = message.Message.Split(new char[] { '*' });
+                int messageType;
+                if ((parts.Length > 0) && int.TryParse(parts[0], out messageType))
                 {
-                    switch (((ChatMessageType)num))
+                    switch (((ChatMessageType)messageType))
                     {
                         case ChatMessageType.GenerateScene:
                             break;
 
                         case ChatMessageType.UpdateArrowGenerate:
-                            if ((strArray.Length > 1) && (message.Who != ShootingRaceModel.Instance.myPlayer.displayName))
+                            if ((parts.Length > 1) && (message.Who != ShootingRaceModel.Instance.myPlayer.displayName))
                             {
-                                ShootingRaceJsonHelper.ArrowData aa = JsonUtility.FromJson<ShootingRaceJsonHelper.ArrowData>(strArray[1]);
-                                this.handler.OnUpdateArrowGenerate(message.Who, aa);
+                                ShootingRaceJsonHelper.ArrowData arrowData = JsonUtility.FromJson<ShootingRaceJsonHelper.ArrowData>(parts[1]);
+                                this.handler.OnUpdateArrowGenerate(message.Who, arrowData);
                             }
                             break;
 
                         case ChatMessageType.UpdateArrowStart:
-                            if ((strArray.Length > 1) && (message.Who != ShootingRaceModel.Instance.myPlayer.displayName))
+                            if ((parts.Length > 1) && (message.Who != ShootingRaceModel.Instance.myPlayer.displayName))
                             {
-                                ShootingRaceJsonHelper.ArrowData aa = JsonUtility.FromJson<ShootingRaceJsonHelper.ArrowData>(strArray[1]);
-                                this.handler.OnUpdateArrowStart(message.Who, aa);
+                                ShootingRaceJsonHelper.ArrowData arrowData = JsonUtility.FromJson<ShootingRaceJsonHelper.ArrowData>(parts[1]);
+                                this.handler.OnUpdateArrowStart(message.Who, arrowData);
                             }
                             break;
 
                         case ChatMessageType.UpdateArrowEnd:
-                            if ((strArray.Length > 1) && (message.Who != ShootingRaceModel.Instance.myPlayer.displayName))
+                            if ((parts.Length > 1) && (message.Who != ShootingRaceModel.Instance.myPlayer.displayName))
                             {
-                                this.handler.OnUpdateArrowEnd(message.Who, JsonUtility.FromJson<ShootingRaceJsonHelper.ArrowData>(strArray[1]));
+                                this.handler.OnUpdateArrowEnd(message.Who, JsonUtility.FromJson<ShootingRaceJsonHelper.ArrowData>(parts[1]));
                             }
                             break;
 

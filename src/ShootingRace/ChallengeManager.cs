@@ -117,12 +117,12 @@ namespace ShootingRace
 
         public void ExitChallenge(bool isInitiative)
         {
-            int num = 0;
+            int initiative = 0;
             if (isInitiative)
             {
-                num = 1;
+                initiative = 1;
             }
-            new GameSparks.Api.Requests.LogEventRequest().SetEventKey("DisconnectChallenge").SetEventAttribute("isInitiative", num).Send(delegate (GameSparks.Api.Responses.LogEventResponse response) {
+            new GameSparks.Api.Requests.LogEventRequest().SetEventKey("DisconnectChallenge").SetEventAttribute("isInitiative", initiative).Send(delegate (GameSparks.Api.Responses.LogEventResponse response) {
                 Debug.Log("exit challenge");
             });
         }
@@ -168,15 +168,15 @@ namespace ShootingRace
                 new GameSparks.Api.Requests.LogEventRequest().SetEventKey("JoinChallenge").SetEventAttribute("challengeId", currentChallengeId).SetEventAttribute("category", modeId).Send(delegate (GameSparks.Api.Responses.LogEventResponse response) {
                     if (response.ScriptData != null)
                     {
-                        string str = response.ScriptData.GetString("challengeId");
-                        if (((str == string.Empty) || (str == "RUNNING")) || ((str == "COMPLETE") || ((str == "WITHDRAWN") || (response.Errors != null))))
+                        string challengeId = response.ScriptData.GetString("challengeId");
+                        if (((challengeId == string.Empty) || (challengeId == "RUNNING")) || ((challengeId == "COMPLETE") || ((challengeId == "WITHDRAWN") || (response.Errors != null))))
                         {
-                            Debug.LogError("join fail:" + str + response.Errors);
+                            Debug.LogError("join fail:" + challengeId + response.Errors);
                         }
                         else
                         {
-                            Debug.Log("(join challengeId):" + str);
-                            currentChallengeId = str;
+                            Debug.Log("(join challengeId):" + challengeId);
+                            currentChallengeId = challengeId;
                         }
                     }
                     callBack(response);

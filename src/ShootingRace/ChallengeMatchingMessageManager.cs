@@ -29,16 +29,16 @@ namespace ShootingRace
             {
                 this.handledMsgId.Add(message.MessageId);
                 Debug.Log(message.Who + "  says:  " + message.Message);
-                string[] strArray = message.Message.Split(new char[] { '*' });
-                int num;
-                if ((strArray.Length > 0) && int.TryParse(strArray[0], out num))
+                string[] parts = message.Message.Split(new char[] { '*' });
+                int messageType;
+                if ((parts.Length > 0) && int.TryParse(parts[0], out messageType))
                 {
-                    switch (((ChatMessageType)num))
+                    switch (((ChatMessageType)messageType))
                     {
                         case ChatMessageType.ReadyState:
                             {
                                 int ready;
-                                if ((strArray.Length > 1) && int.TryParse(strArray[1], out ready))
+                                if ((parts.Length > 1) && int.TryParse(parts[1], out ready))
                                 {
                                     Debug.Log(message.Who + "  ready  " + ready);
                                     this.handler.SetReady(message.Who, ready);
@@ -55,10 +55,10 @@ namespace ShootingRace
                             break;
                         case ChatMessageType.GenerateScene:
                             {
-                                if (strArray.Length > 1)
+                                if (parts.Length > 1)
                                 {
-                                    ShootingRaceJsonHelper.ShootingRaceScene sc = JsonUtility.FromJson<ShootingRaceJsonHelper.ShootingRaceScene>(strArray[1]);
-                                    this.handler.InitScene(sc);
+                                    ShootingRaceJsonHelper.ShootingRaceScene sceneData = JsonUtility.FromJson<ShootingRaceJsonHelper.ShootingRaceScene>(parts[1]);
+                                    this.handler.InitScene(sceneData);
                                 }
                                 else
                                 {

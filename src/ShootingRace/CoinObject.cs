@@ -35,10 +35,10 @@ namespace ShootingRace
 
         private void OnEnable()
         {
-            int num = 0;
-            if (!GetCoinNum(ref num))
+            int coinNum = 0;
+            if (!GetCoinNum(ref coinNum))
             {
-                SaveCoinNum(num);
+                SaveCoinNum(coinNum);
                 time_last = DateTime.Now;
                 SaveLastCoinTime(DateTime.Now);
             }
@@ -46,9 +46,9 @@ namespace ShootingRace
             {
                 time_last = (DateTime)GetLastCoinTime();
             }
-            curCoin = num;
+            curCoin = coinNum;
             getCoinBtn.interactable = false;
-            coinText.text = num.ToString();
+            coinText.text = coinNum.ToString();
             addText.gameObject.SetActive(false);
             StartCoroutine("ShowCurCDTime");
         }
@@ -171,9 +171,9 @@ namespace ShootingRace
             if (PlayerPrefs.HasKey("ShootingRace_CoinTime"))
             {
                 string time = PlayerPrefs.GetString("ShootingRace_CoinTime");
-                DateTime dt_460 = Convert.ToDateTime(time);
-                Debug.Log("GetLastCoinTime:" + dt_460.ToString());
-                return dt_460;
+                DateTime lastTime = Convert.ToDateTime(time);
+                Debug.Log("GetLastCoinTime:" + lastTime.ToString());
+                return lastTime;
             }
             else
                 return null;
@@ -190,16 +190,16 @@ namespace ShootingRace
         private IEnumerator AddTextFade()
         {
             addText.gameObject.SetActive(true);
-            Color temp1 = addText.color;
-            Color temp2 = addText.color;
-            while (temp2.a > 0)
+            Color originColor = addText.color;
+            Color fadeColor = addText.color;
+            while (fadeColor.a > 0)
             {
-                temp2.a -= Time.deltaTime * addTextFadeSpeed;
-                addText.color = temp2;
+                fadeColor.a -= Time.deltaTime * addTextFadeSpeed;
+                addText.color = fadeColor;
                 yield return null;
             }
             addText.gameObject.SetActive(false);
-            addText.color = temp1;
+            addText.color = originColor;
         }
     }
 }

@@ -23,8 +23,8 @@ namespace ShootingRace
         private bool isDrawing = false;
 
 
-        string s1;
-        string s2;
+        string infoText;
+        string btnText;
 
 
         private void Start()
@@ -136,32 +136,32 @@ namespace ShootingRace
 
         }
 
-        private void SceneManager_ArrowGenerateEvent(ShootingRaceArrow obj)
+        private void SceneManager_ArrowGenerateEvent(ShootingRaceArrow arrow)
         {
-            challengeManager.UpdateArrowGenerate(JsonUtility.ToJson(SceneManager.Instance.ToArrowData(obj)));
+            challengeManager.UpdateArrowGenerate(JsonUtility.ToJson(SceneManager.Instance.ToArrowData(arrow)));
         }
 
-        private void SceneManager_ArrowShootEvent(ShootingRaceArrow obj)
+        private void SceneManager_ArrowShootEvent(ShootingRaceArrow arrow)
         {
-            Debug.Log("sent arrow:" + obj.transform.position +","+ obj.transform.eulerAngles);
+            Debug.Log("sent arrow:" + arrow.transform.position +","+ arrow.transform.eulerAngles);
             isFrozen = true;
-            challengeManager.UpdateArrowStart(JsonUtility.ToJson(SceneManager.Instance.ToArrowData(obj)));
+            challengeManager.UpdateArrowStart(JsonUtility.ToJson(SceneManager.Instance.ToArrowData(arrow)));
         }
 
-        private void SceneManager_ArrowHitEvent(ShootingRaceArrow obj)
+        private void SceneManager_ArrowHitEvent(ShootingRaceArrow arrow)
         {
-            if (obj.isMyArrow)
+            if (arrow.isMyArrow)
             {
-                challengeManager.UpdateArrowEnd(JsonUtility.ToJson(SceneManager.Instance.ToArrowData(obj)));
-                UpdateScore(obj.hitCircleId);
+                challengeManager.UpdateArrowEnd(JsonUtility.ToJson(SceneManager.Instance.ToArrowData(arrow)));
+                UpdateScore(arrow.hitCircleId);
                 this.Invoke("Defrost", GameController.lookatTargetTime);
             }
             else
             {
                 this.Invoke("RecoverScene", GameController.lookatTargetTime);
-                panel.ShowHitText(obj.hitCircleId);
+                panel.ShowHitText(arrow.hitCircleId);
             }
-            if (obj.hitCircleId == 0)
+            if (arrow.hitCircleId == 0)
             {
                 AudioController.Instance.PlayPeopleUnhappySound();
             }
@@ -288,15 +288,15 @@ namespace ShootingRace
             {
                 if (ArCher_PlayerState.Instance.Language == "English")
                 {
-                    s1 = "Network interruption";
-                    s2 = "Back game";
+                    infoText = "Network interruption";
+                    btnText = "Back game";
                 }
                 else if (ArCher_PlayerState.Instance.Language == "Chinese")
                 {
-                    s1 = "网络连接中断";
-                    s2 = "回到游戏";
+                    infoText = "网络连接中断";
+                    btnText = "回到游戏";
                 }
-                UIManager.Instance.ShowDefaultWindow(s1, s2, () =>
+                UIManager.Instance.ShowDefaultWindow(infoText, btnText, () =>
                 {
                     UIManager.Instance.ShowMultipleModePanel();
                     GameController.Instance.EndGame();

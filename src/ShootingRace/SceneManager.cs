@@ -211,9 +211,9 @@ namespace ShootingRace
             Stack<ShootingRaceArrow> stack;
             if (pool.TryGetValue(typeId, out stack) && stack.Count > 0)
             {
-                ShootingRaceArrow a = stack.Pop();
-                a.gameObject.SetActive(true);
-                return a;
+                ShootingRaceArrow pooledArrow = stack.Pop();
+                pooledArrow.gameObject.SetActive(true);
+                return pooledArrow;
             }
             ShootingRaceArrow arrow = Instantiate(arrowPrefabs[typeId].gameObject).GetComponent<ShootingRaceArrow>();
             arrow.Init(typeId, OnArrowHit, OnArrowReset);

@@ -130,7 +130,7 @@ namespace ShootingRace
 
             public string CheckWinnerId() //重置winnerId
             {
-                Dictionary<string, int> s = new Dictionary<string, int>();
+                Dictionary<string, int> turnWins = new Dictionary<string, int>();
                 foreach (var t in turns)
                 {
                     string winner = string.Empty;
@@ -162,33 +162,33 @@ namespace ShootingRace
                         }
                     }
                     Debug.Log("turnWinnerId:" + winner);
-                    if (!s.ContainsKey(winner))
+                    if (!turnWins.ContainsKey(winner))
                     {
-                        s.Add(winner, 1);
+                        turnWins.Add(winner, 1);
                     }
                     else
                     {
-                        s[winner]++;
+                        turnWins[winner]++;
                     }
                 }
              
                 string sWinner = string.Empty;
-                foreach (var item in s)
+                foreach (var item in turnWins)
                 {
                     Debug.Log("玩家"+item.Key+",比分:"+item.Value);
                     if (item.Key != "draw")
                     {
-                        if (!s.ContainsKey(sWinner))
+                        if (!turnWins.ContainsKey(sWinner))
                         {
                             sWinner = item.Key;
                         }
                         else
                         {
-                            if (s[sWinner] < item.Value)
+                            if (turnWins[sWinner] < item.Value)
                             {
                                 sWinner = item.Key;
                             }
-                            else if (s[sWinner] == item.Value)
+                            else if (turnWins[sWinner] == item.Value)
                             {
                                 Debug.Log("平局");
                                 sWinner = string.Empty;

@@ -86,19 +86,19 @@ namespace ShootingRace
             }
         }
 
-        private void SceneManager_ArrowShootEvent(ShootingRaceArrow obj)
+        private void SceneManager_ArrowShootEvent(ShootingRaceArrow arrow)
         {
            
         }
 
-        private void SceneManager_ArrowHitEvent(ShootingRaceArrow obj)
+        private void SceneManager_ArrowHitEvent(ShootingRaceArrow arrow)
         {
-            Debug.Log("这次击中：" +obj.hitCircleId);
-            result.ringHit[obj.hitCircleId]++;
+            Debug.Log("这次击中：" +arrow.hitCircleId);
+            result.ringHit[arrow.hitCircleId]++;
             panel.UpdateStar(result);
-            panel.ShowHitText(obj.hitCircleId);
+            panel.ShowHitText(arrow.hitCircleId);
             Invoke("Defrost", GameController.lookatTargetTime);
-            if (obj.hitCircleId==0)
+            if (arrow.hitCircleId==0)
             {
                 AudioController.Instance.PlayPeopleUnhappySound();
             }

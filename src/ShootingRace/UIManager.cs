@@ -143,19 +143,19 @@ namespace ShootingRace
 
         public void ShowDefaultWindow(string infoText, string btnText, Action action)
         {
-            DefaultWindow w = Instantiate(defaultWindowObj).GetComponent<DefaultWindow>();
-            w.Init(infoText, btnText, action);
+            DefaultWindow window = Instantiate(defaultWindowObj).GetComponent<DefaultWindow>();
+            window.Init(infoText, btnText, action);
         }
 
 
         IEnumerator Fade()
         {
             transitionMask.SetActive(true);
-            var temp = curPanel;
+            var lastPanel = curPanel;
             curPanel = nextPanel;
-            Debug.Log("curPanel "+temp.name+ ",nextPanel " + nextPanel.name);
+            Debug.Log("curPanel "+lastPanel.name+ ",nextPanel " + nextPanel.name);
             yield return new WaitForSeconds(fadeWaitTime);
-            temp.Hide();
+            lastPanel.Hide();
             nextPanel.Show();
             yield return new WaitForSeconds(fadeWaitTime);
             transitionMask.SetActive(false);
