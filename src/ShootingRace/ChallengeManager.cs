@@ -256,8 +256,7 @@ namespace ShootingRace
 
         public void SendReadyToOthers(int readySceneId)
         {
-            int num = 1;
-            new GameSparks.Api.Requests.ChatOnChallengeRequest().SetChallengeInstanceId(currentChallengeId).SetMessage(num.ToString() + "*" + readySceneId.ToString()).Send(delegate (GameSparks.Api.Responses.ChatOnChallengeResponse response) {
+            new GameSparks.Api.Requests.ChatOnChallengeRequest().SetChallengeInstanceId(currentChallengeId).SetMessage(((int)ChatMessageType.ReadyState).ToString() + "*" + readySceneId.ToString()).Send(delegate (GameSparks.Api.Responses.ChatOnChallengeResponse response) {
                 Debug.Log("sent ReadyToOthers");
             });
         }
@@ -269,21 +268,21 @@ namespace ShootingRace
 
         public void UpdateArrowEnd(string info)
         {
-            new GameSparks.Api.Requests.ChatOnChallengeRequest().SetChallengeInstanceId(currentChallengeId).SetMessage(7.ToString() + "*" + info).Send(delegate (GameSparks.Api.Responses.ChatOnChallengeResponse response) {
+            new GameSparks.Api.Requests.ChatOnChallengeRequest().SetChallengeInstanceId(currentChallengeId).SetMessage(((int)ChatMessageType.UpdateArrowEnd).ToString() + "*" + info).Send(delegate (GameSparks.Api.Responses.ChatOnChallengeResponse response) {
                 Debug.Log("sent UpdateArrowEnd");
             });
         }
 
         public void UpdateArrowGenerate(string info)
         {
-            new GameSparks.Api.Requests.ChatOnChallengeRequest().SetChallengeInstanceId(currentChallengeId).SetMessage(8.ToString() + "*" + info).Send(delegate (GameSparks.Api.Responses.ChatOnChallengeResponse response) {
+            new GameSparks.Api.Requests.ChatOnChallengeRequest().SetChallengeInstanceId(currentChallengeId).SetMessage(((int)ChatMessageType.UpdateArrowGenerate).ToString() + "*" + info).Send(delegate (GameSparks.Api.Responses.ChatOnChallengeResponse response) {
                 Debug.Log("sent UpdateArrowGenerate");
             });
         }
 
         public void UpdateArrowStart(string info)
         {
-            new GameSparks.Api.Requests.ChatOnChallengeRequest().SetChallengeInstanceId(currentChallengeId).SetMessage(6.ToString() + "*" + info).Send(delegate (GameSparks.Api.Responses.ChatOnChallengeResponse response) {
+            new GameSparks.Api.Requests.ChatOnChallengeRequest().SetChallengeInstanceId(currentChallengeId).SetMessage(((int)ChatMessageType.UpdateArrowStart).ToString() + "*" + info).Send(delegate (GameSparks.Api.Responses.ChatOnChallengeResponse response) {
                 Debug.Log("sent UpdateArrowStart");
             });
         }
