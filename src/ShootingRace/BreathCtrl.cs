@@ -40,8 +40,7 @@ namespace ShootingRace
         }
         private float GetAnimationCurveValue(float t)
         {
-            float retVal = this.curve.Evaluate(t);
-            return retVal;
+            return this.curve.Evaluate(t);
         }
     }
 }

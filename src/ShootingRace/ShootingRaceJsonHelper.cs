@@ -208,8 +208,7 @@ namespace ShootingRace
         {
             
             Dictionary<string, int> plist = new Dictionary<string, int>() ;
-                var pR = Newtonsoft.Json.JsonConvert.DeserializeObject<PlayerRank>(json);
-           return pR;
+           return Newtonsoft.Json.JsonConvert.DeserializeObject<PlayerRank>(json);
         }
 
 

@@ -63,8 +63,7 @@ namespace ShootingRace
 				Debug.LogWarning("Keyframs Length is 0");
 			}
 
-			float v = curve.Evaluate(time);			
-			return v;
+			return curve.Evaluate(time);
 		}
 
 		void SetTimeScale(float value,float fixValue) {
