@@ -54,9 +54,9 @@ public class ArsenalUI : Singleton<ArsenalUI>
         msb.AppendFormat("精度:{0}\r\n",mbowinfo.bow_Hurt);
         msb.AppendFormat("精度:{0}\r\n",mbowinfo.bow_Speed);
         string s=string.Empty;
-        foreach (string mmm in mbowinfo.introducelist)
+        foreach (string intro in mbowinfo.introducelist)
         {
-            s+=mmm+" ";
+            s+=intro+" ";
         }
         msb.AppendFormat("说明:{0}\r\n",s);
         bowexplainshow.text=msb.ToString();
@@ -95,24 +95,24 @@ public class ArsenalUI : Singleton<ArsenalUI>
         }
         buynum=int.Parse(minputfield.text);
 
-        int tmpgrade=buynum*mbowinfo.bow_Grade;
-        if(tmpgrade>Singleton<UIGradeCol>._instance.GetGoldNum())
+        int cost=buynum*mbowinfo.bow_Grade;
+        if(cost>Singleton<UIGradeCol>._instance.GetGoldNum())
         {
-            int tmpnum=Mathf.Max(Singleton<UIGradeCol>._instance.GetGoldNum()/mbowinfo.bow_Grade,1);
-            minputfield.text=tmpnum.ToString();
+            int affordable=Mathf.Max(Singleton<UIGradeCol>._instance.GetGoldNum()/mbowinfo.bow_Grade,1);
+            minputfield.text=affordable.ToString();
             buynum=int.Parse(minputfield.text);
-            tmpgrade=buynum*mbowinfo.bow_Grade;
+            cost=buynum*mbowinfo.bow_Grade;
         }
-        gradeshow.text="花费"+tmpgrade+"金币";
+        gradeshow.text="花费"+cost+"金币";
     }
 
     public void On_Buy_BtnClick()
     {
         buynum=int.Parse(minputfield.text);
         
-        int tmpgrade=buynum*mbowinfo.bow_Grade;
+        int cost=buynum*mbowinfo.bow_Grade;
 
-        if(Singleton<UIGradeCol>._instance.GainGold(tmpgrade))
+        if(Singleton<UIGradeCol>._instance.GainGold(cost))
         {
             Singleton<UIMywarehouse>._instance.AddItemNum(mbowinfo.m_id,buynum);
             Singleton<UIMywarehouse>._instance.TakeId(12,1);

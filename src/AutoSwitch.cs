@@ -86,7 +86,7 @@ public class AutoSwitch : MonoBehaviour {
 				gridgroup.enabled=false;
 				isshow=false;
 				
-				Sequence xtw=DOTween.Sequence();
+				Sequence seq=DOTween.Sequence();
 				
 				foreach (bowspr r in m_sprlist)
 				{
@@ -95,7 +95,7 @@ public class AutoSwitch : MonoBehaviour {
 						r._spr.GetComponent<RectTransform>().DOAnchorPosX(m_sprlist[index]._spr.GetComponent<RectTransform>().anchoredPosition.x,1f);
 					}
 				}
-				xtw.AppendCallback(()=>
+				seq.AppendCallback(()=>
 				{
 					if(m_sprlist[index]._mes.m_num<=0)
 					{
@@ -131,7 +131,7 @@ public class AutoSwitch : MonoBehaviour {
 						showtimer=0;
 					});
 				});
-				xtw.Play();
+				seq.Play();
 			}
 		}
 		

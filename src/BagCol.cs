@@ -18,9 +18,9 @@ public class BowMes
 	{
 		m_num+=_num;
 	}
-	public void SetNum(int _mum)
+	public void SetNum(int _num)
 	{
-		m_num=_mum;
+		m_num=_num;
 	}
 }
 public class BagCol : MonoBehaviour {
@@ -234,14 +234,14 @@ public class BagCol : MonoBehaviour {
 		sb.AppendFormat("<color=white>射速：{0}</color>  ",mybow.bow_Speed);
 		sb.AppendFormat("<color=red>剩余数量：{0}</color>\r\n",tmpsavebownum);
 		string introduce=string.Empty;
-		foreach (string gr in mybow.introducelist)
+		foreach (string intro in mybow.introducelist)
 		{
-			introduce+=gr+" ";
+			introduce+=intro+" ";
 		}
 		string repeatintro=string.Empty;
-		foreach (string rrr in mybow.additionalremark)
+		foreach (string remark in mybow.additionalremark)
 		{
-			repeatintro+=rrr+" ";
+			repeatintro+=remark+" ";
 		}
 
 		sb.AppendFormat("<color=white>说明：{0}</color>\r\n",introduce);

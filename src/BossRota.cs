@@ -10,8 +10,8 @@ public class BossRota : MonoBehaviour {
 	}
 	
 	void Update () {
-		float tmp=Vector3.Distance(transform.position,rootItem.transform.position);
-		if(tmp>=0.3f)
+		float distance=Vector3.Distance(transform.position,rootItem.transform.position);
+		if(distance>=0.3f)
 		{
 			transform.LookAt(rootItem.transform);
 			transform.Translate(Vector3.forward*movspeed,Space.World);

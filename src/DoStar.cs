@@ -14,23 +14,23 @@ public class DoStar : MonoBehaviour {
     public Image mmaxStar;
     public Image minStar;
 
-    float rundel;
+    float duration;
     private void Awake()
     {
         _instance = this;
     }
 
-    public void StarShow(float _scale)
+    public void StarShow(float _duration)
     {
-        rundel = _scale;
-        mmaxStar.DOFade(1, rundel);
-        mmaxStar.GetComponent<RectTransform>().DOSizeDelta(new Vector2(38, 38), rundel).OnComplete(MinStarShow);
+        duration = _duration;
+        mmaxStar.DOFade(1, duration);
+        mmaxStar.GetComponent<RectTransform>().DOSizeDelta(new Vector2(38, 38), duration).OnComplete(MinStarShow);
     }
     private void MinStarShow()
     {
         mmaxStar.DOFade(0, 0);
-        minStar.DOColor(Color.red, rundel);
-        minStar.DOFade(1, rundel);
+        minStar.DOColor(Color.red, duration);
+        minStar.DOFade(1, duration);
     }
 
     public void StarHead()

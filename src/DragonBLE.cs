@@ -40,7 +40,7 @@ public class DragonBLE : MonoBehaviour {
                 {
                     last_anim.GetComponent<Animator>().Play("off");
                     last_anim = null;
-                    i = 1;
+                    slot = 1;
                     num = 999;
                 }
             }
@@ -89,7 +89,7 @@ public class DragonBLE : MonoBehaviour {
     bool isAn = false;
     float time;
 
-    int i = 1;
+    int slot = 1;
 
     Transform last_anim;
     string keyname;
@@ -104,7 +104,7 @@ public class DragonBLE : MonoBehaviour {
         if (isAn&& isGaming)
         {
             isAn = false;
-            skill_tran = skillPanel.Find("Image"+i.ToString()).transform.Find("Select");
+            skill_tran = skillPanel.Find("Image"+slot.ToString()).transform.Find("Select");
             skill_tran.gameObject.SetActive(true);
             skill_tran.GetComponent<Animator>().Play("start");
 
@@ -117,10 +117,10 @@ public class DragonBLE : MonoBehaviour {
             keyname= skill_tran.parent.GetComponent<SkillItem>().keyName;
             num = PlayerPrefs.GetInt(keyname);
             // Slots cycle 1, 2, 3, so a fourth release selects Image1 again.
-            i++;
-            if (i== 4)
+            slot++;
+            if (slot== 4)
             {
-                i = 1;
+                slot = 1;
             }
         }
 

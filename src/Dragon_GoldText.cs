@@ -11,12 +11,12 @@ using UnityEngine.UI;
 /// </summary>
 public class Dragon_GoldText : MonoBehaviour
 {
-    Text te;      //金币数
+    Text coinText;      //金币数
 
     void Start()
     {
         Time.timeScale = 1;  //游戏恢复
-        te = transform.Find("Text").GetComponent<Text>();
+        coinText = transform.Find("Text").GetComponent<Text>();
 
         //自动修复主堡
         if(PlayerPrefs.GetInt("Dragon_CastleHp") <= 0)
@@ -38,7 +38,7 @@ public class Dragon_GoldText : MonoBehaviour
 
     void Update()
     {
-        te.text = PlayerPrefs.GetInt("Coin").ToString();
+        coinText.text = PlayerPrefs.GetInt("Coin").ToString();
     }
 
 }

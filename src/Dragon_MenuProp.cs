@@ -17,7 +17,7 @@ public class Dragon_MenuProp : MonoBehaviour
     {
         name = transform.name;
         btn = transform.Find("btn").GetComponent<Button>();
-        btn.onClick.AddListener(Load);
+        btn.onClick.AddListener(Buy);
         text = transform.Find("Num").GetComponent<Text>();
 
         // The checks run in order, so a name containing both "arrow" and "ice" becomes the arrow
@@ -46,18 +46,18 @@ public class Dragon_MenuProp : MonoBehaviour
     /// <summary>
     /// 购买道具
     /// </summary>
-    void Load()
+    void Buy()
     {
         GameObject.Find("ButtonBGM").GetComponent<AudioSource>().Play();  //商店音效
         // Example: with 1200 coins, buying ice raises its count by one and leaves 700 coins. With
         // fewer coins than the price nothing changes, but the sound still plays.
         if (PlayerPrefs.GetInt("Coin") >= price)
         {
-            int num = PlayerPrefs.GetInt(keyName);
-            num++;
+            int count = PlayerPrefs.GetInt(keyName);
+            count++;
 
-            PlayerPrefs.SetInt(keyName, num);
-            text.text = num.ToString();
+            PlayerPrefs.SetInt(keyName, count);
+            text.text = count.ToString();
 
             int Cost = PlayerPrefs.GetInt("Coin") - price;
             PlayerPrefs.SetInt("Coin", Cost);

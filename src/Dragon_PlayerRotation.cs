@@ -12,15 +12,15 @@ public class Dragon_PlayerRotation : MonoBehaviour
     private Transform m_tran;
 
     private Vector3 gyroscopeRotation;
-    private Vector3 tmp;
+    private Vector3 lastGyroscopeRotation;
 
     void Start()
     {
         m_tran = transform;
 
-        // tmp copies gyroscopeRotation while it is still zero, so the first call adds the
+        // lastGyroscopeRotation copies gyroscopeRotation while it is still zero, so the first call adds the
         // gyroscope's whole yaw.
-        tmp = gyroscopeRotation;
+        lastGyroscopeRotation = gyroscopeRotation;
         CameraConstrain();
     }
 
@@ -36,9 +36,9 @@ public class Dragon_PlayerRotation : MonoBehaviour
         // A wrap from 359 to 1 degree gives a delta of -358, which lands on the same heading as a
         // turn of +2.
         m_tran.eulerAngles = new Vector3(gyroscopeRotation.x,
-                                         m_tran.eulerAngles.y + (gyroscopeRotation - tmp).y,
+                                         m_tran.eulerAngles.y + (gyroscopeRotation - lastGyroscopeRotation).y,
                                          gyroscopeRotation.z);
         mini_tran.eulerAngles = new Vector3(90,0, -m_tran.eulerAngles.y);
-        tmp = gyroscopeRotation;
+        lastGyroscopeRotation = gyroscopeRotation;
     }
 }

@@ -101,9 +101,9 @@ public class DragonspectrumUI : Singleton<DragonspectrumUI>
         if (dragonclass != null)
         {
             StringBuilder exp = new StringBuilder();
-            foreach(string ees in dragonclass.explain)
+            foreach(string part in dragonclass.explain)
             {
-                exp.AppendFormat(ees + " ");
+                exp.AppendFormat(part + " ");
             }
             expshuoming.text = exp.ToString();
             StringBuilder xiangx = new StringBuilder();

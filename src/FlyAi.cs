@@ -15,8 +15,8 @@ public class FlyAi : MonoBehaviour {
     }
 	
 	void Update () {
-        float mCameDis =Vector3.Distance(transform.position,player.position);  
-        if (mCameDis> rotdistance)
+        float distance =Vector3.Distance(transform.position,player.position);  
+        if (distance> rotdistance)
         {
             transform.LookAt(player);
             transform.Translate(Vector3.forward * (flyspeed), Space.Self);

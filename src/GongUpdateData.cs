@@ -41,8 +41,8 @@ public class GongUpdateData : MonoBehaviour
     private float gx1num;
     private float gw1num;
     
-    private float tester;
-    private float test=10;
+    private float testValue;
+    private float testMax=10;
     private void Awake()
     {
         _instance = this;
@@ -76,15 +76,15 @@ public class GongUpdateData : MonoBehaviour
             //f不更新
             return;
         }
-        // it is the percentage of the maximum: revalue 5 with maxvalue 10 gives 50, so x becomes
+        // percent is the percentage of the maximum: revalue 5 with maxvalue 10 gives 50, so x becomes
         // -50 * 0.02 = -1 and z becomes -(0.6 * 1 * 50) = -30 with the numbers above.
-        float it =revalue/(maxvalue/100);
-        gX.localPosition =new Vector3(-1*(it * gx1num),0,0);
+        float percent =revalue/(maxvalue/100);
+        gX.localPosition =new Vector3(-1*(percent * gx1num),0,0);
 
         foreach (Transform t in gW)
         {
             // Only z changes; x and y keep their current angles.
-            t.localEulerAngles = new Vector3(t.localEulerAngles.x, t.localEulerAngles.y, -1 * (gw1num *difference* it));
+            t.localEulerAngles = new Vector3(t.localEulerAngles.x, t.localEulerAngles.y, -1 * (gw1num *difference* percent));
         }
         
        
@@ -95,13 +95,13 @@ public class GongUpdateData : MonoBehaviour
         Debug.Log(gX.localPosition);
         if (Input.GetKey(KeyCode.A))
         {
-            tester += Time.deltaTime;
-            UpdatGongData(tester, test);
+            testValue += Time.deltaTime;
+            UpdatGongData(testValue, testMax);
         }
 
         if (Input.GetKeyUp(KeyCode.A))
         {
-            tester = 0;
+            testValue = 0;
         }
     }
 }

@@ -262,43 +262,43 @@ public class KlFlyCol : MonoBehaviour
     /// <summary>
     /// 设置buff状态并计算子弹
     /// </summary>
-    /// <param name="_maBowinfo"></param>
-    void SetBuffProperty(BowMov _maBowinfo)
+    /// <param name="_bow"></param>
+    void SetBuffProperty(BowMov _bow)
     {
-        Bow_player _haitem = _maBowinfo.Bowattribute;
-        BeHit(_maBowinfo.m_hurt);
+        Bow_player bowinfo = _bow.Bowattribute;
+        BeHit(_bow.m_hurt);
 
         //非弓弩类计算buff
-        if (_haitem.m_BowType != BowType.bow_item && _haitem.m_BowType != BowType.bow_Wide)
+        if (bowinfo.m_BowType != BowType.bow_item && bowinfo.m_BowType != BowType.bow_Wide)
         {
 
-            bool newBu = true;
+            bool isNewBuff = true;
             foreach (buffstr item in bufflist)
             {
-                if (item.buffid == _haitem.m_id)//继续计时buff
+                if (item.buffid == bowinfo.m_id)//继续计时buff
                 {
                     item.bufftimerdleatSet(0);//重新计算
                     item.buff_EndDeintSet(0);
-                    newBu = false;
+                    isNewBuff = false;
                     break;
                 }
             }
 
-            if (newBu)
+            if (isNewBuff)
             {//开启新的持续buff
-                buffstr _i = new buffstr();
-                _i.m_hruntEffects = _haitem.hruntEffects;
-                _i.m_Endurance = _haitem.Endurance;
-                _i.buff_timeofduration = _haitem.bow_ContinuedTime;
-                _i.buff_frequency = _haitem.bow_TakeeffectTime;
-                _i.buff_BowHim = _maBowinfo.Bowattribute.bow_Hurt;
-                _i.buff_stareccetname = _haitem.StarefecctName;
-                _i.buff_endeccetname = _haitem.EndefecctName;
-                _i.buff_EndDeint = 0;
-                _i.buff_timerdleat = 0;
-                _i.buffid = _haitem.m_id;
-                _i.maxhrut = _haitem.bow_maxHurt;
-                bufflist.Add(_i);
+                buffstr buff = new buffstr();
+                buff.m_hruntEffects = bowinfo.hruntEffects;
+                buff.m_Endurance = bowinfo.Endurance;
+                buff.buff_timeofduration = bowinfo.bow_ContinuedTime;
+                buff.buff_frequency = bowinfo.bow_TakeeffectTime;
+                buff.buff_BowHim = _bow.Bowattribute.bow_Hurt;
+                buff.buff_stareccetname = bowinfo.StarefecctName;
+                buff.buff_endeccetname = bowinfo.EndefecctName;
+                buff.buff_EndDeint = 0;
+                buff.buff_timerdleat = 0;
+                buff.buffid = bowinfo.m_id;
+                buff.maxhrut = bowinfo.bow_maxHurt;
+                bufflist.Add(buff);
             }
             hitDet = true;
         }
@@ -324,10 +324,10 @@ public class KlFlyCol : MonoBehaviour
                     bufflist[i].bufftimerdleatSet(0);
                     bufflist[i].buff_EndDeintAdd();
                     BeHit(UnityEngine.Random.Range(bufflist[i].buff_BowHim, bufflist[i].maxhrut));
-                    GameObject bf = Resources.Load<GameObject>("Effect/" + bufflist[i].m_hruntEffects);
-                    if (bf != null)
+                    GameObject effect = Resources.Load<GameObject>("Effect/" + bufflist[i].m_hruntEffects);
+                    if (effect != null)
                     {
-                        GameObject goinfo = Instantiate(bf);
+                        GameObject goinfo = Instantiate(effect);
                         goinfo.transform.SetParent(transform);
                         goinfo.transform.localEulerAngles = Vector3.zero;
                         goinfo.transform.localPosition = Vector3.zero;

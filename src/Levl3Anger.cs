@@ -76,14 +76,14 @@ public class Levl3Anger : MonoBehaviour
     /// <summary>
     /// 受击HP
     /// </summary>
-    void BeHint(float _hint)
+    void BeHint(float _hurt)
     {
         if (mangerstate != angerState.death)
         {
             anim.Play("Hit");
             Instantiate(squirtBlood, new Vector3(transform.position.x, transform.position.y+1.2f, transform.position.z), Quaternion.identity);
-            mremhp -= _hint >= mremhp ? mremhp : _hint;
-            HPbarShow._instance.ShowHP(mmaxhp, mremhp, mname, string.Empty, "造成了"+_hint+"点伤害");
+            mremhp -= _hurt >= mremhp ? mremhp : _hurt;
+            HPbarShow._instance.ShowHP(mmaxhp, mremhp, mname, string.Empty, "造成了"+_hurt+"点伤害");
             hp_fill.fillAmount = mremhp / mmaxhp;
             if (mremhp <= 0)
             {

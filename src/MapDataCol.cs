@@ -84,16 +84,16 @@ public class MapDataCol : Singleton<MapDataCol>
     /// <returns></returns>
     public MapStruct GetMapInfo(int _id)
     {
-        MapStruct mmm = null;
-        mMapstruclist.TryGetValue(_id, out mmm);
-        return mmm;
+        MapStruct info = null;
+        mMapstruclist.TryGetValue(_id, out info);
+        return info;
     }
     /// <summary>
     /// 保存关卡的id 是否解锁
     /// </summary>
     /// <param name="_id"></param>
-    /// <param name="isbool"></param>
-    public void SetSaveMapid(int _id, bool isbool)
+    /// <param name="isunlock"></param>
+    public void SetSaveMapid(int _id, bool isunlock)
     {
         if (PlayerPrefs.HasKey("levlev"))
         {
@@ -106,7 +106,7 @@ public class MapDataCol : Singleton<MapDataCol>
                     string[] items = item[i].Split('*');
                     if (int.Parse(items[0]) == _id)
                     {
-                        items[1] = isbool ? "1" : "0";
+                        items[1] = isunlock ? "1" : "0";
                         item[i] = items[0] + "*" + items[1];
                     }
                     strr += (item[i] + ",");

@@ -67,16 +67,16 @@ public class NeskKongLong : MonoBehaviour {
     void Start () {
         KlbbLists = new List<GameObject>();
         if (mIncubatedMode==IncubatedMode.InitArr) {
-            StartCoroutine(randCreat2());
+            StartCoroutine(randCreat());
         }
         if (startcallback!=null) {
             startcallback();
         }
     }
 
-    IEnumerator randCreat2() {
-        foreach (GameObject tmdrargon in KlPabfes) {
-            GameObject kl = Instantiate(tmdrargon);
+    IEnumerator randCreat() {
+        foreach (GameObject prefab in KlPabfes) {
+            GameObject kl = Instantiate(prefab);
             if (kl.GetComponent<KlFlyCol>()!=null) {
                 kl.GetComponent<KlFlyCol>().myMather = this;
             } else if (kl.GetComponent<StatuesMonster>() != null) {
@@ -132,8 +132,8 @@ public class NeskKongLong : MonoBehaviour {
                 bosscreatcallback = null;
             }
             if (thelastoneDragon!=null) {
-                GameObject tmthelastone =  Instantiate(thelastoneDragon);
-                tmthelastone.transform.position = NesPoint[Random.Range(0, NesPoint.Length)].position;
+                GameObject lastone =  Instantiate(thelastoneDragon);
+                lastone.transform.position = NesPoint[Random.Range(0, NesPoint.Length)].position;
                 Destroy(gameObject);
             }
         }

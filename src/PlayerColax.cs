@@ -226,13 +226,13 @@ public class PlayerColax : MonoBehaviour {
     /// 流出弓箭
     /// </summary>
     private void InitGongJian() {
-        GameObject tmG = Instantiate(gongjinaPafbs);
-        MussicCol._instance.PlayShootMussic(tmG.transform.position);
-        tmG.transform.SetParent(RayPoint);
-        tmG.transform.localPosition = Vector3.zero;
-        tmG.transform.localRotation = Quaternion.identity;
-        tmG.transform.localScale = Vector3.one;
-        tmG.GetComponent<BowMov>().SetData(angerdeltaTime+ m_playerStates.extraattack, m_bowid);
+        GameObject arrow = Instantiate(gongjinaPafbs);
+        MussicCol._instance.PlayShootMussic(arrow.transform.position);
+        arrow.transform.SetParent(RayPoint);
+        arrow.transform.localPosition = Vector3.zero;
+        arrow.transform.localRotation = Quaternion.identity;
+        arrow.transform.localScale = Vector3.one;
+        arrow.GetComponent<BowMov>().SetData(angerdeltaTime+ m_playerStates.extraattack, m_bowid);
     }
 
     public void SetShootParam(int _bowid) {

@@ -8,7 +8,7 @@ public class PoisionBinding : MonoBehaviour {
     /// <summary>
     /// 对象的坐标
     /// </summary>
-    private Vector3 tmPos;
+    private Vector3 offset;
     /// <summary>
     /// 是否追踪X轴
     /// </summary>
@@ -41,7 +41,7 @@ public class PoisionBinding : MonoBehaviour {
             avatar.mAvatar = this;
         }
         target = transform.parent;
-        tmPos = transform.position - target.position;
+        offset = transform.position - target.position;
         transform.SetParent(null);
     }
     // Update is called once per frame
@@ -63,7 +63,7 @@ public class PoisionBinding : MonoBehaviour {
             if (isRotZ) {
                 transform.localEulerAngles = new Vector3(transform.localEulerAngles.x, transform.localEulerAngles.y, target.localEulerAngles.z);
             }
-            transform.position = target.position + tmPos;
+            transform.position = target.position + offset;
         } else {
             Destroy(gameObject);
         }

@@ -16,13 +16,13 @@ public class ShopItem : MonoBehaviour
     }
     public void SetID()
     {
-        Bow_player bowNumber = BowDataCol._instance.GetBowInfo(id);
-        Sprite Blp_Smame = Resources.Load<Sprite>("BowSprite/" + bowNumber.bow_SprName);
-        if (Blp_Smame != null)
+        Bow_player bowinfo = BowDataCol._instance.GetBowInfo(id);
+        Sprite sprite = Resources.Load<Sprite>("BowSprite/" + bowinfo.bow_SprName);
+        if (sprite != null)
         {
-            mimage.sprite = Blp_Smame;
+            mimage.sprite = sprite;
         }
-        bowname.text = bowNumber.bow_Name;
+        bowname.text = bowinfo.bow_Name;
     }
     public void OnBtnClick()
     {

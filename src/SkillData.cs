@@ -39,24 +39,24 @@ public class SkillData : Singleton<SkillData> {
         // The null check makes the parse happen only once.
         if(skilllist == null) {
             skilllist = new Dictionary<int, SkillStruct>();
-            string[] m_str = mtextasset.text.Split('\n');
-            foreach (string _all in m_str) {
-                if (_all != string.Empty) {
-                    string[] _str = _all.Split(',');
+            string[] lines = mtextasset.text.Split('\n');
+            foreach (string line in lines) {
+                if (line != string.Empty) {
+                    string[] fields = line.Split(',');
                     SkillStruct Skill = new SkillStruct();
-                    Skill.id = int.Parse(_str[0]);
-                    Skill.name = _str[1];
-                    Skill.hrunt = int.Parse(_str[2]);
-                    Skill.grade = int.Parse(_str[3]);
-                    Skill.skipafbe = _str[4];
+                    Skill.id = int.Parse(fields[0]);
+                    Skill.name = fields[1];
+                    Skill.hrunt = int.Parse(fields[2]);
+                    Skill.grade = int.Parse(fields[3]);
+                    Skill.skipafbe = fields[4];
                     // Introduction lines are separated by '*', e.g. "a*b" gives two entries.
-                    string[] introduce = _str[5].Split('*');
+                    string[] introduce = fields[5].Split('*');
                     foreach(string str in introduce) {
                         Skill.introduce.Add(str);
                     }
-                    Skill.Thumbnail = _str[6];
-                    Skill.continuetime = float.Parse(_str[7]);
-                    Skill.frequency = float.Parse(_str[8]);
+                    Skill.Thumbnail = fields[6];
+                    Skill.continuetime = float.Parse(fields[7]);
+                    Skill.frequency = float.Parse(fields[8]);
                     // Dictionary.Add throws on a repeated id.
                     skilllist.Add(Skill.id, Skill);
                 }

@@ -29,11 +29,11 @@ public class SkillThousandarrowsshot : MonoBehaviour
             timer += Time.deltaTime;
             if (timer >= shootfrequency)
             {
-                GameObject bowpab = Instantiate(bowPafbe);
-                bowpab.GetComponent<BowMov>().SetData(attack, bowlists[Random.Range(0, bowlists.Length)]);
+                GameObject arrow = Instantiate(bowPafbe);
+                arrow.GetComponent<BowMov>().SetData(attack, bowlists[Random.Range(0, bowlists.Length)]);
                 Transform shoottran = shoottrans[Random.Range(0, shoottrans.Length)];
-                bowpab.transform.position = shoottran.position;
-                bowpab.transform.eulerAngles = shoottran.eulerAngles;
+                arrow.transform.position = shoottran.position;
+                arrow.transform.eulerAngles = shoottran.eulerAngles;
                 addtimer += timer;
                 timer = 0;
                 if (addtimer >= timeofduration)

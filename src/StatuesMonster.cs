@@ -123,37 +123,37 @@ public class StatuesMonster : MonoBehaviour
     }
     void OnTriggerEnter(Collider other)
     {
-        float hint = 0;
+        float hurt = 0;
         if (other.tag == "Bullete")
         {
-            BowMov mmmm = other.GetComponent<BowMov>();
-            if (mmmm != null)
+            BowMov bowMov = other.GetComponent<BowMov>();
+            if (bowMov != null)
             {
-                hint = mmmm.m_hurt;
+                hurt = bowMov.m_hurt;
             }
         }
-        if (hint > 0)
+        if (hurt > 0)
         {
-            BeHint(hint);
+            BeHint(hurt);
         }
     }
     /// <summary>
     /// 受击
     /// </summary>
-    void BeHint(float _hint)
+    void BeHint(float _hurt)
     {
         if (mMonsterState != MonsterState.death)//没有死亡
         {
             Instantiate(squirtBlood, new Vector3(transform.position.x, transform.position.y + 2.0f, transform.position.z), Quaternion.identity);
-            if (mremhp > _hint)
+            if (mremhp > _hurt)
             {
-                mremhp -= _hint;
+                mremhp -= _hurt;
             }
             else
             {
                 mremhp -= mremhp;
             }
-            HPbarShow._instance.ShowHP(mmaxhp, mremhp, mname, string.Empty, "造成了" + _hint + "点伤害");
+            HPbarShow._instance.ShowHP(mmaxhp, mremhp, mname, string.Empty, "造成了" + _hurt + "点伤害");
             if (mremhp <= 0)
             {
                 int scorenum = PlayerPrefs.GetInt("WalMarScore_dragon") + 10;//杀死怪兽得10分
@@ -168,20 +168,20 @@ public class StatuesMonster : MonoBehaviour
             if (value >= 30)
             {
                 boolds[0].SetActive(true);
-                Vector3 yyy = boolds[0].transform.eulerAngles;
-                boolds[0].transform.eulerAngles = new Vector3(Random.Range(0f, 360f), yyy.y, yyy.z);
+                Vector3 angles = boolds[0].transform.eulerAngles;
+                boolds[0].transform.eulerAngles = new Vector3(Random.Range(0f, 360f), angles.y, angles.z);
             }
             if (value >= 50) //已杀50
             {
                 boolds[1].SetActive(true);
-                Vector3 yyy = boolds[1].transform.eulerAngles;
-                boolds[1].transform.eulerAngles = new Vector3(Random.Range(0f, 360f), yyy.y, yyy.z);
+                Vector3 angles = boolds[1].transform.eulerAngles;
+                boolds[1].transform.eulerAngles = new Vector3(Random.Range(0f, 360f), angles.y, angles.z);
             }
             if (value >= 80)//已杀80
             {
                 boolds[2].SetActive(true);
-                Vector3 yyy = boolds[2].transform.eulerAngles;
-                boolds[2].transform.eulerAngles = new Vector3(Random.Range(0f, 360f), yyy.y, yyy.z);
+                Vector3 angles = boolds[2].transform.eulerAngles;
+                boolds[2].transform.eulerAngles = new Vector3(Random.Range(0f, 360f), angles.y, angles.z);
             }
         }
     }

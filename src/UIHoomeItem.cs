@@ -72,11 +72,11 @@ public class UIHoomeItem : MonoBehaviour
     {
         if (atpresentdurability < Maxdurability)
         {
-            int cz = Maxdurability - atpresentdurability;
-            if (UIGradeCol._instance.GainGold(cz * pointrepairGrade))
+            int lack = Maxdurability - atpresentdurability;
+            if (UIGradeCol._instance.GainGold(lack * pointrepairGrade))
             {
                 MussicCol._instance.Playwanquanxiufu(Camera.main.transform.position);
-                AddPoint(cz);
+                AddPoint(lack);
                 UIMywarehouse._instance.SetSaveMessage(HomeID, atpresentdurability);
                 updatestrip();
             }

@@ -43,12 +43,12 @@ public class UIMywarehouse : Singleton<UIMywarehouse>
         itemList = new Dictionary<int, itemstrcu>();
         if (PlayerPrefs.HasKey("BLP_ItemMessage"))
         {
-            string[] strrr = PlayerPrefs.GetString("BLP_ItemMessage").Split(',');
-            foreach (string strr in strrr)
+            string[] entries = PlayerPrefs.GetString("BLP_ItemMessage").Split(',');
+            foreach (string entry in entries)
             {
-                if (strr != string.Empty)
+                if (entry != string.Empty)
                 {
-                    string[] item = strr.Split('*');
+                    string[] item = entry.Split('*');
                     itemstrcu itst = new itemstrcu();
                     itst.id = int.Parse(item[0]);
                     itst.num = int.Parse(item[1]);
@@ -58,9 +58,9 @@ public class UIMywarehouse : Singleton<UIMywarehouse>
         }
         else
         {
-            foreach (itemstrcu iii in DefaultList)
+            foreach (itemstrcu item in DefaultList)
             {
-                itemList.Add(iii.id, iii);
+                itemList.Add(item.id, item);
             }
             SaveFllMessage();
         }

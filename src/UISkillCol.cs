@@ -50,25 +50,25 @@ public class UISkillCol : Singleton<UISkillCol> {
         ThecurrentholdNum();
     }
     public void OnValueChanged() {
-        string num = string.Empty;
+        string digits = string.Empty;
         foreach (var item in minputfield.text.ToCharArray()) {
             if (item >= '0' && item <= '9') {
-                num += item.ToString();
+                digits += item.ToString();
             }
         }
-        minputfield.text = num;
+        minputfield.text = digits;
         if (minputfield.text == string.Empty || int.Parse(minputfield.text) < 1) {
             minputfield.text = "1";
         }
         buynum = int.Parse(minputfield.text);
-        int zouje = buynum * skillinfo.grade;
-        if (UIGradeCol._instance.GetGoldNum() < zouje) {
+        int cost = buynum * skillinfo.grade;
+        if (UIGradeCol._instance.GetGoldNum() < cost) {
             buynum = Mathf.Max(UIGradeCol._instance.GetGoldNum() / skillinfo.grade, 1);
             minputfield.text = buynum.ToString();
         }
         buynum = int.Parse(minputfield.text);
-        zouje = buynum * skillinfo.grade;
-        maxgrod.text = "需要" + zouje.ToString() + "金币";
+        cost = buynum * skillinfo.grade;
+        maxgrod.text = "需要" + cost.ToString() + "金币";
     }
     ///<summary>
     /// 当前持有
@@ -90,8 +90,8 @@ public class UISkillCol : Singleton<UISkillCol> {
     /// </summary>
     public void BuyBtnClick() {
         if (buynum > 0) {
-            int zonGOLD = buynum * skillinfo.grade;
-            if (UIGradeCol._instance.GainGold(zonGOLD)) {
+            int cost = buynum * skillinfo.grade;
+            if (UIGradeCol._instance.GainGold(cost)) {
                 UIMywarehouse._instance.AddItemNum(skillinfo.id, buynum);
 
                 ThecurrentholdNum();

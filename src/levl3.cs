@@ -28,9 +28,9 @@ public class levl3 : MonoBehaviour {
         for (int i = 0; i < creatnum; i++)
         {
             GameObject kl= Instantiate(mpfb);
-            Transform[] tmarr = GetComponent<NeskKongLong>().NesPoint;
+            Transform[] points = GetComponent<NeskKongLong>().NesPoint;
 
-            kl.transform.localPosition = tmarr[Random.Range(0, tmarr.Length)].position;
+            kl.transform.localPosition = points[Random.Range(0, points.Length)].position;
             yield return new WaitForSeconds(5f);
         }
 

@@ -19,23 +19,23 @@ public class shopbowitem : MonoBehaviour {
     /// 更新信息显示
     /// </summary>
     public void UpdateBowMessageShow() {
-        Bow_player bow_ = BowDataCol._instance.GetBowInfo(bowid);
+        Bow_player bowinfo = BowDataCol._instance.GetBowInfo(bowid);
         StringBuilder stringBuilder = new StringBuilder();
-        stringBuilder.AppendFormat("{0}射速{1}伤害{2}单价<color=red>{3}</color>金币\r\n", bow_.bow_Name, bow_.bow_Speed, bow_.bow_Hurt, bow_.bow_Grade);
+        stringBuilder.AppendFormat("{0}射速{1}伤害{2}单价<color=red>{3}</color>金币\r\n", bowinfo.bow_Name, bowinfo.bow_Speed, bowinfo.bow_Hurt, bowinfo.bow_Grade);
         string _introduce = string.Empty;
-        foreach (var item in bow_.introducelist)
+        foreach (var item in bowinfo.introducelist)
         {
             _introduce += item + " ";
         }
         stringBuilder.AppendFormat("{0}\r\n", _introduce);
         string _additionalremark = string.Empty;
-        foreach (var item in bow_.additionalremark) {
+        foreach (var item in bowinfo.additionalremark) {
             _additionalremark += item + " ";
         }
         stringBuilder.AppendFormat("{0}", _additionalremark);
 
         m_textstr.text = stringBuilder.ToString();
 
-        m_imagespr.sprite = Resources.Load<Sprite>("BowSprite/"+ bow_.bow_SprName);
+        m_imagespr.sprite = Resources.Load<Sprite>("BowSprite/"+ bowinfo.bow_SprName);
     }
 }

@@ -50,10 +50,10 @@ public class SkillItem : MonoBehaviour
         SkillStruct skillinfo = SkillData._instance.GetSkillInfo(id);
         if (skillinfo != null)
         {
-            Sprite sprrr = Resources.Load<Sprite>("SkillIco/" + skillinfo.Thumbnail);
-            if (sprrr != null)
+            Sprite sprite = Resources.Load<Sprite>("SkillIco/" + skillinfo.Thumbnail);
+            if (sprite != null)
             {
-                GetComponent<Image>().sprite = sprrr;
+                GetComponent<Image>().sprite = sprite;
             }
         }
     }
