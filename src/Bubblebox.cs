@@ -35,10 +35,9 @@ public class Bubblebox : Singleton<Bubblebox> {
     {
         if(isshow)
         {
-            Vector3 dim = Input.mousePosition;
             // Mouse pixel coordinates are used as the position directly, which lines up on a
             // screen-space overlay canvas.
-            transform.position =dim;
+            transform.position =Input.mousePosition;
             showtime -= Time.deltaTime;
             if(showtime<=0)
             {

@@ -37,8 +37,7 @@ public class Dragon_Castle : MonoBehaviour
             PlayerPrefs.SetInt("Dragon_CastleHp", castleRed);
             castleRed_text.text = castleRed.ToString();
             castleRed_image.fillAmount = castleRed / 1000f;
-            int Cost = PlayerPrefs.GetInt("Coin") - 100;
-            PlayerPrefs.SetInt("Coin", Cost);
+            PlayerPrefs.SetInt("Coin", PlayerPrefs.GetInt("Coin") - 100);
         }
 
     }

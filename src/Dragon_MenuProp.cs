@@ -59,8 +59,7 @@ public class Dragon_MenuProp : MonoBehaviour
             PlayerPrefs.SetInt(keyName, count);
             text.text = count.ToString();
 
-            int Cost = PlayerPrefs.GetInt("Coin") - price;
-            PlayerPrefs.SetInt("Coin", Cost);
+            PlayerPrefs.SetInt("Coin", PlayerPrefs.GetInt("Coin") - price);
         }
     }
 }

@@ -226,8 +226,7 @@ public class KlFlyCol : MonoBehaviour
     /// </summary>
     public virtual void DeleteMy()
     {
-        int adddriragone = PlayerPrefs.GetInt("WalMarScore_dragon");
-        PlayerPrefs.SetInt("WalMarScore_dragon", adddriragone + 10);
+        PlayerPrefs.SetInt("WalMarScore_dragon", PlayerPrefs.GetInt("WalMarScore_dragon") + 10);
         m_mussicaudioplay.PlayDeathAudio();
         //添加经验值
         GameCol._instance.AddGradeShow(m_gaingrade);

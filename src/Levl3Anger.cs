@@ -51,16 +51,14 @@ public class Levl3Anger : MonoBehaviour
         float attack = 0;
         if (other.tag == "Enemy")
         {
-            FireCol _f = other.GetComponent<FireCol>();
-            if (_f != null)
+            if (other.GetComponent<FireCol>() != null)
             {
                 attack = 100;
             }
         }
         else if (other.tag == "Bullete")
         {
-            BowMov mo = other.GetComponent<BowMov>();
-            if (mo != null)
+            if (other.GetComponent<BowMov>() != null)
             {
                 attack = 200;
             }

@@ -20,7 +20,7 @@ public class Lovetheblessingofgod : MonoBehaviour
         {
             timeofduration = skillinfo.continuetime;
             shootfrequency = skillinfo.frequency;
-            hp = (int)skillinfo.hrunt;
+            hp = skillinfo.hrunt;
             isopen = true;
         }
 

@@ -109,8 +109,7 @@ public class PlayerColax : MonoBehaviour {
     /// <param name="other"></param>
     private void OnTriggerEnter(Collider other) {
         if (other.tag == "Enemy"&&other.GetComponent<FireCol>()!=null) {
-            float _atk = other.GetComponent<FireCol>().attack;
-            BeHit(_atk);
+            BeHit(other.GetComponent<FireCol>().attack);
         }
     }
 
@@ -122,10 +121,9 @@ public class PlayerColax : MonoBehaviour {
         transform.GetComponent<AudioSource>().Play();
         GameObject.Find("Canvas").transform.Find("GetHitImage").GetComponent<Dragon_MainGetHit>().GetHit();
         if (m_heroState!=heroState.death) {
-            float tmattack = _hitattack;
 
             // 判断当前剩余血量，触发死亡
-            m_playerStates.remhp -= tmattack;
+            m_playerStates.remhp -= _hitattack;
             HeroBar._instance.UpdateHpBar();
             if ( m_playerStates.remhp<=0) {
                 SetHeroDeathState();

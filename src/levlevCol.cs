@@ -20,29 +20,24 @@ public class levlevCol : Singleton<levlevCol>
         {
             case 101:
                 transform.Find("Text").GetComponent<Text>().text = "+700";
-                int zhijinbi1 = PlayerPrefs.GetInt("Coin") + 700;
-                PlayerPrefs.SetInt("Coin", zhijinbi1);
+                PlayerPrefs.SetInt("Coin", PlayerPrefs.GetInt("Coin") + 700);
             break;
         case 102:
                 transform.Find("Text").GetComponent<Text>().text = "+900";
-                int zhijinbi2 = PlayerPrefs.GetInt("Coin") + 900;
-                PlayerPrefs.SetInt("Coin", zhijinbi2);
+                PlayerPrefs.SetInt("Coin", PlayerPrefs.GetInt("Coin") + 900);
                 break;
         case 103:
                 transform.Find("Text").GetComponent<Text>().text = "+1000";
-                int zhijinbi3 = PlayerPrefs.GetInt("Coin") + 1000;
-                PlayerPrefs.SetInt("Coin", zhijinbi3);
+                PlayerPrefs.SetInt("Coin", PlayerPrefs.GetInt("Coin") + 1000);
                 break;
         case 104:
                 transform.Find("Text").GetComponent<Text>().text = "+1000";
-                int zhijinbi4 = PlayerPrefs.GetInt("Coin") + 1000;
-                PlayerPrefs.SetInt("Coin", zhijinbi4);
+                PlayerPrefs.SetInt("Coin", PlayerPrefs.GetInt("Coin") + 1000);
                 break;
         case 105:
                 Destroy(GameObject.Find("MaxBoss(Clone)"));
                 transform.Find("Text").GetComponent<Text>().text = "+3200";
-                int zhijinbi5 = PlayerPrefs.GetInt("Coin") + 3200;
-                PlayerPrefs.SetInt("Coin", zhijinbi5);
+                PlayerPrefs.SetInt("Coin", PlayerPrefs.GetInt("Coin") + 3200);
                 break;
         }
     }

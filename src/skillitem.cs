@@ -20,8 +20,7 @@ public class SkillItem : MonoBehaviour
     {
         if (!iscdrun && PlayerPrefs.GetInt(keyName) > 0)
         {
-            int rr = PlayerPrefs.GetInt(keyName) - 1;
-            PlayerPrefs.SetInt(keyName, rr);
+            PlayerPrefs.SetInt(keyName, PlayerPrefs.GetInt(keyName) - 1);
             synumshow.text = PlayerPrefs.GetInt(keyName).ToString();
             SkillCol._instance.CallSkill(id);
             cxtime = SkillData._instance.GetSkillInfo(id).continuetime;
