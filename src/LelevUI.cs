@@ -162,8 +162,8 @@ public class LelevUI : Singleton<LelevUI>
         {
             if (item != string.Empty)
             {
-                string[] ss = item.Split('*');
-                mlistlelevitem.Add(int.Parse(ss[0]), int.Parse(ss[1]) == 0 ? false : true);
+                string[] parts = item.Split('*');
+                mlistlelevitem.Add(int.Parse(parts[0]), int.Parse(parts[1]) == 0 ? false : true);
             }
         }
 

@@ -61,19 +61,19 @@ public class MapDataCol : Singleton<MapDataCol>
         foreach(string liststr in mapList)
         {
             if (liststr == string.Empty) continue;
-            string[] m = liststr.Split(',');
+            string[] fields = liststr.Split(',');
             MapStruct mapstrr = new MapStruct();
-            mapstrr.mapid = int.Parse(m[0]);
-            mapstrr.mapname = m[1];
-            string[] savestory = m[2].Split('*');
+            mapstrr.mapid = int.Parse(fields[0]);
+            mapstrr.mapname = fields[1];
+            string[] savestory = fields[2].Split('*');
             foreach(string story in savestory)
             {
                 mapstrr.mapstory.Add(story);
             }
-            mapstrr.hatchname = m[3];
-            mapstrr.pnextmapid = int.Parse(m[4]);
-            mapstrr.isspecial = (int.Parse(m[5]) == 0) ? false : true;
-            mapstrr.endtime = float.Parse(m[6]);
+            mapstrr.hatchname = fields[3];
+            mapstrr.pnextmapid = int.Parse(fields[4]);
+            mapstrr.isspecial = (int.Parse(fields[5]) == 0) ? false : true;
+            mapstrr.endtime = float.Parse(fields[6]);
             mMapstruclist.Add(mapstrr.mapid, mapstrr);
         }
     }
