@@ -20,16 +20,16 @@ public class DragonBLE : MonoBehaviour {
     }
 	// Update is called once per frame
 	void Update () {
-        // A num of 999 means no slot is selected; otherwise the selected slot's stored count is
+        // A skillCount of 999 means no slot is selected; otherwise the selected slot's stored count is
         // read again each frame.
-        if (num != 999)
+        if (skillCount != 999)
         {
-            num = PlayerPrefs.GetInt(keyname);
+            skillCount = PlayerPrefs.GetInt(keyname);
         }
         // Once 2 seconds have passed since the last Space press, and either Space is still
         // unreleased or the selected slot's count is 0, the highlight is switched off and
         // selection resets to the first slot.
-        if (isAn || num==0)
+        if (isAn || skillCount==0)
         {
             time += Time.deltaTime;
             if (time >= 2)
@@ -41,7 +41,7 @@ public class DragonBLE : MonoBehaviour {
                     last_anim.GetComponent<Animator>().Play("off");
                     last_anim = null;
                     slot = 1;
-                    num = 999;
+                    skillCount = 999;
                 }
             }
         }
@@ -93,7 +93,7 @@ public class DragonBLE : MonoBehaviour {
 
     Transform last_anim;
     string keyname;
-    int num = 999;
+    int skillCount = 999;
     /// <summary>
     /// 搭弓
     /// </summary>
@@ -115,7 +115,7 @@ public class DragonBLE : MonoBehaviour {
 
             last_anim = skill_tran;
             keyname= skill_tran.parent.GetComponent<SkillItem>().keyName;
-            num = PlayerPrefs.GetInt(keyname);
+            skillCount = PlayerPrefs.GetInt(keyname);
             // Slots cycle 1, 2, 3, so a fourth release selects Image1 again.
             slot++;
             if (slot== 4)
