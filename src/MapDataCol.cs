@@ -61,19 +61,19 @@ public class MapDataCol : Singleton<MapDataCol>
         foreach(string liststr in mapList)
         {
             if (liststr == string.Empty) continue;
-            string[] m = liststr.Split(',');
+            string[] fields = liststr.Split(',');
             MapStruct mapstrr = new MapStruct();
-            mapstrr.mapid = int.Parse(m[0]);
-            mapstrr.mapname = m[1];
-            string[] savestory = m[2].Split('*');
+            mapstrr.mapid = int.Parse(fields[0]);
+            mapstrr.mapname = fields[1];
+            string[] savestory = fields[2].Split('*');
             foreach(string story in savestory)
             {
                 mapstrr.mapstory.Add(story);
             }
-            mapstrr.hatchname = m[3];
-            mapstrr.pnextmapid = int.Parse(m[4]);
-            mapstrr.isspecial = (int.Parse(m[5]) == 0) ? false : true;
-            mapstrr.endtime = float.Parse(m[6]);
+            mapstrr.hatchname = fields[3];
+            mapstrr.pnextmapid = int.Parse(fields[4]);
+            mapstrr.isspecial = (int.Parse(fields[5]) == 0) ? false : true;
+            mapstrr.endtime = float.Parse(fields[6]);
             mMapstruclist.Add(mapstrr.mapid, mapstrr);
         }
     }
@@ -84,16 +84,16 @@ public class MapDataCol : Singleton<MapDataCol>
     /// <returns></returns>
     public MapStruct GetMapInfo(int _id)
     {
-        MapStruct mmm = null;
-        mMapstruclist.TryGetValue(_id, out mmm);
-        return mmm;
+        MapStruct info = null;
+        mMapstruclist.TryGetValue(_id, out info);
+        return info;
     }
     /// <summary>
     /// 保存关卡的id 是否解锁
     /// </summary>
     /// <param name="_id"></param>
-    /// <param name="isbool"></param>
-    public void SetSaveMapid(int _id, bool isbool)
+    /// <param name="isunlock"></param>
+    public void SetSaveMapid(int _id, bool isunlock)
     {
         if (PlayerPrefs.HasKey("levlev"))
         {
@@ -106,7 +106,7 @@ public class MapDataCol : Singleton<MapDataCol>
                     string[] items = item[i].Split('*');
                     if (int.Parse(items[0]) == _id)
                     {
-                        items[1] = isbool ? "1" : "0";
+                        items[1] = isunlock ? "1" : "0";
                         item[i] = items[0] + "*" + items[1];
                     }
                     strr += (item[i] + ",");

@@ -109,8 +109,7 @@ public class PlayerColax : MonoBehaviour {
     /// <param name="other"></param>
     private void OnTriggerEnter(Collider other) {
         if (other.tag == "Enemy"&&other.GetComponent<FireCol>()!=null) {
-            float _atk = other.GetComponent<FireCol>().attack;
-            BeHit(_atk);
+            BeHit(other.GetComponent<FireCol>().attack);
         }
     }
 
@@ -122,10 +121,9 @@ public class PlayerColax : MonoBehaviour {
         transform.GetComponent<AudioSource>().Play();
         GameObject.Find("Canvas").transform.Find("GetHitImage").GetComponent<Dragon_MainGetHit>().GetHit();
         if (m_heroState!=heroState.death) {
-            float tmattack = _hitattack;
 
             // 判断当前剩余血量，触发死亡
-            m_playerStates.remhp -= tmattack;
+            m_playerStates.remhp -= _hitattack;
             HeroBar._instance.UpdateHpBar();
             if ( m_playerStates.remhp<=0) {
                 SetHeroDeathState();
@@ -226,13 +224,13 @@ public class PlayerColax : MonoBehaviour {
     /// 流出弓箭
     /// </summary>
     private void InitGongJian() {
-        GameObject tmG = Instantiate(gongjinaPafbs);
-        MussicCol._instance.PlayShootMussic(tmG.transform.position);
-        tmG.transform.SetParent(RayPoint);
-        tmG.transform.localPosition = Vector3.zero;
-        tmG.transform.localRotation = Quaternion.identity;
-        tmG.transform.localScale = Vector3.one;
-        tmG.GetComponent<BowMov>().SetData(angerdeltaTime+ m_playerStates.extraattack, m_bowid);
+        GameObject arrow = Instantiate(gongjinaPafbs);
+        MussicCol._instance.PlayShootMussic(arrow.transform.position);
+        arrow.transform.SetParent(RayPoint);
+        arrow.transform.localPosition = Vector3.zero;
+        arrow.transform.localRotation = Quaternion.identity;
+        arrow.transform.localScale = Vector3.one;
+        arrow.GetComponent<BowMov>().SetData(angerdeltaTime+ m_playerStates.extraattack, m_bowid);
     }
 
     public void SetShootParam(int _bowid) {

@@ -20,8 +20,7 @@ public class SkillItem : MonoBehaviour
     {
         if (!iscdrun && PlayerPrefs.GetInt(keyName) > 0)
         {
-            int rr = PlayerPrefs.GetInt(keyName) - 1;
-            PlayerPrefs.SetInt(keyName, rr);
+            PlayerPrefs.SetInt(keyName, PlayerPrefs.GetInt(keyName) - 1);
             synumshow.text = PlayerPrefs.GetInt(keyName).ToString();
             SkillCol._instance.CallSkill(id);
             cxtime = SkillData._instance.GetSkillInfo(id).continuetime;
@@ -50,10 +49,10 @@ public class SkillItem : MonoBehaviour
         SkillStruct skillinfo = SkillData._instance.GetSkillInfo(id);
         if (skillinfo != null)
         {
-            Sprite sprrr = Resources.Load<Sprite>("SkillIco/" + skillinfo.Thumbnail);
-            if (sprrr != null)
+            Sprite sprite = Resources.Load<Sprite>("SkillIco/" + skillinfo.Thumbnail);
+            if (sprite != null)
             {
-                GetComponent<Image>().sprite = sprrr;
+                GetComponent<Image>().sprite = sprite;
             }
         }
     }
