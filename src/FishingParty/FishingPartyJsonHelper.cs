@@ -19,22 +19,19 @@ namespace FishingParty
 
         public static FishingPartyJsonHelper.SimpleFishData[] JsonToSimpleFishData(string json)
         {
-            SimpleFishData[] rtn = JsonHelper.FromJson<SimpleFishData>(json);
-            return rtn;
+            return JsonHelper.FromJson<SimpleFishData>(json);
         }
 
         public static FishingPartyJsonHelper.FishAndCurvy[] JsonToFishAndCurvy(string json)
         {
             json = fixJson(json);
-            FishingPartyJsonHelper.FishAndCurvy[] rtn = JsonHelper.FromJson<FishingPartyJsonHelper.FishAndCurvy>(json);
-            return rtn;
+            return JsonHelper.FromJson<FishingPartyJsonHelper.FishAndCurvy>(json);
         }
 
         public static FishingPartyJsonHelper.PlayerRank[] JsonToPlayerRank(string json)
         {
             json = fixJson(json);
-            FishingPartyJsonHelper.PlayerRank[] rtn = JsonHelper.FromJson<FishingPartyJsonHelper.PlayerRank>(json);
-            return rtn;
+            return JsonHelper.FromJson<FishingPartyJsonHelper.PlayerRank>(json);
         }
 
         private static string fixJson(string value)
