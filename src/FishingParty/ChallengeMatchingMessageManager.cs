@@ -60,9 +60,9 @@ namespace FishingParty
                         handler.DisconnectChallenge(message.Who,false);
                         break;
                     case ChatMessageType.GenerateFish:
-                        FishingPartyJsonHelper.FishAndCurvy[] curvys2 =
+                        FishingPartyJsonHelper.FishAndCurvy[] curvys =
                             FishingPartyJsonHelper.JsonToFishAndCurvy(msgs[1]);
-                        handler.InitScene(curvys2);
+                        handler.InitScene(curvys);
                         break;
                     case ChatMessageType.LeaveChallenge:
                         Debug.Log(message.Who +"  LeaveChallenge  ");

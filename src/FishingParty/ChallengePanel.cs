@@ -41,7 +41,7 @@ namespace FishingParty
         //更新玩家数据
         public void UpdatePlayerList()
         {
-            int num = 0;
+            int index = 0;
             int count = FishingPartyGameModel.Instance.GetPlayerList().Count;
             float interval = 1f / count;
 
@@ -52,7 +52,7 @@ namespace FishingParty
                 if (playerList.ContainsKey(item.Key))
                 {
                     player = playerList[item.Key];
-                    player.UpdateColor(interval * num, num + 1);
+                    player.UpdateColor(interval * index, index + 1);
                 }
                 //添加玩家,初始化玩家
                 else
@@ -65,15 +65,15 @@ namespace FishingParty
                     //玩家为自己，则添加按钮事件
                     if (item.Key == FishingPartyGameModel.Instance.myPlayer.displayName)
                     {
-                        player.Init(interval * num,readyBtnAction,num+1);
+                        player.Init(interval * index,readyBtnAction,index+1);
                     }
                     else
                     {
-                        player.Init(interval * num,num+1);
+                        player.Init(interval * index,index+1);
                     }
                 }
 
-                num++;
+                index++;
             }
         }
 

@@ -94,8 +94,8 @@ namespace FishingParty
         public void GenerateFishingNet(int typeId, Vector3 pos, bool isMine)
         {
             Debug.Log("GenerateFishingNet:  id----" + typeId + ", currentlevel:" + currentLevel);
-            FishingNetObject pro = TakeFishingNet(typeId);
-            pro.Restart(netXml[currentLevel].damage, pos, isMine);
+            FishingNetObject net = TakeFishingNet(typeId);
+            net.Restart(netXml[currentLevel].damage, pos, isMine);
         }
 
         public void GenerateFishingProjectile(int typeId)

@@ -29,10 +29,10 @@ namespace FishingParty
             }
         }
 
-        public void Init(float color,int num)
+        public void Init(float color,int playerNumber)
         {
             isMyPlayer = false;
-            text.text = num.ToString() + "P";
+            text.text = playerNumber.ToString() + "P";
             text.color = Color.HSVToRGB(color, 1f, 1f);
             readyBtn.interactable = false;
             cancelReadyBtn.interactable = false;
@@ -43,11 +43,11 @@ namespace FishingParty
         }
 
 
-        public void Init(float color, Action<bool> action,int num)
+        public void Init(float color, Action<bool> action,int playerNumber)
         {
             isMyPlayer = true;
 
-            text.text = num.ToString() + "P";
+            text.text = playerNumber.ToString() + "P";
             text.color = Color.HSVToRGB(color, 1f, 1f);
 
             this.readyBtn.interactable = true;
@@ -62,9 +62,9 @@ namespace FishingParty
         }
 
         //更新颜色
-        public void UpdateColor(float color,int num)
+        public void UpdateColor(float color,int playerNumber)
         {
-            text.text = num.ToString() + "P";
+            text.text = playerNumber.ToString() + "P";
             text.color = Color.HSVToRGB(color, 1f, 1f);
         }
 
