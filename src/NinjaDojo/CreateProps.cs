@@ -176,7 +176,7 @@ namespace NinjaDojo
         {
             int index = RandomByProbability(m_propsProbabilitySum);
             Quaternion rotation = Quaternion.Euler(UnityEngine.Random.Range(0f,360f), UnityEngine.Random.Range(0f, 360f), UnityEngine.Random.Range(0f, 360f));
-            GameObject whole = Instantiate(m_props[index], this.transform.position, rotation) as GameObject;
+            GameObject whole = Instantiate(m_props[index], this.transform.position, rotation);
             // Child 0 is the part that flies; the launch velocity is applied to its Rigidbody.
             GameObject broken = whole.transform.GetChild(0).gameObject;
             AdjustPropVolume(whole);

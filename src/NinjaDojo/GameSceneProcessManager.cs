@@ -60,7 +60,7 @@ namespace NinjaDojo
             m_Instance = this;
 
             //设置游戏中永不休眠
-            Screen.sleepTimeout = -1;
+            Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
             // 初始化音量大小
             m_asGameBGM.volume = PlayerPrefs.GetInt("ND_volume", 100) / 100F;

@@ -175,8 +175,7 @@ namespace NinjaDojo
 
         public void ClearGuideProp()
         {
-            Transform t = m_createPropsScript.transform;
-            foreach(Transform child in t)
+            foreach(Transform child in m_createPropsScript.transform)
             {
                 Destroy(child.gameObject);
             }
