@@ -23,8 +23,8 @@ namespace NinjaDojo
         /// whatever value it holds.
         /// </summary>
         private float fov;
-        private Hashtable m_args1;
-        private Hashtable m_args2;
+        private Hashtable m_positionShakeArgs;
+        private Hashtable m_rotationShakeArgs;
         public GameObject m_shakeTarget;
         public GameObject m_postEffect;
 
@@ -77,21 +77,21 @@ namespace NinjaDojo
         /// </summary>
         public void InitShakeScreenData(float positionAmount, float positionTime, float rotationAmount, float rotationTime)
         {
-            m_args1 = new Hashtable();
-            m_args1.Add("EaseType", iTween.EaseType.easeInQuart);
-            m_args1.Add("amount", (new Vector3(1f, 1f, 1f) * positionAmount));
-            m_args1.Add("time", positionTime);
+            m_positionShakeArgs = new Hashtable();
+            m_positionShakeArgs.Add("EaseType", iTween.EaseType.easeInQuart);
+            m_positionShakeArgs.Add("amount", (new Vector3(1f, 1f, 1f) * positionAmount));
+            m_positionShakeArgs.Add("time", positionTime);
 
-            m_args2 = new Hashtable();
-            m_args2.Add("EaseType", iTween.EaseType.easeInQuart);
-            m_args2.Add("amount", (new Vector3(1f, 1f, 1f) * rotationAmount));
-            m_args2.Add("time", rotationTime);
+            m_rotationShakeArgs = new Hashtable();
+            m_rotationShakeArgs.Add("EaseType", iTween.EaseType.easeInQuart);
+            m_rotationShakeArgs.Add("amount", (new Vector3(1f, 1f, 1f) * rotationAmount));
+            m_rotationShakeArgs.Add("time", rotationTime);
         }
 
         public void ShakeScreen()
         {
-            iTween.ShakePosition(m_shakeTarget, m_args1);
-            iTween.ShakeRotation(m_shakeTarget, m_args2);
+            iTween.ShakePosition(m_shakeTarget, m_positionShakeArgs);
+            iTween.ShakeRotation(m_shakeTarget, m_rotationShakeArgs);
         }
 
         public void EnableOrDisablePostEffect(bool isEnable)

@@ -238,10 +238,10 @@ namespace NinjaDojo
             float _height = Vector3.Dot(_direction, Vector3.up);
 
             //计算重力作用，y1 = v1*t1 + 0.5f*g*t1²
-            float _g = ((_height + (0.5f * Physics.gravity.magnitude * _time * _time)) / (_time));
+            float _verticalSpeed = ((_height + (0.5f * Physics.gravity.magnitude * _time * _time)) / (_time));
 
             Vector3 _result = Vector3.ProjectOnPlane(_direction, Vector3.up).normalized * _v;
-            _result.y = _g;
+            _result.y = _verticalSpeed;
 
             return _result;
         }

@@ -52,7 +52,7 @@ namespace NinjaDojo
             //将.toString后的字符串转化为数据
             int[] _expArray = new int[5];
 
-            int _tempTimer = 0;
+            int _digitIndex = 0;
 
             for (int i = 0; i < _expArray.Length; i++)
             {
@@ -63,9 +63,9 @@ namespace NinjaDojo
                 }
                 else
                 {
-                    _expArray[i] = int.Parse(_curExp[_tempTimer].ToString());
+                    _expArray[i] = int.Parse(_curExp[_digitIndex].ToString());
                     m_expImages[i].enabled = true;
-                    _tempTimer++;
+                    _digitIndex++;
                 }
             }
 
