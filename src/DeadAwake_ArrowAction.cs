@@ -34,10 +34,10 @@ public class DeadAwake_ArrowAction : MonoBehaviour
     }
 
     //赋值力度和伤害
-    public void InitInfo(float a,float b)
+    public void InitInfo(float shootPower,float arrowDamage)
     {
-        Power = a;
-        damage = b;
+        Power = shootPower;
+        damage = arrowDamage;
     }
 
     public float GetDamage()

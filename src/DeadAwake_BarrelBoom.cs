@@ -16,19 +16,19 @@ public class DeadAwake_BarrelBoom : MonoBehaviour {
         m_tran.Find("Boom").gameObject.SetActive(true);
 
         List<Transform> enmeys = GameObject.Find("MsCtrl").GetComponent<DeadAwake_OverConditions>().GetEnemy();
-        Transform[] tmp = new Transform[enmeys.Count];
+        Transform[] targets = new Transform[enmeys.Count];
         int k = 0;
         foreach (Transform item in enmeys)
         {
-            tmp[k] = item;
+            targets[k] = item;
             k++;
         }
         int count = enmeys.Count;
         for (k = 0; k < count; k++)
         {
-            if (Vector3.Distance(m_tran.position, tmp[k].transform.position) <= 8)
+            if (Vector3.Distance(m_tran.position, targets[k].transform.position) <= 8)
             {
-                tmp[k].SendMessage("BoomDeath");
+                targets[k].SendMessage("BoomDeath");
             }
         }
         DeadAwake_EnemyAudio.instance.PlayAuio("boom");

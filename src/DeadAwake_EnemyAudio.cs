@@ -11,11 +11,11 @@ public class DeadAwake_EnemyAudio : MonoBehaviour
 
     public void FindAudio(string audioname)
     {
-        AudioClip tmp1 = Resources.Load("DeadAwake_Bgm/" + audioname, typeof(AudioClip)) as AudioClip;
-        AudioClip tmp2 = new AudioClip();
-        if (!GameAudio.TryGetValue(audioname, out tmp2))
+        AudioClip audio = Resources.Load("DeadAwake_Bgm/" + audioname, typeof(AudioClip)) as AudioClip;
+        AudioClip saveAudio = new AudioClip();
+        if (!GameAudio.TryGetValue(audioname, out saveAudio))
         {
-            GameAudio.Add(audioname, tmp1);
+            GameAudio.Add(audioname, audio);
         }
     }
     public void PlayAuio(string audioname)

@@ -27,7 +27,7 @@ public class DeadAwake_FriendState : MonoBehaviour
     }
 
     //减少血量
-    public void ReduceHp(int i)
+    public void ReduceHp(int attackType)
     {
         hp--;
 
@@ -44,7 +44,7 @@ public class DeadAwake_FriendState : MonoBehaviour
         }
         else
         {
-            getHit_CScript.GetHit(i, hp);
+            getHit_CScript.GetHit(attackType, hp);
         }
 
         if (hp <= 0)

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 public class DeadAwake_GetHitPanel : MonoBehaviour
 {
     private Image this_image;
-    private float thisImageAlpha_int;
+    private float thisImageAlpha;
     private bool isThin;
 
     public GameObject clows;
@@ -19,7 +19,7 @@ public class DeadAwake_GetHitPanel : MonoBehaviour
         maxhp = DeadAwake_PlayerDataCtrl._playerMold._playerHp;
         hpRed_image = transform.Find("Hp").Find("red").GetComponent<Image>();
         this_image = transform.GetComponent<Image>();
-        this_image.color = new Color(255, 255, 255, thisImageAlpha_int);
+        this_image.color = new Color(255, 255, 255, thisImageAlpha);
         DeadAwake_PlayerAudio.instance.FindAudio("Playergethit");
     }
 
@@ -28,9 +28,9 @@ public class DeadAwake_GetHitPanel : MonoBehaviour
     {
         if (isThin)
         {
-            thisImageAlpha_int -= 0.1f;
-            this_image.color = new Color(255, 255, 255, thisImageAlpha_int);
-            if (thisImageAlpha_int <= 0f)
+            thisImageAlpha -= 0.1f;
+            this_image.color = new Color(255, 255, 255, thisImageAlpha);
+            if (thisImageAlpha <= 0f)
             {
                 isThin = false; 
             }
@@ -40,17 +40,17 @@ public class DeadAwake_GetHitPanel : MonoBehaviour
     {
         isThin = true; 
     }
-    public void GetHit(int i,int hp)
+    public void GetHit(int attackType,int hp)
     {
         hpRed_image.fillAmount = hp / maxhp;
-        thisImageAlpha_int = 1f;
-        this_image.color = new Color(255, 255, 255, thisImageAlpha_int);
+        thisImageAlpha = 1f;
+        this_image.color = new Color(255, 255, 255, thisImageAlpha);
         Invoke("ThinImage",1f);
-        if (i==0)
+        if (attackType==0)
         {
             hitAnimation = Instantiate(clows, transform.position, transform.rotation);
         }
-        else if (i==1)
+        else if (attackType==1)
         {
             hitAnimation = Instantiate(tooth, transform.position, transform.rotation);
         }

@@ -19,19 +19,19 @@ public class DeadAwake_OverConditions : MonoBehaviour
         winPanel = GameObject.Find("Canvas").transform.Find("WinPanel").gameObject;
         gameovePanel = GameObject.Find("Canvas").transform.Find("GameOverPanel").gameObject;
     }
-    public void AddEnemy(Transform a)
+    public void AddEnemy(Transform enemy)
     {
-        enemys.Add(a);
+        enemys.Add(enemy);
         enemyNum++;
     }
     public List<Transform> GetEnemy()
     {
         return enemys;
     }
-    public void ReduceEnemy(Transform a)
+    public void ReduceEnemy(Transform enemy)
     {
         enemyNum--;
-        enemys.Remove(a);
+        enemys.Remove(enemy);
         notice.KillEnemy();
         if (enemyNum <= 0)
         {

@@ -7,13 +7,13 @@ public class DeadAwake_PlayerCtrl : MonoBehaviour
     private Transform m_tran;
 
     private Vector3 gyroscopeRotation;
-    private Vector3 tmp;
+    private Vector3 lastGyroscopeRotation;
 
     // Start is called before the first frame update
     void Start()
     {
         m_tran = transform;
-        tmp = gyroscopeRotation;
+        lastGyroscopeRotation = gyroscopeRotation;
         CameraConstrain();
     }
 
@@ -28,8 +28,8 @@ public class DeadAwake_PlayerCtrl : MonoBehaviour
     private void CameraConstrain()
     {
         gyroscopeRotation = GyroCtrl_tran.rotation.eulerAngles;
-        m_tran.eulerAngles = new Vector3(0,m_tran.eulerAngles.y+(gyroscopeRotation-tmp).y, 0);
+        m_tran.eulerAngles = new Vector3(0,m_tran.eulerAngles.y+(gyroscopeRotation-lastGyroscopeRotation).y, 0);
         inside_tran.localEulerAngles = new Vector3(gyroscopeRotation.x, 0, gyroscopeRotation.z);
-        tmp = gyroscopeRotation;
+        lastGyroscopeRotation = gyroscopeRotation;
     }
 }

@@ -164,9 +164,9 @@ public class DeadAwake_Zombie2_AI : MonoBehaviour
         GameObject.Find("MsCtrl").GetComponent<DeadAwake_OverConditions>().ReduceEnemy(m_tran);
     }
 
-    public void SetAttackTarget(Transform a)
+    public void SetAttackTarget(Transform target)
     {
-        attackTarget = a;
+        attackTarget = target;
         attackTarget_CScript = attackTarget.GetComponent<DeadAwake_FriendState>();
         Invoke("DelayAction", 1.0f);
     }
