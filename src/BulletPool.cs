@@ -12,7 +12,7 @@ public class BulletPool
 		this.template = template;
 		for (int i = 0; i < count; i++)
 		{
-			GameObject bullet = (GameObject)Object.Instantiate(template);
+			GameObject bullet = Object.Instantiate(template);
 			bullet.SetActive(false);
 			bullets.Add(bullet);
 		}
@@ -28,7 +28,7 @@ public class BulletPool
 				return bullet;
 			}
 		}
-		GameObject newBullet = (GameObject)Object.Instantiate(template);
+		GameObject newBullet = Object.Instantiate(template);
 		bullets.Add(newBullet);
 		return newBullet;
 	}

@@ -28,7 +28,7 @@ public class DeadAwake_ArrowAction : MonoBehaviour
         m_tran.position += (MoveSpeed + GritySpeed) * Time.fixedDeltaTime;
         shootDistance += Power * Time.fixedDeltaTime;  //抛射距离
 
-        rotatrX = Mathf.Atan(m_tran.position.y/m_tran.position.z) * 57.29578f;
+        rotatrX = Mathf.Atan(m_tran.position.y/m_tran.position.z) * Mathf.Rad2Deg;
         rotatrX= Mathf.Abs(rotatrX);
         m_tran.Rotate(Vector3.right * rotatrX * Time.fixedDeltaTime);
     }

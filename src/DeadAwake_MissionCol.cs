@@ -9,23 +9,23 @@ public class DeadAwake_MissionCol : MonoBehaviour
         {
             case 1:
                 GameObject ms1 = Resources.Load("DeadAwake_MsPrefabs/Ms1") as GameObject;
-                GameObject ms1_out = Instantiate(ms1, Vector3.zero, Quaternion.identity);
+                Instantiate(ms1, Vector3.zero, Quaternion.identity);
                 break;
             case 2:
                 GameObject ms2 = Resources.Load("DeadAwake_MsPrefabs/Ms2") as GameObject;
-                GameObject ms2_out = Instantiate(ms2, Vector3.zero, Quaternion.identity);
+                Instantiate(ms2, Vector3.zero, Quaternion.identity);
                 break;
             case 3:
                 GameObject ms3 = Resources.Load("DeadAwake_MsPrefabs/Ms3") as GameObject;
-                GameObject ms3_out = Instantiate(ms3, Vector3.zero, Quaternion.identity);
+                Instantiate(ms3, Vector3.zero, Quaternion.identity);
                 break;
             case 4:
                 GameObject ms4 = Resources.Load("DeadAwake_MsPrefabs/Ms4") as GameObject;
-                GameObject ms4_out = Instantiate(ms4, Vector3.zero, Quaternion.identity);
+                Instantiate(ms4, Vector3.zero, Quaternion.identity);
                 break;
             case 5:
                 GameObject ms5 = Resources.Load("DeadAwake_MsPrefabs/Ms5") as GameObject;
-                GameObject ms5_out = Instantiate(ms5, Vector3.zero, Quaternion.identity);
+                Instantiate(ms5, Vector3.zero, Quaternion.identity);
                 break;
         }
     }
