@@ -118,10 +118,10 @@ public class LostJungle_Arrow : MonoBehaviour
 		var blast =  Instantiate(Resources.Load("TheLostJungle/boom"), other.contacts[0].point, Quaternion.identity) as GameObject;
 		blast.transform.SetParent(gameManageObj.transform);
 		Destroy(blast, 1f);
-		var gameObject = blast.AddComponent<AudioSource>();
-		gameObject.spatialBlend = 0.96f;
-		gameObject.clip = Resources.Load("TheLostJungle/Audio/arrow_hit_environment", typeof(AudioClip)) as AudioClip;
-		gameObject.Play();
+		var audioSource = blast.AddComponent<AudioSource>();
+		audioSource.spatialBlend = 0.96f;
+		audioSource.clip = Resources.Load("TheLostJungle/Audio/arrow_hit_environment", typeof(AudioClip)) as AudioClip;
+		audioSource.Play();
 		Debug.Log("Arrow hit " + other.gameObject.name);
 		Destroy(this.gameObject, 0.01f);
 	}

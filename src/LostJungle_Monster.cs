@@ -141,9 +141,9 @@ public abstract class LostJungle_Monster : MonoBehaviour
     {
         PlayerPrefs.SetInt("totalKilledMonsterNum", PlayerPrefs.GetInt("totalKilledMonsterNum") + 1);
 
-        foreach (Collider collser in gameObject.GetComponentsInChildren<Collider>())
+        foreach (Collider childCollider in gameObject.GetComponentsInChildren<Collider>())
         {
-            collser.enabled = false;
+            childCollider.enabled = false;
         }
 
         LostJungle_GlobalThings.killedMonsterNum++;

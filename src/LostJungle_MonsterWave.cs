@@ -100,34 +100,34 @@ public class LostJungle_MonsterWave : MonoBehaviour
         LostJungle_GlobalThings.monsterNeeded = m_monsterNumInit;
         Debug.Log("生成了 " + m_monsterNumInit + " 只怪物");
 
-        HashSet<int> hs = new HashSet<int>();
+        HashSet<int> spawnIndices = new HashSet<int>();
         // Indices are drawn until enough distinct ones exist, so no two beasts share a point, and
         // the loop ends because the count never exceeds the number of points.
-        while (hs.Count < m_monsterNumInit)
+        while (spawnIndices.Count < m_monsterNumInit)
         {
-            hs.Add((int)Random.Range(0, m_spawnPoints.childCount));
+            spawnIndices.Add((int)Random.Range(0, m_spawnPoints.childCount));
         }
 
-        foreach (var i in hs)
+        foreach (var i in spawnIndices)
         {
-            Transform n = m_spawnPoints.GetChild(i);
+            Transform spawnPoint = m_spawnPoints.GetChild(i);
             // This gives 1, 2 or 3, so the default branch spawns the bear.
             switch (Random.Range(1, 4))
             {
                 case 1:
-                    Debug.Log("tiger spawnpoint:  " + n);
-                    var t = Instantiate(Resources.Load("TheLostJungle/tiger"), n.position, n.rotation, m_monsterManager.transform) as GameObject;
+                    Debug.Log("tiger spawnpoint:  " + spawnPoint);
+                    var t = Instantiate(Resources.Load("TheLostJungle/tiger"), spawnPoint.position, spawnPoint.rotation, m_monsterManager.transform) as GameObject;
                     m_monsters.Add(t);
                     break;
                   
                 case 2:
-                    Debug.Log("wolf spawnpoint:  " + n);
-                    var w = Instantiate(Resources.Load("TheLostJungle/wolf"), n.position, n.rotation, m_monsterManager.transform) as GameObject;
+                    Debug.Log("wolf spawnpoint:  " + spawnPoint);
+                    var w = Instantiate(Resources.Load("TheLostJungle/wolf"), spawnPoint.position, spawnPoint.rotation, m_monsterManager.transform) as GameObject;
                     m_monsters.Add(w);
                     break;
                 default:
-                    Debug.Log("bear spawnpoint:  " + n);
-                    var b = Instantiate(Resources.Load("TheLostJungle/bear"), n.position, n.rotation, m_monsterManager.transform) as GameObject;
+                    Debug.Log("bear spawnpoint:  " + spawnPoint);
+                    var b = Instantiate(Resources.Load("TheLostJungle/bear"), spawnPoint.position, spawnPoint.rotation, m_monsterManager.transform) as GameObject;
                     m_monsters.Add(b);
                     break;
             }  
@@ -136,8 +136,8 @@ public class LostJungle_MonsterWave : MonoBehaviour
 
     void Update()
     {
-        bool isSomeoneAlive = false;
-        int aliveTemp = 0;
+        bool isSomeoneAttacking = false;
+        int aliveCount = 0;
         foreach (var monster in m_monsters)
         {
             if (monster.GetComponent<LostJungle_Monster>().IsAlive())
@@ -145,11 +145,11 @@ public class LostJungle_MonsterWave : MonoBehaviour
                 // Only living beasts in the ATTACK state set this flag, and the flag drives the
                 // music below.
                 if (monster.GetComponent<LostJungle_Monster>().GetState() == LostJungle_Monster.MONSTER_STATE.ATTACK)
-                    isSomeoneAlive = true;
-                aliveTemp++;
+                    isSomeoneAttacking = true;
+                aliveCount++;
             }
         }
-        m_monsterNumLeft = aliveTemp;
+        m_monsterNumLeft = aliveCount;
         LostJungle_GlobalThings.monsterKilled = m_monsterNumInit - m_monsterNumLeft;
 
         if (m_monsterNumLeft == 0)
@@ -168,7 +168,7 @@ public class LostJungle_MonsterWave : MonoBehaviour
             }
         }
 
-        if (isSomeoneAlive)
+        if (isSomeoneAttacking)
         {
             if (!m_battleBGM.isPlaying)
             {

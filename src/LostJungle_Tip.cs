@@ -10,13 +10,13 @@ public class LostJungle_Tip
     int m_excuteCount;
     float m_probability;
 
-    public LostJungle_Tip(string _text = "默认提示", CheckEvent _ev = null, float _time = 0.1f, int _count = 1, float _p = 1f)
+    public LostJungle_Tip(string _text = "默认提示", CheckEvent _ev = null, float _time = 0.1f, int _count = 1, float _probability = 1f)
     {
         m_text = _text;
         m_ev = _ev;
         m_time = _time;
         m_excuteCount = _count;
-        m_probability = _p;
+        m_probability = _probability;
     }
 
     public bool Check()

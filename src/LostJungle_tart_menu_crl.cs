@@ -36,12 +36,12 @@ public class LostJungle_tart_menu_crl : MonoBehaviour
         }
         
         maxLiveDayCount = GameObject.Find("maxLiveDayCount").GetComponent<Text>();
-        string language1 = LostJungle_MultiLanguage.GetInstance().GetTextByLanguage("生存纪录", LostJungle_GlobalThings.language);
-        maxLiveDayCount.text = string.Format(language1, PlayerPrefs.GetInt("maxLiveDayCount"));
+        string dayRecordFormat = LostJungle_MultiLanguage.GetInstance().GetTextByLanguage("生存纪录", LostJungle_GlobalThings.language);
+        maxLiveDayCount.text = string.Format(dayRecordFormat, PlayerPrefs.GetInt("maxLiveDayCount"));
 
         totalKilledMonsterNum = GameObject.Find("totalKilledMonsterNum").GetComponent<Text>();
-        string language2 = LostJungle_MultiLanguage.GetInstance().GetTextByLanguage("击杀纪录", LostJungle_GlobalThings.language);
-        totalKilledMonsterNum.text = string.Format(language2, PlayerPrefs.GetInt("totalKilledMonsterNum"));
+        string killRecordFormat = LostJungle_MultiLanguage.GetInstance().GetTextByLanguage("击杀纪录", LostJungle_GlobalThings.language);
+        totalKilledMonsterNum.text = string.Format(killRecordFormat, PlayerPrefs.GetInt("totalKilledMonsterNum"));
     }
 
     public void ExitToMenu()
