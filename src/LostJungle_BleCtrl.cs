@@ -16,8 +16,7 @@ public class LostJungle_BleCtrl : MonoBehaviour {
     // Use this for initialization
     void Start()
     {
-        // -1 is Unity's SleepTimeout.NeverSleep value.
-        Screen.sleepTimeout = -1;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         m_player = GameObject.Find("player").GetComponent<LostJungle_PlayerController>();
         go_btn.gameObject.SetActive(false);
         if (ArCher_PlayerState.Instance._isLog)

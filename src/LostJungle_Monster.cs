@@ -113,7 +113,7 @@ public abstract class LostJungle_Monster : MonoBehaviour
 
     void ShowExclamation()
     {
-        GameObject exclamation = Instantiate(Resources.Load("TheLostJungle/IconQuest_red") as GameObject, gameObject.transform.position + new Vector3(0f, 1.5f, 0.5f), gameObject.transform.rotation, gameObject.transform) as GameObject;
+        GameObject exclamation = Instantiate(Resources.Load("TheLostJungle/IconQuest_red") as GameObject, gameObject.transform.position + new Vector3(0f, 1.5f, 0.5f), gameObject.transform.rotation, gameObject.transform);
         Destroy(exclamation, 1.5f);
     }
 
@@ -151,20 +151,20 @@ public abstract class LostJungle_Monster : MonoBehaviour
         /* 怪物死后掉线索，水晶与符文*/
         if (Random.Range(0f, 1f) < LostJungle_GlobalThings.crystalProbability)
         {
-            GameObject crystal = Instantiate(Resources.Load("TheLostJungle/crystal") as GameObject, gameObject.transform.position, gameObject.transform.rotation,
-                GameObject.Find("gameManageObj").transform) as GameObject;
+            Instantiate(Resources.Load("TheLostJungle/crystal") as GameObject, gameObject.transform.position, gameObject.transform.rotation,
+                GameObject.Find("gameManageObj").transform);
         }
 
         if (Random.Range(0f, 1f) < LostJungle_GlobalThings.hpElixirProbability)
         {
-            GameObject rune = Instantiate(Resources.Load("TheLostJungle/HP_rune") as GameObject, gameObject.transform.position + new Vector3(0.2f, 0.5f, 0.2f), gameObject.transform.rotation,
-                GameObject.Find("gameManageObj").transform) as GameObject;
+            Instantiate(Resources.Load("TheLostJungle/HP_rune") as GameObject, gameObject.transform.position + new Vector3(0.2f, 0.5f, 0.2f), gameObject.transform.rotation,
+                GameObject.Find("gameManageObj").transform);
         }
 
         if (Random.Range(0f, 1f) < LostJungle_GlobalThings.mpElixirProbability)
         {
-            GameObject rune = Instantiate(Resources.Load("TheLostJungle/MP_rune") as GameObject, gameObject.transform.position + new Vector3(-0.2f, 0.5f, -0.2f), gameObject.transform.rotation,
-                GameObject.Find("gameManageObj").transform) as GameObject;
+            Instantiate(Resources.Load("TheLostJungle/MP_rune") as GameObject, gameObject.transform.position + new Vector3(-0.2f, 0.5f, -0.2f), gameObject.transform.rotation,
+                GameObject.Find("gameManageObj").transform);
         }
     }
 

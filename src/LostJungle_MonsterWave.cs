@@ -105,7 +105,7 @@ public class LostJungle_MonsterWave : MonoBehaviour
         // the loop ends because the count never exceeds the number of points.
         while (spawnIndices.Count < m_monsterNumInit)
         {
-            spawnIndices.Add((int)Random.Range(0, m_spawnPoints.childCount));
+            spawnIndices.Add(Random.Range(0, m_spawnPoints.childCount));
         }
 
         foreach (var i in spawnIndices)

@@ -68,7 +68,7 @@ public class LostJungle_Monster_Ground : LostJungle_Monster
 
                 m_anim.SetFloat("_moveSpeed", 0f);
                 // Random.Range(0, 4) on ints yields 0 to 3, so the idle blend is 0, 1/3, 2/3 or 1.
-                m_anim.SetFloat("_idleType", (int)Random.Range(0, 4) / 3f);
+                m_anim.SetFloat("_idleType", Random.Range(0, 4) / 3f);
                 yield return new WaitForSeconds(Random.Range(3.5f, 6f));
 
                 // A new random point is tried once per frame until the agent reports a path to it.
@@ -119,7 +119,7 @@ public class LostJungle_Monster_Ground : LostJungle_Monster
                         iTween.LookTo(gameObject, new Vector3(target.transform.position.x, transform.position.y, target.transform.position.z), 0.8f);
                         m_anim.SetBool("_attack", true);
                         // As with the idle blend, the attack blend is 0, 1/3, 2/3 or 1.
-                        m_anim.SetFloat("_attackType", (int)Random.Range(0, 4) / 3f);
+                        m_anim.SetFloat("_attackType", Random.Range(0, 4) / 3f);
 
                         // Damage goes out only once the animator is in the Attack state, and the
                         // next swing waits until that state is left, so each animation cycle deals

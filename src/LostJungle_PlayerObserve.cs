@@ -35,7 +35,7 @@ public class LostJungle_PlayerObserve : MonoBehaviour
 
     public IEnumerator ThinkAloud(string _text, float _time)
     {
-        GameObject text = (GameObject)transform.Find("floatingText").gameObject;
+        GameObject text = transform.Find("floatingText").gameObject;
         text.SetActive(true);
         text.GetComponent<TextMesh>().text = _text;
         MeshRenderer meshRenderer = text.GetComponent<MeshRenderer>();
