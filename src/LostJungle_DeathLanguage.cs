@@ -14,15 +14,12 @@ public class LostJungle_DeathLanguage : MonoBehaviour
         // GameObject.Find overrides any Inspector assignment, so the scene needs an active object
         // with exactly this name.
         Text_8 = GameObject.Find("Text_8").GetComponent<Text>();
-        string text_8 = LostJungle_MultiLanguage.GetInstance().GetTextByLanguage("回到主页", LostJungle_GlobalThings.language);
-        Text_8.text = text_8;
+        Text_8.text = LostJungle_MultiLanguage.GetInstance().GetTextByLanguage("回到主页", LostJungle_GlobalThings.language);
 
         Text_9 = GameObject.Find("Text_9").GetComponent<Text>();
-        string text_9 = LostJungle_MultiLanguage.GetInstance().GetTextByLanguage("重新开始", LostJungle_GlobalThings.language);
-        Text_9.text = text_9;
+        Text_9.text = LostJungle_MultiLanguage.GetInstance().GetTextByLanguage("重新开始", LostJungle_GlobalThings.language);
 
         Text_10 = GameObject.Find("Text_10").GetComponent<Text>();
-        string text_10 = LostJungle_MultiLanguage.GetInstance().GetTextByLanguage("炫耀一下", LostJungle_GlobalThings.language);
-        Text_10.text = text_10;
+        Text_10.text = LostJungle_MultiLanguage.GetInstance().GetTextByLanguage("炫耀一下", LostJungle_GlobalThings.language);
     }
 }

@@ -11,11 +11,9 @@ public class LostJungle_LoadingLanguage : MonoBehaviour
     void Start()
     {
         Text_1 = GameObject.Find("Text_1").GetComponent<Text>();
-        string text_1= LostJungle_MultiLanguage.GetInstance().GetTextByLanguage("正在加载资源，请保持网络畅通...", LostJungle_GlobalThings.language);
-        Text_1.text = text_1;
+        Text_1.text = LostJungle_MultiLanguage.GetInstance().GetTextByLanguage("正在加载资源，请保持网络畅通...", LostJungle_GlobalThings.language);
 
         Text_2 = GameObject.Find("Text_2").GetComponent<Text>();
-        string text_2= LostJungle_MultiLanguage.GetInstance().GetTextByLanguage("猎人语录：在探索中活下去，坚持越久越好。", LostJungle_GlobalThings.language);
-        Text_2.text = text_2;
+        Text_2.text = LostJungle_MultiLanguage.GetInstance().GetTextByLanguage("猎人语录：在探索中活下去，坚持越久越好。", LostJungle_GlobalThings.language);
     }
 }

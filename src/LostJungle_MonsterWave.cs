@@ -116,19 +116,16 @@ public class LostJungle_MonsterWave : MonoBehaviour
             {
                 case 1:
                     Debug.Log("tiger spawnpoint:  " + spawnPoint);
-                    var t = Instantiate(Resources.Load("TheLostJungle/tiger"), spawnPoint.position, spawnPoint.rotation, m_monsterManager.transform) as GameObject;
-                    m_monsters.Add(t);
+                    m_monsters.Add(Instantiate(Resources.Load("TheLostJungle/tiger"), spawnPoint.position, spawnPoint.rotation, m_monsterManager.transform) as GameObject);
                     break;
                   
                 case 2:
                     Debug.Log("wolf spawnpoint:  " + spawnPoint);
-                    var w = Instantiate(Resources.Load("TheLostJungle/wolf"), spawnPoint.position, spawnPoint.rotation, m_monsterManager.transform) as GameObject;
-                    m_monsters.Add(w);
+                    m_monsters.Add(Instantiate(Resources.Load("TheLostJungle/wolf"), spawnPoint.position, spawnPoint.rotation, m_monsterManager.transform) as GameObject);
                     break;
                 default:
                     Debug.Log("bear spawnpoint:  " + spawnPoint);
-                    var b = Instantiate(Resources.Load("TheLostJungle/bear"), spawnPoint.position, spawnPoint.rotation, m_monsterManager.transform) as GameObject;
-                    m_monsters.Add(b);
+                    m_monsters.Add(Instantiate(Resources.Load("TheLostJungle/bear"), spawnPoint.position, spawnPoint.rotation, m_monsterManager.transform) as GameObject);
                     break;
             }  
         }

@@ -155,8 +155,7 @@ public class LostJungle_Monster_Ground : LostJungle_Monster
         // ground plane and keeps its height.
         float r = Random.Range(0f, _radius);
         float theta = Random.Range(0f, 360f);
-        Vector3 dest = _origin + new Vector3(r * Mathf.Cos(theta), 0, r * Mathf.Sin(theta));
-        return dest;
+        return _origin + new Vector3(r * Mathf.Cos(theta), 0, r * Mathf.Sin(theta));
     }
 
     private float GetAngularVelocity()

@@ -13,15 +13,12 @@ public class LostJungle_StartLanguage : MonoBehaviour
         Text_3 = GameObject.Find("Text_3").GetComponent<Text>();
         // Uses the same key as the loading screen's second text, so both screens show the same
         // line.
-        string text_3 = LostJungle_MultiLanguage.GetInstance().GetTextByLanguage("猎人语录：在探索中活下去，坚持越久越好。", LostJungle_GlobalThings.language);
-        Text_3.text = text_3;
+        Text_3.text = LostJungle_MultiLanguage.GetInstance().GetTextByLanguage("猎人语录：在探索中活下去，坚持越久越好。", LostJungle_GlobalThings.language);
 
         Text_4 = GameObject.Find("Text_4").GetComponent<Text>();
-        string text_4 = LostJungle_MultiLanguage.GetInstance().GetTextByLanguage("开启征程", LostJungle_GlobalThings.language);
-        Text_4.text = text_4;
+        Text_4.text = LostJungle_MultiLanguage.GetInstance().GetTextByLanguage("开启征程", LostJungle_GlobalThings.language);
 
         Text_5 = GameObject.Find("Text_5").GetComponent<Text>();
-        string text_5 = LostJungle_MultiLanguage.GetInstance().GetTextByLanguage("返回主页", LostJungle_GlobalThings.language);
-        Text_5.text = text_5;
+        Text_5.text = LostJungle_MultiLanguage.GetInstance().GetTextByLanguage("返回主页", LostJungle_GlobalThings.language);
     }
 }

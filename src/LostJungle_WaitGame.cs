@@ -10,7 +10,6 @@ public class LostJungle_WaitGame : MonoBehaviour
     void Start()
     {
         Text_6 = this.gameObject.GetComponent<Text>();
-        string text_6 = LostJungle_MultiLanguage.GetInstance().GetTextByLanguage("加载中...", LostJungle_GlobalThings.language);
-        Text_6.text = text_6;
+        Text_6.text = LostJungle_MultiLanguage.GetInstance().GetTextByLanguage("加载中...", LostJungle_GlobalThings.language);
     }
 }
