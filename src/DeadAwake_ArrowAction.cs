@@ -28,16 +28,16 @@ public class DeadAwake_ArrowAction : MonoBehaviour
         m_tran.position += (MoveSpeed + GritySpeed) * Time.fixedDeltaTime;
         shootDistance += Power * Time.fixedDeltaTime;  //抛射距离
 
-        rotatrX = Mathf.Atan(m_tran.position.y/m_tran.position.z) * 57.29578f;
+        rotatrX = Mathf.Atan(m_tran.position.y/m_tran.position.z) * Mathf.Rad2Deg;
         rotatrX= Mathf.Abs(rotatrX);
         m_tran.Rotate(Vector3.right * rotatrX * Time.fixedDeltaTime);
     }
 
     //赋值力度和伤害
-    public void InitInfo(float a,float b)
+    public void InitInfo(float shootPower,float arrowDamage)
     {
-        Power = a;
-        damage = b;
+        Power = shootPower;
+        damage = arrowDamage;
     }
 
     public float GetDamage()
