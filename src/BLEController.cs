@@ -84,18 +84,18 @@ public class BLEController : MonoBehaviour
 	/// 获取按钮数据
 	/// </summary>
 	void GetButtonBLEData(){
-		BluetoothLEHardwareInterface.SubscribeCharacteristic(deviceName,"FFF0","FFF3",(Test01)=>{},(Test02,maData)=>{
-			byte angle=maData[2];
+		BluetoothLEHardwareInterface.SubscribeCharacteristic(deviceName,"FFF0","FFF3",(characteristic)=>{},(characteristic,maData)=>{
+			byte buttonState=maData[2];
 
 			if(shoot_obj == null)
 				shoot_obj = GameObject.Find("shoot");
 			if(shoot_obj!=null)
 			{
-				if(angle==0)//松开
+				if(buttonState==0)//松开
 				{
 					shoot_obj.SendMessage("PullUp");
 				}
-				else if(angle==1)//按下
+				else if(buttonState==1)//按下
 				{
 					shoot_obj.SendMessage("PullDown");
 				}

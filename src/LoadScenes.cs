@@ -23,12 +23,12 @@ public class LoadScenes : Singleton<LoadScenes>
 
     IEnumerator StartLoading()
     {
-        float Num = 0;
+        float progress = 0;
         MainLoadingScene.LoadAsyncScene("MainScenes");
-        while (Num < 100)
+        while (progress < 100)
         {
-            Num++;
-            loadbar.fillAmount = Num * 0.01f;
+            progress++;
+            loadbar.fillAmount = progress * 0.01f;
         }
 
         yield return new WaitForEndOfFrame();

@@ -2,14 +2,14 @@ using UnityEngine;
 using UnityEngine.UI;
 
 public class Test_link : MonoBehaviour {
-    Text tmp;
+    Text linkText;
     // Use this for initialization
     void Start () {
-        tmp = transform.GetComponent<Text>();
+        linkText = transform.GetComponent<Text>();
     }
     
     // Update is called once per frame
     void Update () {
-        tmp.text = PlayerPrefs.GetInt("Test_Link").ToString();
+        linkText.text = PlayerPrefs.GetInt("Test_Link").ToString();
     }
 }
