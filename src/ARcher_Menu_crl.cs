@@ -70,8 +70,7 @@ public class ARcher_Menu_crl : MonoBehaviour
 	{
 		GameObject.Find ("ButtonBGM").GetComponent<AudioSource>().Play ();
 		erro_box.SetActive (true);
-		string l = ArCher_PlayerState.Instance.Language;
-		if (l != "Chinese")
+		if (ArCher_PlayerState.Instance.Language != "Chinese")
         {
             erro_box.transform.GetChild(0).GetComponent<Text>().text = "Upgrading. Stay Tuned!";
             erro_box.transform.GetChild(1).GetChild(0).GetComponent<Text>().text = "OK";
@@ -96,7 +95,7 @@ public class ARcher_Menu_crl : MonoBehaviour
 		MainMenu_Log._instance.Close_fx_butterflies();
 		if (!BLEController.ble_connet) {
             PlayerPrefs.SetInt("video_v",1);
-			GameObject V=(GameObject)Instantiate(Video);
+			GameObject V=Instantiate(Video);
             Invoke("close_menu", 0f);
         }
 		else 
@@ -111,7 +110,7 @@ public class ARcher_Menu_crl : MonoBehaviour
 		MainMenu_Log._instance.Close_fx_butterflies();
 		if (!BLEController.ble_connet) {
             PlayerPrefs.SetInt("video_v",5);
-            GameObject V = (GameObject)Instantiate(Video);
+            GameObject V = Instantiate(Video);
             Invoke("close_menu", 0f);
         }
 		else 
@@ -126,7 +125,7 @@ public class ARcher_Menu_crl : MonoBehaviour
 		MainMenu_Log._instance.Close_fx_butterflies();
 		if (!BLEController.ble_connet) {
             PlayerPrefs.SetInt("video_v",3);
-            GameObject V = (GameObject)Instantiate(Video);
+            GameObject V = Instantiate(Video);
             Invoke("close_menu", 0f);
         }
 		else 
@@ -141,7 +140,7 @@ public class ARcher_Menu_crl : MonoBehaviour
 		MainMenu_Log._instance.Close_fx_butterflies();
 		if (!BLEController.ble_connet) {
             PlayerPrefs.SetInt("video_v",4);
-            GameObject V = (GameObject)Instantiate(Video);
+            GameObject V = Instantiate(Video);
             Invoke("close_menu", 0f);
         }
 		else 
@@ -156,7 +155,7 @@ public class ARcher_Menu_crl : MonoBehaviour
 		MainMenu_Log._instance.Close_fx_butterflies();
 		if (!BLEController.ble_connet) {
             PlayerPrefs.SetInt("video_v",6);
-            GameObject V = (GameObject)Instantiate(Video);
+            GameObject V = Instantiate(Video);
             Invoke("close_menu", 0f);
         }
 		else 
@@ -172,7 +171,7 @@ public class ARcher_Menu_crl : MonoBehaviour
         if (!BLEController.ble_connet)
         {
             PlayerPrefs.SetInt("video_v", 2);
-            GameObject V = (GameObject)Instantiate(Video);
+            GameObject V = Instantiate(Video);
             Invoke("close_menu", 0f);
         }
 		else 

@@ -42,8 +42,7 @@ public class BLECtrl_bow : MonoBehaviour {
 
     public void PullUp()
     {
-        int temp = PlayerPrefs.GetInt("Test_Link") + 1;
-        PlayerPrefs.SetInt("Test_Link", temp);
+        PlayerPrefs.SetInt("Test_Link", PlayerPrefs.GetInt("Test_Link") + 1);
         pullDown = false;
         pullUp = true;
         keep = false;
