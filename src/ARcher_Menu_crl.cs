@@ -26,7 +26,7 @@ public class ARcher_Menu_crl : MonoBehaviour
 			fx_butterflies.SetActive(true);
 		}
 		
-     	Screen.sleepTimeout=-1;
+     	Screen.sleepTimeout=SleepTimeout.NeverSleep;
 		InvokeRepeating("changebleaicon",0.6f,0.6f);
 		
 	}
