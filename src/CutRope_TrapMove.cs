@@ -7,16 +7,16 @@ using UnityEngine;
 public class CutRope_TrapMove : MonoBehaviour {
 	public Transform ori;
 	public Transform des;
-	private float y ;
+	private float startX ;
 	// Use this for initialization
 	void Start () {
-		y=transform.position.x;
+		startX=transform.position.x;
 	}
 	
 	// Update is called once per frame
 	void Update () {
 		float val=Mathf.PingPong(Time.time*2.5f,Vector3.Distance(ori.position,des.position));
-		transform.position=new Vector3(y+val,transform.position.y,transform.position.z);
+		transform.position=new Vector3(startX+val,transform.position.y,transform.position.z);
 			
 	}
 }
