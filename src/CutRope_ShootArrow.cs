@@ -62,7 +62,7 @@ public class CutRope_ShootArrow: MonoBehaviour {
 			// arrow.
 			if(!isshoot)
 			{
-				arrow=Instantiate(arrowprefab,arrowPos.position,arrowPos.rotation)as GameObject;	
+				arrow=Instantiate(arrowprefab,arrowPos.position,arrowPos.rotation);	
 				arrow.gameObject.transform.parent=arrowPos;
 				isshoot=true;
 			}

@@ -10,8 +10,7 @@ public class CutRope_Showgoldtext : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		goldtext=GetComponent<Text>();
-		int gold=PlayerPrefs.GetInt("Coin",0);
-		goldtext.text=gold.ToString();
+		goldtext.text=PlayerPrefs.GetInt("Coin",0).ToString();
 			
 	}
 }

@@ -97,7 +97,7 @@ public class CutRope_dogCollider : MonoBehaviour {
 			iTween.MoveTo(end_Camera,new Vector3(transform.position.x,transform.position.y+1.2f,transform.position.z+3.5f),3);
 			GameObject.Find("Archer").GetComponent<CutRope_Selectscene>().Winning();
 			gameisover=true;
-			goodDogC=Instantiate(goodDog,transform.position,GameObject.Find("shoot").transform.rotation)as GameObject;
+			goodDogC=Instantiate(goodDog,transform.position,GameObject.Find("shoot").transform.rotation);
 			goodDogC.GetComponent<Animator>().Play("victory");
 			gameObject.SetActive(false);
 			Destroy(GameObject.Find("Aim"));
