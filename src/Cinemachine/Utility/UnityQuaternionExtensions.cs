@@ -28,16 +28,16 @@ namespace Cinemachine.Utility
         {
             // Both rotations' forward axes are flattened onto the plane perpendicular to up, and
             // these flat directions anchor the shared frame below.
-            var upA = (qA * Vector3.forward).ProjectOntoPlane(up);
-            var upB = (qB * Vector3.forward).ProjectOntoPlane(up);
+            var dirA = (qA * Vector3.forward).ProjectOntoPlane(up);
+            var dirB = (qB * Vector3.forward).ProjectOntoPlane(up);
             // When either forward points along up, its flattened vector vanishes and no frame can
             // be built, so a plain slerp is used instead.
-            if (upA.AlmostZero() || upB.AlmostZero())
+            if (dirA.AlmostZero() || dirB.AlmostZero())
                 return Quaternion.Slerp(qA, qB, t);
 
             // q0 faces along A's flattened forward with up as its up, so both inputs are expressed
             // relative to a frame that keeps up fixed.
-            Quaternion q0 = Quaternion.LookRotation(upA, up);
+            Quaternion q0 = Quaternion.LookRotation(dirA, up);
             Vector3 e0 = (Quaternion.Inverse(q0) * qA).eulerAngles;
             Vector3 e1 = (Quaternion.Inverse(q0) * qB).eulerAngles;
             // Each Euler angle is blended with LerpAngle, which takes the shorter way round:
@@ -119,8 +119,8 @@ namespace Cinemachine.Utility
             // Pitch multiplies on the right, so it turns about the local right axis. Yaw
             // multiplies on the left, so it turns about worldUp in world space whatever the
             // current orientation.
-            Quaternion aroundUp = Quaternion.AngleAxis(rot.x, Vector3.right);
-            return Quaternion.AngleAxis(rot.y, worldUp) * orient * aroundUp;
+            Quaternion aroundRight = Quaternion.AngleAxis(rot.x, Vector3.right);
+            return Quaternion.AngleAxis(rot.y, worldUp) * orient * aroundRight;
         }
     }
 }
