@@ -35,8 +35,7 @@ public class ExplosionsLightCurves : MonoBehaviour
 		if(canUpdate)
 		{
 			//set light curve
-			float lightIntensity = LightCurve.Evaluate(time / GraphTimeMultiplier) * GraphIntensityMultiplier;
-			lightSource.intensity = lightIntensity;
+			lightSource.intensity = LightCurve.Evaluate(time / GraphTimeMultiplier) * GraphIntensityMultiplier;
 		}
         //Quit update
         if (time >= GraphTimeMultiplier) canUpdate = false;

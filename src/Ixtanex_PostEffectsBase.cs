@@ -14,8 +14,7 @@ public class Ixtanex_PostEffectsBase : MonoBehaviour
 	}
 
 	protected void CheckResources () {
-		bool check = CheckSupport();
-		if (!check) {
+		if (!CheckSupport()) {
 			NotSupported();
 		}
 	}
