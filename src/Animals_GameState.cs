@@ -6,7 +6,6 @@ public class Animals_GameState : MonoBehaviour
     public static Animals_GameState _instance;
 
     public Animals_GameSceneState gameSceneState;
-    public static class GameSceneState { public const Animals_GameSceneState playing = Animals_GameSceneState.isgaming; }
 
     void Awake()
     {

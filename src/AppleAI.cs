@@ -27,7 +27,7 @@ public class AppleAI : MonoBehaviour
     void Update()
     {
         //判断动物是否死亡
-        if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.Play
+        if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.isgaming
             || Animals_GameState._instance.gameSceneState == Animals_GameSceneState.gameover)
         {
             hp = animModle.Hp;

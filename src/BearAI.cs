@@ -60,7 +60,7 @@ public class BearAI : MonoBehaviour
     void Update()
     {
         //判断动物是否死亡
-        if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.Play
+        if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.isgaming
             || Animals_GameState._instance.gameSceneState == Animals_GameSceneState.gameover)
         {
             hp = animModle.Hp;
@@ -91,7 +91,7 @@ public class BearAI : MonoBehaviour
             }
         }
 
-        if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.Play)
+        if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.isgaming)
         {
             if (isAttack && isAAAA)
             {

@@ -58,7 +58,7 @@ public class BoarAI : MonoBehaviour
     void Update()
     {
         //判断动物是否死亡
-        if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.Play
+        if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.isgaming
             || Animals_GameState._instance.gameSceneState == Animals_GameSceneState.gameover)
         {
             hp = animModle.Hp;
@@ -90,7 +90,7 @@ public class BoarAI : MonoBehaviour
 
         }
         //游戏正常流程
-        if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.Play)
+        if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.isgaming)
         {
             if (isAttack && isAAAA)
             {

@@ -61,7 +61,7 @@ public class CheetahAI : MonoBehaviour
     void Update()
     {
         //判断动物是否死亡
-        if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.Play
+        if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.isgaming
             || Animals_GameState._instance.gameSceneState == Animals_GameSceneState.gameover)
         {
             hp = animModle.Hp;
@@ -92,7 +92,7 @@ public class CheetahAI : MonoBehaviour
             }
         }
 
-        if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.Play)
+        if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.isgaming)
         {
             if (isAttack && isAAAA)
             {

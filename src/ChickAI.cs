@@ -56,7 +56,7 @@ public class ChickAI : MonoBehaviour
     void Update()
     {
         //判断动物是否死亡
-        if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.Play
+        if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.isgaming
             || Animals_GameState._instance.gameSceneState == Animals_GameSceneState.gameover)
         {
             hp = animModle.Hp;
@@ -87,7 +87,7 @@ public class ChickAI : MonoBehaviour
             }
         }
 
-        if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.Play)
+        if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.isgaming)
         {
             //状态完成计时
             if (isIdle)

@@ -64,7 +64,7 @@ public class CrocodileAI : MonoBehaviour
 
     void Update()
     {
-        if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.play ||
+        if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.isgaming ||
             Animals_GameState._instance.gameSceneState == Animals_GameSceneState.gameover||
              Animals_GameState._instance.gameSceneState == Animals_GameSceneState.win)
         {
@@ -116,7 +116,7 @@ public class CrocodileAI : MonoBehaviour
         }
 
         //游戏进行时
-        if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.play)
+        if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.isgaming)
         {
             if (cHatred.GetHatred() && !isLatent)
             {

@@ -54,7 +54,7 @@ public class DolphinAI : MonoBehaviour
 
     void Update()
     {
-        if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.play ||
+        if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.isgaming ||
             Animals_GameState._instance.gameSceneState == Animals_GameSceneState.gameover)
         {
             hp = animModle.Hp;
@@ -84,7 +84,7 @@ public class DolphinAI : MonoBehaviour
         }
 
         //游戏进行时
-        if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.play)
+        if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.isgaming)
         {
             if (isSwim)
             {

@@ -55,7 +55,7 @@ public class DromaderAI : MonoBehaviour
 
     void Update()
     {
-        if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.play ||
+        if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.isgaming ||
             Animals_GameState._instance.gameSceneState == Animals_GameSceneState.gameover)
         {
             hp = animModle.Hp;
@@ -92,7 +92,7 @@ public class DromaderAI : MonoBehaviour
             }
         }
         //游戏进行时
-        if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.play)
+        if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.isgaming)
         {
             if (isRun)
             {

@@ -49,7 +49,7 @@ public class EagleAI : MonoBehaviour
 
     void Update()
     {
-        if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.play ||
+        if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.isgaming ||
             Animals_GameState._instance.gameSceneState == Animals_GameSceneState.gameover)
         {
             hp = animModle.Hp;
@@ -73,7 +73,7 @@ public class EagleAI : MonoBehaviour
             }
         }
         //游戏进行时
-        if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.play)
+        if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.isgaming)
         {
             if (isAttack && isAAAA)
             {

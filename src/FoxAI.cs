@@ -46,7 +46,7 @@ public class FoxAI : MonoBehaviour
 
     void Update()
     {
-        if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.playing || Animals_GameState._instance.gameSceneState == Animals_GameSceneState.gameover)
+        if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.isgaming || Animals_GameState._instance.gameSceneState == Animals_GameSceneState.gameover)
         {
             hp = animModle.Hp;
 
@@ -76,7 +76,7 @@ public class FoxAI : MonoBehaviour
                 Sigh();
             }
         }
-        if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.playing)
+        if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.isgaming)
         {
             //转圈
             if (isRun)

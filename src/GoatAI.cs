@@ -44,7 +44,7 @@ public class GoatAI : MonoBehaviour
 
     void Update()
     {
-        if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.playing || Animals_GameState._instance.gameSceneState == Animals_GameSceneState.gameover)
+        if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.isgaming || Animals_GameState._instance.gameSceneState == Animals_GameSceneState.gameover)
         {
             hp = animModle.Hp;
 
@@ -74,7 +74,7 @@ public class GoatAI : MonoBehaviour
                 SetIdle();
             }
         }
-        if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.playing)
+        if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.isgaming)
         {
             //探明
             if (sigh.active)

@@ -57,7 +57,7 @@ public class HippopotamusAI : MonoBehaviour
 
     void Update()
     {
-        if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.playing || Animals_GameState._instance.gameSceneState == Animals_GameSceneState.gameover)
+        if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.isgaming || Animals_GameState._instance.gameSceneState == Animals_GameSceneState.gameover)
         {
             hp = animModle.Hp;
 
@@ -90,7 +90,7 @@ public class HippopotamusAI : MonoBehaviour
                 isInjured = false;
             }
         }
-        if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.playing)
+        if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.isgaming)
         {
             //发怒
             if (isAttack)

@@ -50,7 +50,7 @@ public class LionAI : MonoBehaviour
 
     void Update()
     {
-        if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.playing || Animals_GameState._instance.gameSceneState == Animals_GameSceneState.gameover)
+        if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.isgaming || Animals_GameState._instance.gameSceneState == Animals_GameSceneState.gameover)
         {
             hp = animModle.Hp;
 
@@ -80,7 +80,7 @@ public class LionAI : MonoBehaviour
                 isInjured = false;
             }
         }
-        if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.playing)
+        if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.isgaming)
         {
             //攻击玩家
             if (isAttack)

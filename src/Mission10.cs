@@ -52,7 +52,7 @@ public class Mission10 : MonoBehaviour{
 	void Update () {
 
 		//ChangeAI
-		if (Animals_GameState._instance.gameSceneState == GameSceneState.Game)
+		if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.isgaming)
         {
             //Get hit
             if (judge.GetHitAnimalNum() != hitAnimalNum)

@@ -51,7 +51,7 @@ public class Mission13 : MonoBehaviour
 
     void Update()
     {
-        if (Animals_GameState._instance.gameSceneState == GameSceneState.STATE_RUN)
+        if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.isgaming)
             {
             time += Time.deltaTime;
             if (time >= 10 && !isFirst)

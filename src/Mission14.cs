@@ -60,7 +60,7 @@ public class Mission14 : MonoBehaviour
 
     void Update()
     {
-        if (Animals_GameState._instance.gameSceneState == GameSceneState.STATE_RUN)
+        if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.isgaming)
             {
         time+= Time.deltaTime;
         if(time >= genTime && !isFirst)

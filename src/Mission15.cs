@@ -53,7 +53,7 @@ public class Mission15 : MonoBehaviour
 
     void Update()
     {
-        if (Animals_GameState._instance.gameSceneState == GameSceneState.STATE_RUN)
+        if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.isgaming)
             {
             time+= Time.deltaTime;
         if (judge.GetHitAnimalNum() != hitAnimalNum&&hitAnimalNum<1&&time>=5)

@@ -54,7 +54,7 @@ public class Mission17 : MonoBehaviour
 
     void Update()
     {
-        if (Animals_GameState._instance.gameSceneState == GameSceneState.STATE_RUN)
+        if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.isgaming)
         {
             time += Time.deltaTime;
             if (time >= 6)

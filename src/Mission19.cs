@@ -56,7 +56,7 @@ public class Mission19 : MonoBehaviour
 
     void Update()
     {
-        if (Animals_GameState._instance.gameSceneState == GameSceneState.STATE_RUN)
+        if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.isgaming)
             {
         if (judge.GetHitAnimalNum() != hitAnimalNum)
         {

@@ -41,7 +41,7 @@ public class Mission2 : MonoBehaviour{
 	
 	// Update is called once per frame
 	void Update () {
-		if (Animals_GameState._instance.gameSceneState == GameSceneState.Game)
+		if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.isgaming)
         {
             time += Time.deltaTime;
             if (time >= 7f && !isfirst)

@@ -53,7 +53,7 @@ public class Mission22 : MonoBehaviour
 
     void Update()
     {
-        if (Animals_GameState._instance.gameSceneState == GameSceneState.STATE_RUN)
+        if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.isgaming)
             {
         if (judge.GetHitAnimalNum() != hitAnimalNum)
         {

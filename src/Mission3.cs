@@ -44,7 +44,7 @@ public class Mission3 : MonoBehaviour{
 	// Update is called once per frame
 	void Update () {
 		
-		if (Animals_GameState._instance.gameSceneState == GameSceneState.Game)
+		if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.isgaming)
         {
             time += Time.deltaTime;
             if (time >= 5f && !isFirst)

@@ -51,7 +51,7 @@ public class Mission5 : MonoBehaviour {
     private void Update() {
 
 
-        if (Animals_GameState._instance.gameSceneState == Animals_GameState.GameSceneState.playing) {
+        if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.isgaming) {
             time += Time.deltaTime;
             if (time >= 5 && !isFirst) {
                 isFirst = true;

@@ -51,7 +51,7 @@ public class Mission7 : MonoBehaviour {
 
     private void Update() {
 
-        if (Animals_GameState._instance.gameSceneState == Animals_GameState.GameSceneState.playing) {
+        if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.isgaming) {
             time += Time.deltaTime;
             int rand = Random.Range(1, 5);
 

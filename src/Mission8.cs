@@ -51,7 +51,7 @@ public class Mission8 : MonoBehaviour
     private void Update()
     {
 
-        if (Animals_GameState._instance.gameSceneState == Animals_GameState.GameSceneState.playing && judge.GetHitAnimalNum()!=hitAnimalNum)
+        if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.isgaming && judge.GetHitAnimalNum()!=hitAnimalNum)
         {
             hitAnimalNum++;
             int rand = Random.Range(1, 4);

@@ -48,7 +48,7 @@ public class WolfAI : MonoBehaviour
 
     void Update()
     {
-        if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.gamepizza || Animals_GameState._instance.gameSceneState == Animals_GameSceneState.gameover)
+        if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.isgaming || Animals_GameState._instance.gameSceneState == Animals_GameSceneState.gameover)
         {
             hp = animModle.Hp;
             if (hp <= 0)
@@ -76,7 +76,7 @@ public class WolfAI : MonoBehaviour
                 isInjured = false;
             }
         }
-        if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.gamepizza)
+        if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.isgaming)
         {
             //仇恨动画
             if (isAttack && isAAAA)

@@ -37,7 +37,7 @@ public class ZebraAI : MonoBehaviour
 
     void Update()
     {
-        if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.gamepizza || Animals_GameState._instance.gameSceneState == Animals_GameSceneState.gameover)
+        if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.isgaming || Animals_GameState._instance.gameSceneState == Animals_GameSceneState.gameover)
         {
             hp = animModle.Hp;
             if (hp <= 0)
@@ -65,7 +65,7 @@ public class ZebraAI : MonoBehaviour
             }
 
         }
-        if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.gamepizza)
+        if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.isgaming)
         {
             if (isRun)
             {
