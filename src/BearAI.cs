@@ -93,7 +93,7 @@ public class BearAI : MonoBehaviour
 
         if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.isgaming)
         {
-            if (isAttack && isAAAA)
+            if (isAttack && canAttack)
             {
                 if (anim.GetThreat() >= 1)
                 {
@@ -105,7 +105,7 @@ public class BearAI : MonoBehaviour
                 {
                     anim.PlayAttack();
                     GameObject.Find("MSG").GetComponent<JudgeGame>().BodyGetHit(1);
-                    isAAAA = false;
+                    canAttack = false;
                     Invoke("ContinueAttack", 2f);
                 }
                 else if (isRun)
@@ -135,10 +135,10 @@ public class BearAI : MonoBehaviour
         }
     }
 
-    bool isAAAA = true;
+    bool canAttack = true;
     void ContinueAttack()
     {
-        isAAAA = true;
+        canAttack = true;
     }
     #endregion
 

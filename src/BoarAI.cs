@@ -92,7 +92,7 @@ public class BoarAI : MonoBehaviour
         //游戏正常流程
         if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.isgaming)
         {
-            if (isAttack && isAAAA)
+            if (isAttack && canAttack)
             {
                 m_tran.Translate(Vector3.forward * speed * Time.deltaTime);
                 distance = Vector3.Distance(m_tran.position, centerPoint);
@@ -100,7 +100,7 @@ public class BoarAI : MonoBehaviour
                 {
                     anim.PlayAttack();
                     GameObject.Find("MSG").GetComponent<JudgeGame>().BodyGetHit(2);
-                    isAAAA = false;
+                    canAttack = false;
                     Invoke("ContinueAttack", 2f);
                 }
             }
@@ -126,10 +126,10 @@ public class BoarAI : MonoBehaviour
     /// <summary>
     /// 间隔进攻
     /// </summary>
-    bool isAAAA = true;
+    bool canAttack = true;
     void ContinueAttack()
     {
-        isAAAA = true;
+        canAttack = true;
     }
     #endregion
 

@@ -94,7 +94,7 @@ public class CheetahAI : MonoBehaviour
 
         if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.isgaming)
         {
-            if (isAttack && isAAAA)
+            if (isAttack && canAttack)
             {
                 if (anim.GetThreat() >= 0.9f)
                 {
@@ -106,7 +106,7 @@ public class CheetahAI : MonoBehaviour
                 {
                     anim.PlayAttack();
                     GameObject.Find("MSG").GetComponent<JudgeGame>().BodyGetHit(2);
-                    isAAAA = false;
+                    canAttack = false;
                     Invoke("ContinueAttack", 2f);
                 }
                 else if (isRun)
@@ -155,11 +155,11 @@ public class CheetahAI : MonoBehaviour
         }
     }
 
-    bool isAAAA = true; ////间隔进攻时间
+    bool canAttack = true; ////间隔进攻时间
 
     void ContinueAttack()
     {
-        isAAAA = true;
+        canAttack = true;
     }
     #endregion
 

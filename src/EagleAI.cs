@@ -30,7 +30,7 @@ public class EagleAI : MonoBehaviour
 
     private Transform huntTarget;
 
-    bool isAAAA = true;
+    bool canAttack = true;
 
     void Awake()
     {
@@ -75,13 +75,13 @@ public class EagleAI : MonoBehaviour
         //游戏进行时
         if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.isgaming)
         {
-            if (isAttack && isAAAA)
+            if (isAttack && canAttack)
             {
                 if (distance <= 5)
                 {
                     anim.PlayAttack();
                     GameObject.Find("MSG").GetComponent<JudgeGame>().BodyGetHit(1);
-                    isAAAA = false;
+                    canAttack = false;
                     Invoke("ContinueAttack", 2);
                 }
                 else
@@ -125,7 +125,7 @@ public class EagleAI : MonoBehaviour
 
     private void ContinueAttack()
     {
-        isAAAA = true;
+        canAttack = true;
     }
 
     public void SetFly()

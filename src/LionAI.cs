@@ -28,7 +28,7 @@ public class LionAI : MonoBehaviour
     private float runTime;
     private float timer;
 
-    private bool isAAAA = true;
+    private bool canAttack = true;
 
     void Awake()
     {
@@ -85,7 +85,7 @@ public class LionAI : MonoBehaviour
             //攻击玩家
             if (isAttack)
             {
-                if (isAAAA) {
+                if (canAttack) {
                     if (anim.GetThreat() >= 1.0f) {
                         isRun = true;
                         anim.PlayRun();
@@ -94,7 +94,7 @@ public class LionAI : MonoBehaviour
                     if (distance <= 5f) {
                         anim.PlayAttack();
                         GameObject.Find("MSG").GetComponent<JudgeGame>().BodyGetHit(1);
-                        isAAAA = false;
+                        canAttack = false;
                         Invoke("ContinueAttack", 2);
                     }
                     else if (isRun) {
@@ -124,7 +124,7 @@ public class LionAI : MonoBehaviour
     }
     private void ContinueAttack()
     {
-        isAAAA = true;
+        canAttack = true;
     }
     public void SetIdle()
     {

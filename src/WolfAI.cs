@@ -17,7 +17,7 @@ public class WolfAI : MonoBehaviour
     private bool isSigh;
     private bool isAttack;
     private bool isInjured;
-    private bool isAAAA = true;
+    private bool canAttack = true;
     private float distance;
     private float sMove = -6;
     private GameObject sigh;
@@ -79,7 +79,7 @@ public class WolfAI : MonoBehaviour
         if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.isgaming)
         {
             //仇恨动画
-            if (isAttack && isAAAA)
+            if (isAttack && canAttack)
             {
                 if (anim.GetThreat() >= 1f)
                 {
@@ -92,7 +92,7 @@ public class WolfAI : MonoBehaviour
                     isRun = false;
                     anim.PlayAttack();
                     GameObject.Find("MSG").GetComponent<JudgeGame>().BodyGetHit(2);
-                    isAAAA = false;
+                    canAttack = false;
                     this.Invoke("ContinueAttack", 2f);
                 }
                 else if (distance <= 18 && distance >=0)
@@ -142,7 +142,7 @@ public class WolfAI : MonoBehaviour
     //继续攻击
     private void ContinueAttack()
     {
-        isAAAA = true;
+        canAttack = true;
     }
 
     public void SetIdle()
