@@ -9,7 +9,7 @@ public class GameUI : MonoBehaviour {
     GameObject windL;
     Text tmText;
     Text awtText;
-    Text fishText;
+    Text finishText;
     Text windText;
 
     Text numText;
@@ -38,7 +38,7 @@ public class GameUI : MonoBehaviour {
 
         awtText = transform.Find("ArrowNum").Find("ArrowText").GetComponent<Text>();
 
-        fishText = transform.Find("FinishImage").Find("FinishText").GetComponent<Text>();
+        finishText = transform.Find("FinishImage").Find("FinishText").GetComponent<Text>();
 
         windPanel = transform.Find("WindPanel").gameObject;
 
@@ -100,27 +100,27 @@ public class GameUI : MonoBehaviour {
 
     void Timing (int t) {
         if (t > 0) {
-            int timetmp = t % 60;
-            int timetmp2 = t / 60;
+            int seconds = t % 60;
+            int minutes = t / 60;
 
-            string time641 = "0";
-            string time640 = "0";
-            string time61 = "0";
-            string time60 = "0";
+            string minuteTens = "0";
+            string minuteOnes = "0";
+            string secondTens = "0";
+            string secondOnes = "0";
 
-            if (timetmp < 10) {
-                time60 = timetmp.ToString ();
+            if (seconds < 10) {
+                secondOnes = seconds.ToString ();
             } else {
-                time61 = (timetmp / 10).ToString ();
-                time60 = (timetmp % 10).ToString ();
+                secondTens = (seconds / 10).ToString ();
+                secondOnes = (seconds % 10).ToString ();
             }
-            if (timetmp2 < 10) {
-                time640 = timetmp2.ToString ();
+            if (minutes < 10) {
+                minuteOnes = minutes.ToString ();
             } else {
-                time641 = (timetmp2 / 10).ToString ();
-                time640 = (timetmp2 % 10).ToString ();
+                minuteTens = (minutes / 10).ToString ();
+                minuteOnes = (minutes % 10).ToString ();
             }
-            tmText.text = time641 + "   " + time640 + "     " + time61 + "   " + time60;
+            tmText.text = minuteTens + "   " + minuteOnes + "     " + secondTens + "   " + secondOnes;
             lastTimet = t;
         } else {
             tmText.text = 0 + "   " + 0 + "     " + 0 + "   " + 0;
@@ -129,26 +129,26 @@ public class GameUI : MonoBehaviour {
         }
     }
 
-    public void InitInfo(string s ,int t, int a, int f)
+    public void InitInfo(string task ,int time, int arrows, int finish)
     {
-        if(t > 0)
+        if(time > 0)
         {
             countTime = 0;
-            maxTime = t;
+            maxTime = time;
             isTime = true;
             Timing(maxTime);
         }
-        if(a > 0)
+        if(arrows > 0)
         {
-            arrowNum = a;
+            arrowNum = arrows;
             isArrow = true;
             awtText.text = arrowNum.ToString();
         }
 
-        maxFinish = f;
+        maxFinish = finish;
         newFinish = 0;
         string ss = newFinish.ToString() + " / " + maxFinish.ToString();
-        fishText.text = ss;
+        finishText.text = ss;
     }
 
     public void ReduceArrow()
@@ -176,11 +176,11 @@ public class GameUI : MonoBehaviour {
 
 
     public bool isHaveArrow = true;
-    public void SetFinish(int i)
+    public void SetFinish(int amount)
     {
-        newFinish += i;
+        newFinish += amount;
         string s= newFinish.ToString() + " / " + maxFinish.ToString();
-        fishText.text = s;
+        finishText.text = s;
         if(newFinish >= maxFinish) {
             GameObject.Find("MSG").GetComponent<JudgeGame>().FinishWin();
         }
@@ -207,10 +207,10 @@ public class GameUI : MonoBehaviour {
         return windPower;
     }
 
-    int i = 0;
+    int eyeSwitchCount = 0;
     public void change_eye(){
-        i++;
-        if(i%2==1){
+        eyeSwitchCount++;
+        if(eyeSwitchCount%2==1){
         eye_vr.SetActive(true);
         eye_defult.SetActive(false);
         }
