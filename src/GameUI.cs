@@ -147,8 +147,7 @@ public class GameUI : MonoBehaviour {
 
         maxFinish = finish;
         newFinish = 0;
-        string ss = newFinish.ToString() + " / " + maxFinish.ToString();
-        finishText.text = ss;
+        finishText.text = newFinish.ToString() + " / " + maxFinish.ToString();
     }
 
     public void ReduceArrow()
@@ -179,8 +178,7 @@ public class GameUI : MonoBehaviour {
     public void SetFinish(int amount)
     {
         newFinish += amount;
-        string s= newFinish.ToString() + " / " + maxFinish.ToString();
-        finishText.text = s;
+        finishText.text = newFinish.ToString() + " / " + maxFinish.ToString();
         if(newFinish >= maxFinish) {
             GameObject.Find("MSG").GetComponent<JudgeGame>().FinishWin();
         }
