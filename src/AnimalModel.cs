@@ -47,26 +47,26 @@ public class AnimalModel : MonoBehaviour
         hp = 10; defense = 0; speed = 10; price = 10;
     }
 
-    public void SetInfo(string a, int b, int c, int d, int e)
+    public void SetInfo(string newId, int newHp, int newDefense, int newSpeed, int newPrice)
     {
-        id = a; hp = b; defense = c; speed = d; price = e;
+        id = newId; hp = newHp; defense = newDefense; speed = newSpeed; price = newPrice;
     }
 
-    public void Injured(int i, int d)
+    public void Injured(int damage, int part)
     {
-        float dd = i;
-        switch (d)
+        float hurt = damage;
+        switch (part)
         {
             //身体
             case 0:
-                dd = dd * 1.5f;
+                hurt = hurt * 1.5f;
                 break;
             //头部
             case 1:
-                dd = dd * 0.9f;
+                hurt = hurt * 0.9f;
                 break;
         }
-        hp = hp + defense - (int)dd;
-        diePart = d;
+        hp = hp + defense - (int)hurt;
+        diePart = part;
     }
 }

@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 public class Animals_GetHitPanel : MonoBehaviour {
     private Image this_image;
-    private float thisImageAlpha_int;
+    private float thisImageAlpha;
     private bool isThin;
 
     public Sprite severity_sprite;
@@ -18,7 +18,7 @@ public class Animals_GetHitPanel : MonoBehaviour {
     {
         hpRed_image = transform.Find("Hp").Find("red").GetComponent<Image>();
         this_image = GetComponent<Image>();
-        this_image.color = new Color(255, 255, 255, thisImageAlpha_int);
+        this_image.color = new Color(255, 255, 255, thisImageAlpha);
     }
 
     // Update is called once per frame
@@ -26,9 +26,9 @@ public class Animals_GetHitPanel : MonoBehaviour {
     {
         if (isThin == true)
         {
-            thisImageAlpha_int -= 0.1f;
-            this_image.color = new Color(255, 255, 255, thisImageAlpha_int);
-            if (thisImageAlpha_int <= 0)
+            thisImageAlpha -= 0.1f;
+            this_image.color = new Color(255, 255, 255, thisImageAlpha);
+            if (thisImageAlpha <= 0)
             {
                 isThin = false;
             }
@@ -40,7 +40,7 @@ public class Animals_GetHitPanel : MonoBehaviour {
         isThin = true;
     }
 
-    public void GetHit(int i,float hp)
+    public void GetHit(int hitType,float hp)
     {
         if (BLEController._instace != null)
         { 
@@ -53,14 +53,14 @@ public class Animals_GetHitPanel : MonoBehaviour {
             this_image.sprite = severity_sprite;
         }
         
-        thisImageAlpha_int = 1;
-        this_image.color = new Color(255, 255, 255, thisImageAlpha_int);
+        thisImageAlpha = 1;
+        this_image.color = new Color(255, 255, 255, thisImageAlpha);
         Invoke("ThinImage", 1f);
-        if (i != 0)
+        if (hitType != 0)
         {
-            if (i == 1)
+            if (hitType == 1)
               hitAnimation = Instantiate(clows, transform.position, transform.rotation);
-            else if (i == 2)
+            else if (hitType == 2)
                 hitAnimation = Instantiate(tooth, transform.position, transform.rotation);
             hitAnimation.transform.parent = transform;
             hitAnimation.SetActive(false);

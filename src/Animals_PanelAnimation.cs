@@ -99,10 +99,10 @@ public class Animals_PanelAnimation : MonoBehaviour
         if (victoryCoin_text == null)
             return;
 
-        float i = victoryCoin_target / 30;
-        i = Mathf.Clamp(i, 1, 3.5f);
+        float shakeTime = victoryCoin_target / 30;
+        shakeTime = Mathf.Clamp(shakeTime, 1, 3.5f);
 
-        iTween.ShakePosition(victoryCoin_text.gameObject, new Vector3(10f, 0f, 0f), i);
+        iTween.ShakePosition(victoryCoin_text.gameObject, new Vector3(10f, 0f, 0f), shakeTime);
 
         victoryCoin_num = 0;
         victoryCoin_text.text = "+0";

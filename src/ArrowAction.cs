@@ -46,9 +46,9 @@ public class ArrowAction : MonoBehaviour
         //风
         if (windPower != 0)
         {
-            float m = windPower + m_tran.localEulerAngles.y;
-            Vector3 sa = new Vector3(m_tran.localEulerAngles.x, m, m_tran.localEulerAngles.z);
-            MoveSpeed = Quaternion.Euler(new Vector3(Angle, sa.y, 0)) * Vector3.forward * Power;
+            float windYaw = windPower + m_tran.localEulerAngles.y;
+            Vector3 windEuler = new Vector3(m_tran.localEulerAngles.x, windYaw, m_tran.localEulerAngles.z);
+            MoveSpeed = Quaternion.Euler(new Vector3(Angle, windEuler.y, 0)) * Vector3.forward * Power;
         }
 
         if (dTime >= 4)//自毁

@@ -37,13 +37,13 @@ public class ArrowMovie : MonoBehaviour {
 		}
 	}
 	
-	public void Action(Transform a ,Transform b)
+	public void Action(Transform target ,Transform arrow)
 	{
 		isAction = true;
 		lerpTime = 0;
-		m_tran.rotation = b.rotation;
-		m_tran.position = a.position;
-		m_tran.parent = a;
+		m_tran.rotation = arrow.rotation;
+		m_tran.position = target.position;
+		m_tran.parent = target;
 		Invoke("Delet", 1.5f);
 	}
 	

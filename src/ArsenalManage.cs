@@ -39,17 +39,17 @@ public class ArsenalManage : MonoBehaviour
     }
 
     //菜单选择
-    public void SelectTitle(string a)
+    public void SelectTitle(string title)
     {
         Animal_AudioManager1.instance.PlayAuio("Button1");
-        Open(a);
+        Open(title);
         showpanel.SetActive(false);
         weaponMsg.CloseData();
     }
 
-    private void Open(string a)
+    private void Open(string title)
     {
-        switch (a)
+        switch (title)
         {
             case "弓":
                 bowPanel.SetActive(true);

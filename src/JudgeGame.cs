@@ -145,11 +145,11 @@ public class JudgeGame : MonoBehaviour {
         protectNum++;
     }
 
-    public void AnimalDie(string id,int diepart,int c)
+    public void AnimalDie(string id,int diepart,int price)
     {
         int tmpy = PlayerPrefs.GetInt("WalMarScore_hunter")+10;
         PlayerPrefs.SetInt("WalMarScore_hunter", tmpy);
-        coin = coin + c;
+        coin = coin + price;
 		if(isTarget && !isSurvival)
         {
             for(int i = 0;i < targetId.Length;i ++)
@@ -182,9 +182,9 @@ public class JudgeGame : MonoBehaviour {
 		}
     }
 
-    public void AnimalScore(int a)
+    public void AnimalScore(int part)
     {
-        switch (a) {
+        switch (part) {
             case 0:ui.SetFinish(75);
                 break;
             case 1:ui.SetFinish(60);
@@ -209,11 +209,11 @@ public class JudgeGame : MonoBehaviour {
         }
     }
 
-    public void BodyGetHit(int i)
+    public void BodyGetHit(int hitType)
     {
         Animal_AudioManager1.instance.PlayAuio("Man get hit");
         bodyNum--;
-        gethitPanel_CScript.GetHit(i, bodyNum / bodyNumMax);
+        gethitPanel_CScript.GetHit(hitType, bodyNum / bodyNumMax);
 
         if (bodyNum <= 0)
         {

@@ -58,8 +58,8 @@ public class Mission10 : MonoBehaviour{
             if (judge.GetHitAnimalNum() != hitAnimalNum)
             {
                 hitAnimalNum++;
-                int ins = Random.Range(1, 7);
-                animal = animGen.CreateAnimal("10005", ins);
+                int pos = Random.Range(1, 7);
+                animal = animGen.CreateAnimal("10005", pos);
                 animal.GetComponent<StagAI>().SetRun();
                 if (Random.Range(0, 3) == 0)
                 {

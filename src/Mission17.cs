@@ -24,7 +24,7 @@ public class Mission17 : MonoBehaviour
 
 
     private float time;
-    private float t;
+    private float pairTimer;
     void Start()
     {
         //绑定脚本
@@ -49,7 +49,7 @@ public class Mission17 : MonoBehaviour
         animal = animGen.CreateAnimal("10012", 0);
         animal.GetComponent<EagleAI>().SetFly();
         time = 3;
-        t = 4;
+        pairTimer = 4;
     }
 
     void Update()
@@ -63,13 +63,13 @@ public class Mission17 : MonoBehaviour
                 animGen.CreateFish();
             }
 
-            t += Time.deltaTime;
+            pairTimer += Time.deltaTime;
 
-            if(t >= 3)
+            if(pairTimer >= 3)
             {
                 animGen.CreateFish();
                 animGen.CreateFish();
-                t = 0;
+                pairTimer = 0;
             }
         }
         

@@ -55,22 +55,22 @@ public class Mission8 : MonoBehaviour
         {
             hitAnimalNum++;
             int rand = Random.Range(1, 4);
-            int rard01 = Random.Range(0, 2);
-            if (rard01 == 0) {
-                rard01 = 4;
+            int pos = Random.Range(0, 2);
+            if (pos == 0) {
+                pos = 4;
             }
 
             switch (rand) {
                 case 1:
-                    animal = animGen.CreateAnimal(StringManage.lionId, rard01);
+                    animal = animGen.CreateAnimal(StringManage.lionId, pos);
                     animal.GetComponent<LionAI>().SetAttack();
                     break;
                 case 2:
-                    animal = animGen.CreateAnimal(StringManage.boarId, rard01);
+                    animal = animGen.CreateAnimal(StringManage.boarId, pos);
                     animal.GetComponent<BoarAI>().SetAttack();
                     break;
                 case 3:
-                    animal = animGen.CreateAnimal(StringManage.bearId, rard01);
+                    animal = animGen.CreateAnimal(StringManage.bearId, pos);
                     animal.GetComponent<BearAI>().SetAttack();
                     break;
             }

@@ -16,11 +16,11 @@ public class PlayerControl : MonoBehaviour {
 
 	private Vector3 gyroscopeRotation;
 
-	private Vector3 tmp;
+	private Vector3 lastGyroscopeRotation;
 
 	void Start () {
 		m_tran = transform;
-		tmp = gyroscopeRotation;
+		lastGyroscopeRotation = gyroscopeRotation;
 		CameraConstrain();
 	}
 	
@@ -36,7 +36,7 @@ public class PlayerControl : MonoBehaviour {
 		gyroscopeRotation= gyro_tran.rotation.eulerAngles;
 		transform.rotation = Quaternion.Slerp(transform.rotation,gyro_tran.transform.rotation,lowPassFilterFactor);
 		mini_tran.eulerAngles = new Vector3(90,0,-m_tran.eulerAngles.y);
-		tmp = gyroscopeRotation;
+		lastGyroscopeRotation = gyroscopeRotation;
 	}
 
 	Quaternion GetRotFix ()
