@@ -147,8 +147,8 @@ public class JudgeGame : MonoBehaviour {
 
     public void AnimalDie(string id,int diepart,int price)
     {
-        int tmpy = PlayerPrefs.GetInt("WalMarScore_hunter")+10;
-        PlayerPrefs.SetInt("WalMarScore_hunter", tmpy);
+        int hunterScore = PlayerPrefs.GetInt("WalMarScore_hunter")+10;
+        PlayerPrefs.SetInt("WalMarScore_hunter", hunterScore);
         coin = coin + price;
 		if(isTarget && !isSurvival)
         {
