@@ -19,7 +19,7 @@ public class Animal_AudioManager2 : MonoBehaviour
 		if(GameAudio.TryGetValue(audioname, out audio)){
 			_ASBGM.PlayOneShot(GameAudio[audioname]);
 		}else{
-			AudioClip temp=(AudioClip)Resources.Load("Animals_bgm/"+audioname,typeof(AudioClip)) as AudioClip;
+			AudioClip temp=(AudioClip)Resources.Load("Animals_bgm/"+audioname,typeof(AudioClip));
 			GameAudio.Add(audioname, temp);
 			_ASBGM.PlayOneShot(GameAudio[audioname]);
 		}
