@@ -38,82 +38,82 @@ public class AnimalInfo
 
     public int GetHp(string id)
     {
-        int a = 0;
+        int hp = 0;
         for (int i = 1; i < alls.Length; i += 7)
         {
             if (alls[i] != id)
-                a = 0;
+                hp = 0;
             else
             {
-                a = int.Parse(alls[i + 1]);
+                hp = int.Parse(alls[i + 1]);
                 break;
             }
         }
         
-        return a;
+        return hp;
     }
 
     public int GetDef(string id)
     {
-        int a = 0;
+        int def = 0;
         for (int i = 1; i < alls.Length; i += 7)
         {
             if (alls[i] != id)
-                a = 0;
+                def = 0;
             else
             {
-                a = int.Parse(alls[i + 2]);
+                def = int.Parse(alls[i + 2]);
                 break;
             }
         }
-        return a;
+        return def;
     }
 
     public int GetSpe(string id)
     {
-        int a = 0;
+        int speed = 0;
         for (int i = 1; i < alls.Length; i += 7)
         {
             if (alls[i] != id)
-                a = 0;
+                speed = 0;
             else
             {
-                a = int.Parse(alls[i + 3]);
+                speed = int.Parse(alls[i + 3]);
                 break;
             }
         }
-        return a;
+        return speed;
     }
 
     public int GetCoin(string id)
     {
-        int a = 0;
+        int coin = 0;
         for (int i = 1; i < alls.Length; i += 7)
         {
             if (alls[i] != id)
-                a = 0;
+                coin = 0;
             else
             {
-                a = int.Parse(alls[i + 4]);
+                coin = int.Parse(alls[i + 4]);
                 break;
             }
         }
-        return a;
+        return coin;
     }
 
     public string GetModelName(string id)
     {
-        string a = "null";
+        string modelName = "null";
         for (int i = 1; i < alls.Length; i += 7)
         {
             if (alls[i] != id)
-                a = "null";
+                modelName = "null";
             else
             {
-                a = alls[i - 1];
+                modelName = alls[i - 1];
                 break;
             }
         }
-        return a;
+        return modelName;
     }
 }

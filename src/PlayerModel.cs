@@ -114,28 +114,28 @@ public class PlayerModel
     /// </summary>
     public void CountDamage()
     {
-        int num = 0;
-        num += ReadWeapon.Instance.GetDamage(BowNum);
+        int total = 0;
+        total += ReadWeapon.Instance.GetDamage(BowNum);
         if (ReadWeapon.Instance.GetDamage(Arrow1) > 0)
         {
-            num = num + num * ReadWeapon.Instance.GetDamage(Arrow1) / 100 + 1;
+            total = total + total * ReadWeapon.Instance.GetDamage(Arrow1) / 100 + 1;
         }
         else if (ReadWeapon.Instance.GetDamage(Arrow1) < 0)
         {
-            num -= num * -ReadWeapon.Instance.GetDamage(Arrow1) / 100;
+            total -= total * -ReadWeapon.Instance.GetDamage(Arrow1) / 100;
         }
 
         if (ReadWeapon.Instance.GetDamage(Arrow2) > 0)
         {
-            num = num + num * ReadWeapon.Instance.GetDamage(Arrow2) / 100 + 1;
+            total = total + total * ReadWeapon.Instance.GetDamage(Arrow2) / 100 + 1;
         }
         else if (ReadWeapon.Instance.GetDamage(Arrow2) < 0)
         {
-            num -= num * -ReadWeapon.Instance.GetDamage(Arrow2) / 100;
+            total -= total * -ReadWeapon.Instance.GetDamage(Arrow2) / 100;
         }
 
-        num += ReadWeapon.Instance.GetDamage(Arrow3);
-        Damage = num;
+        total += ReadWeapon.Instance.GetDamage(Arrow3);
+        Damage = total;
     }
 
     /// <summary>
@@ -143,28 +143,28 @@ public class PlayerModel
     /// </summary>
     public void CountPower()
     {
-        int num = 0;
-        num += ReadWeapon.Instance.GetPower(BowNum);
+        int total = 0;
+        total += ReadWeapon.Instance.GetPower(BowNum);
         if (ReadWeapon.Instance.GetPower(Arrow1) > 0)
         {
-            num = num + num * ReadWeapon.Instance.GetPower(Arrow1) / 100 + 1;
+            total = total + total * ReadWeapon.Instance.GetPower(Arrow1) / 100 + 1;
         }
         else if (ReadWeapon.Instance.GetPower(Arrow1) < 0)
         {
-            num -= num * -ReadWeapon.Instance.GetPower(Arrow1) / 100;
+            total -= total * -ReadWeapon.Instance.GetPower(Arrow1) / 100;
         }
 
         if (ReadWeapon.Instance.GetPower(Arrow2) > 0)
         {
-            num = num + num * ReadWeapon.Instance.GetPower(Arrow2) / 100 + 1;
+            total = total + total * ReadWeapon.Instance.GetPower(Arrow2) / 100 + 1;
         }
         else if (ReadWeapon.Instance.GetPower(Arrow2) < 0)
         {
-            num -= num * -ReadWeapon.Instance.GetPower(Arrow2) / 100;
+            total -= total * -ReadWeapon.Instance.GetPower(Arrow2) / 100;
         }
 
-        num += ReadWeapon.Instance.GetPower(Arrow3);
-        Power = num;
+        total += ReadWeapon.Instance.GetPower(Arrow3);
+        Power = total;
     }
 
     /// <summary>
@@ -172,27 +172,27 @@ public class PlayerModel
     /// </summary>
     public void CountPrecision()
     {
-        int num = 0;
-        num += ReadWeapon.Instance.GetPrecise(BowNum);
+        int total = 0;
+        total += ReadWeapon.Instance.GetPrecise(BowNum);
         if (ReadWeapon.Instance.GetPrecise(Arrow1) > 0)
         {
-            num = num + num * ReadWeapon.Instance.GetPrecise(Arrow1) / 100 + 1;
+            total = total + total * ReadWeapon.Instance.GetPrecise(Arrow1) / 100 + 1;
         }
         else if (ReadWeapon.Instance.GetPrecise(Arrow1) < 0)
         {
-            num -= num * -ReadWeapon.Instance.GetPrecise(Arrow1) / 100;
+            total -= total * -ReadWeapon.Instance.GetPrecise(Arrow1) / 100;
         }
 
         if (ReadWeapon.Instance.GetPrecise(Arrow2) > 0)
         {
-            num = num + num * ReadWeapon.Instance.GetPrecise(Arrow2) / 100 + 1;
+            total = total + total * ReadWeapon.Instance.GetPrecise(Arrow2) / 100 + 1;
         }
         else if (ReadWeapon.Instance.GetPrecise(Arrow2) < 0)
         {
-            num -= num * -ReadWeapon.Instance.GetPrecise(Arrow2) / 100;
+            total -= total * -ReadWeapon.Instance.GetPrecise(Arrow2) / 100;
         }
 
-        num += ReadWeapon.Instance.GetPrecise(Arrow3);
-        Precision = num;
+        total += ReadWeapon.Instance.GetPrecise(Arrow3);
+        Precision = total;
     }
 } 
