@@ -140,18 +140,18 @@ public class WeaponMessage : MonoBehaviour
     private void ShowText(string a)
     {
        
-        int m;
-        m = int.Parse(ReadWeapon.Instance.GetNum(a));
-        m = m % 1000 / 100;
+        int kind;
+        kind = int.Parse(ReadWeapon.Instance.GetNum(a));
+        kind = kind % 1000 / 100;
 
         detailedText1.text = string.Empty;
-        int damage_int = ReadWeapon.Instance.GetDamage(a);
-        if (damage_int != 0)
+        int value = ReadWeapon.Instance.GetDamage(a);
+        if (value != 0)
         {
             string s = damage_str;
             detailedText1.text += s;
             detailedText1.text += ReadWeapon.Instance.GetDamage(a).ToString();
-            if (m == 2 || m == 3)
+            if (kind == 2 || kind == 3)
             {
                 detailedText1.text += "%";
                 detailedText1.text += '\n';
@@ -160,13 +160,13 @@ public class WeaponMessage : MonoBehaviour
                 detailedText1.text += '\n';
         }
 
-        damage_int = ReadWeapon.Instance.GetPower(a);
-        if (damage_int != 0)
+        value = ReadWeapon.Instance.GetPower(a);
+        if (value != 0)
         {
             string s = power_str;
             detailedText1.text += s;
             detailedText1.text += ReadWeapon.Instance.GetPower(a).ToString();
-            if (m == 2 || m == 3)
+            if (kind == 2 || kind == 3)
             {
                 detailedText1.text += "%";
                 detailedText1.text += '\n';
@@ -176,13 +176,13 @@ public class WeaponMessage : MonoBehaviour
         }
            
 
-        damage_int = ReadWeapon.Instance.GetPrecise(a);
-        if (damage_int != 0)
+        value = ReadWeapon.Instance.GetPrecise(a);
+        if (value != 0)
         {
             string s = accuracy_str;
             detailedText1.text += s;
             detailedText1.text += ReadWeapon.Instance.GetPrecise(a).ToString();
-            if (m == 2 || m == 3)
+            if (kind == 2 || kind == 3)
             {
                 detailedText1.text += "%";
                 detailedText1.text += '\n';
@@ -196,11 +196,11 @@ public class WeaponMessage : MonoBehaviour
     private void ShowWeapon(string a)
     {
   
-        int m = int.Parse(ReadWeapon.Instance.GetNum(a));
-        m = m % 1000 / 100;
+        int kind = int.Parse(ReadWeapon.Instance.GetNum(a));
+        kind = kind % 1000 / 100;
         weapon = Resources.Load("Bow/" + ReadWeapon.Instance.GetNum(a)) as GameObject;
 
-        switch (m)
+        switch (kind)
         {
             
             case 1:
@@ -319,9 +319,9 @@ public class WeaponMessage : MonoBehaviour
     {
         if (ReadWeapon.Instance.GetOwn(nowStr))
         {
-            int m = int.Parse(ReadWeapon.Instance.GetNum(nowStr));
-            m = m % 1000 / 100;
-            switch (m)
+            int kind = int.Parse(ReadWeapon.Instance.GetNum(nowStr));
+            kind = kind % 1000 / 100;
+            switch (kind)
             {
                 //弓
                 case 1:
