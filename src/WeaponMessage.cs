@@ -148,8 +148,7 @@ public class WeaponMessage : MonoBehaviour
         int value = ReadWeapon.Instance.GetDamage(a);
         if (value != 0)
         {
-            string s = damage_str;
-            detailedText1.text += s;
+            detailedText1.text += damage_str;
             detailedText1.text += ReadWeapon.Instance.GetDamage(a).ToString();
             if (kind == 2 || kind == 3)
             {
@@ -163,8 +162,7 @@ public class WeaponMessage : MonoBehaviour
         value = ReadWeapon.Instance.GetPower(a);
         if (value != 0)
         {
-            string s = power_str;
-            detailedText1.text += s;
+            detailedText1.text += power_str;
             detailedText1.text += ReadWeapon.Instance.GetPower(a).ToString();
             if (kind == 2 || kind == 3)
             {
@@ -179,8 +177,7 @@ public class WeaponMessage : MonoBehaviour
         value = ReadWeapon.Instance.GetPrecise(a);
         if (value != 0)
         {
-            string s = accuracy_str;
-            detailedText1.text += s;
+            detailedText1.text += accuracy_str;
             detailedText1.text += ReadWeapon.Instance.GetPrecise(a).ToString();
             if (kind == 2 || kind == 3)
             {
