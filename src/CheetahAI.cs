@@ -61,7 +61,7 @@ public class CheetahAI : MonoBehaviour
     void Update()
     {
         //判断动物是否死亡
-        if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.Play
+        if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.isgaming
             || Animals_GameState._instance.gameSceneState == Animals_GameSceneState.gameover)
         {
             hp = animModle.Hp;
@@ -92,9 +92,9 @@ public class CheetahAI : MonoBehaviour
             }
         }
 
-        if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.Play)
+        if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.isgaming)
         {
-            if (isAttack && isAAAA)
+            if (isAttack && canAttack)
             {
                 if (anim.GetThreat() >= 0.9f)
                 {
@@ -106,7 +106,7 @@ public class CheetahAI : MonoBehaviour
                 {
                     anim.PlayAttack();
                     GameObject.Find("MSG").GetComponent<JudgeGame>().BodyGetHit(2);
-                    isAAAA = false;
+                    canAttack = false;
                     Invoke("ContinueAttack", 2f);
                 }
                 else if (isRun)
@@ -155,11 +155,11 @@ public class CheetahAI : MonoBehaviour
         }
     }
 
-    bool isAAAA = true; ////间隔进攻时间
+    bool canAttack = true; ////间隔进攻时间
 
     void ContinueAttack()
     {
-        isAAAA = true;
+        canAttack = true;
     }
     #endregion
 

@@ -30,7 +30,7 @@ public class EagleAI : MonoBehaviour
 
     private Transform huntTarget;
 
-    bool isAAAA = true;
+    bool canAttack = true;
 
     void Awake()
     {
@@ -49,7 +49,7 @@ public class EagleAI : MonoBehaviour
 
     void Update()
     {
-        if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.play ||
+        if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.isgaming ||
             Animals_GameState._instance.gameSceneState == Animals_GameSceneState.gameover)
         {
             hp = animModle.Hp;
@@ -73,15 +73,15 @@ public class EagleAI : MonoBehaviour
             }
         }
         //游戏进行时
-        if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.play)
+        if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.isgaming)
         {
-            if (isAttack && isAAAA)
+            if (isAttack && canAttack)
             {
                 if (distance <= 5)
                 {
                     anim.PlayAttack();
                     GameObject.Find("MSG").GetComponent<JudgeGame>().BodyGetHit(1);
-                    isAAAA = false;
+                    canAttack = false;
                     Invoke("ContinueAttack", 2);
                 }
                 else
@@ -125,7 +125,7 @@ public class EagleAI : MonoBehaviour
 
     private void ContinueAttack()
     {
-        isAAAA = true;
+        canAttack = true;
     }
 
     public void SetFly()

@@ -28,7 +28,7 @@ public class LionAI : MonoBehaviour
     private float runTime;
     private float timer;
 
-    private bool isAAAA = true;
+    private bool canAttack = true;
 
     void Awake()
     {
@@ -50,7 +50,7 @@ public class LionAI : MonoBehaviour
 
     void Update()
     {
-        if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.playing || Animals_GameState._instance.gameSceneState == Animals_GameSceneState.gameover)
+        if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.isgaming || Animals_GameState._instance.gameSceneState == Animals_GameSceneState.gameover)
         {
             hp = animModle.Hp;
 
@@ -80,12 +80,12 @@ public class LionAI : MonoBehaviour
                 isInjured = false;
             }
         }
-        if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.playing)
+        if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.isgaming)
         {
             //攻击玩家
             if (isAttack)
             {
-                if (isAAAA) {
+                if (canAttack) {
                     if (anim.GetThreat() >= 1.0f) {
                         isRun = true;
                         anim.PlayRun();
@@ -94,7 +94,7 @@ public class LionAI : MonoBehaviour
                     if (distance <= 5f) {
                         anim.PlayAttack();
                         GameObject.Find("MSG").GetComponent<JudgeGame>().BodyGetHit(1);
-                        isAAAA = false;
+                        canAttack = false;
                         Invoke("ContinueAttack", 2);
                     }
                     else if (isRun) {
@@ -124,7 +124,7 @@ public class LionAI : MonoBehaviour
     }
     private void ContinueAttack()
     {
-        isAAAA = true;
+        canAttack = true;
     }
     public void SetIdle()
     {

@@ -52,14 +52,14 @@ public class Mission10 : MonoBehaviour{
 	void Update () {
 
 		//ChangeAI
-		if (Animals_GameState._instance.gameSceneState == GameSceneState.Game)
+		if (Animals_GameState._instance.gameSceneState == Animals_GameSceneState.isgaming)
         {
             //Get hit
             if (judge.GetHitAnimalNum() != hitAnimalNum)
             {
                 hitAnimalNum++;
-                int ins = Random.Range(1, 7);
-                animal = animGen.CreateAnimal("10005", ins);
+                int pos = Random.Range(1, 7);
+                animal = animGen.CreateAnimal("10005", pos);
                 animal.GetComponent<StagAI>().SetRun();
                 if (Random.Range(0, 3) == 0)
                 {
