@@ -8,12 +8,12 @@ public class CutRope_RotationCrl : MonoBehaviour {
 	public Transform GyroCtrl;
 	private Transform m_tran;
 	private Vector3 gyroscopeRotation;
-	private Vector3 tmp;
+	private Vector3 lastGyroscopeRotation;
 
 	// Use this for initialization
 	void Start () {
 		m_tran = transform;
-		tmp = gyroscopeRotation;
+		lastGyroscopeRotation = gyroscopeRotation;
 		
 	}
 	
@@ -24,12 +24,12 @@ public class CutRope_RotationCrl : MonoBehaviour {
 	}
 	void CameraConstrain()
 	{
-		// tmp starts at zero, so the first frame adds the gyro's full yaw; after that, a previous
+		// lastGyroscopeRotation starts at zero, so the first frame adds the gyro's full yaw; after that, a previous
 		// yaw of 100 and a current yaw of 110 add 10.
 		gyroscopeRotation = GyroCtrl.rotation.eulerAngles;
 		m_tran.eulerAngles = new Vector3(
-			gyroscopeRotation.x, m_tran.eulerAngles.y + (gyroscopeRotation - tmp).y, gyroscopeRotation.z);
-		tmp = gyroscopeRotation;
+			gyroscopeRotation.x, m_tran.eulerAngles.y + (gyroscopeRotation - lastGyroscopeRotation).y, gyroscopeRotation.z);
+		lastGyroscopeRotation = gyroscopeRotation;
 		
 		m_tran.eulerAngles = new Vector3(
 			m_tran.eulerAngles.x, Mathf.Clamp(m_tran.eulerAngles.y, 90, 270), m_tran.eulerAngles.z);
