@@ -13,7 +13,7 @@ public class ArrowCollion : MonoBehaviour
 
     private ArrowMovie arMo;
 
-    public AnimalModel asdf;
+    public AnimalModel hitAnimal;
 
     #endregion
 
@@ -51,7 +51,7 @@ public class ArrowCollion : MonoBehaviour
         }
         else if (collision.transform.tag == "apple")
         {
-            asdf = collision.GetComponent<AnimalModel>();            
+            hitAnimal = collision.GetComponent<AnimalModel>();            
             collision.GetComponent<AnimalModel>().Injured((int)transform.GetComponent<ArrowAction>().GetDamage(), 0);          
             arMo.Action(collision.transform, transform);
 
